@@ -1,0 +1,32 @@
+// Part of the Unity engine stand-in: ParticleSystem, a blank placeholder that keeps its play state and settings.
+namespace UnityEngine
+{
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public bool playOnAwake { get; set; } = true;
+        public float startDelay { get; set; }
+
+        /// <summary>Like Unity, plays the child systems too unless withChildren is false.</summary>
+        public void Play(bool withChildren = true)
+        {
+            foreach (var p in Systems(withChildren))
+            {
+                p.isPlaying = true;
+            }
+        }
+
+        public void Stop(bool withChildren = true)
+        {
+            foreach (var p in Systems(withChildren))
+            {
+                p.isPlaying = false;
+            }
+        }
+
+        private ParticleSystem[] Systems(bool withChildren)
+        {
+            return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Part of the Unity engine stand-in: UnityEngine.Rendering (only named by a using line; holds SortingGroup).
+namespace UnityEngine.Rendering
+{
+    public class SortingGroup : Behaviour
+    {
+        public string sortingLayerName { get; set; } = "Default";
+        public int sortingOrder { get; set; }
+    }
+}
