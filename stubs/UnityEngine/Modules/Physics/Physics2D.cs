@@ -91,6 +91,11 @@ namespace UnityEngine
 
         private static HashSet<Tuple<Collider2D, Collider2D>> touching = new HashSet<Tuple<Collider2D, Collider2D>>();
 
+        static Physics2D()
+        {
+            EngineLoop.Resetting += () => touching.Clear();
+        }
+
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
         {
             return CircleCastAll(origin, 0f, direction, distance, layerMask).FirstOrDefault();
