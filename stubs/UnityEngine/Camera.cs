@@ -1,0 +1,116 @@
+// Stand-in for UnityEngine.Camera: no rendering, but real projection maths for the point conversions.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+
+    public class Camera : Behaviour
+    {
+        public enum MonoOrStereoscopicEye { Left = 0, Right = 1, Mono = 2 }
+
+        static readonly List<Camera> enabledCameras = new List<Camera>();
+        public static Camera main => enabledCameras.FirstOrDefault(c => c && c.CompareTag("MainCamera"));
+        public static Camera current => enabledCameras.FirstOrDefault(c => c);
+        public static Camera[] allCameras => enabledCameras.Where(c => c).ToArray();
+        public static int allCamerasCount => allCameras.Length;
+
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;
+        public float fieldOfView { get; set; } = 60f;
+        public float nearClipPlane { get; set; } = 0.3f;
+        public float farClipPlane { get; set; } = 1000f;
+        public float depth { get; set; }
+        public int cullingMask { get; set; } = -1;
+        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
+        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
+        public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
+        public bool allowHDR { get; set; }
+        public bool allowMSAA { get; set; }
+        public bool useOcclusionCulling { get; set; } = true;
+
+        public Rect pixelRect
+        {
+            get
+            {
+                float w = TargetWidth, h = TargetHeight;
+                return new Rect(rect.x * w, rect.y * h, rect.width * w, rect.height * h);
+            }
+        }
+        internal virtual float TargetWidth => Screen.width;
+        internal virtual float TargetHeight => Screen.height;
+        public int pixelWidth => (int)pixelRect.width;
+        public int pixelHeight => (int)pixelRect.height;
+        public float aspect { get { return _aspect > 0 ? _aspect : pixelRect.height > 0 ? pixelRect.width / pixelRect.height : 1f; } set { _aspect = value; } }
+        float _aspect = -1;
+        public void ResetAspect() { _aspect = -1; }
+
+        // view space: camera at origin looking down -z (OpenGL convention, as Unity does)
+        public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1, 1, -1)) * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse;
+        public Matrix4x4 cameraToWorldMatrix => worldToCameraMatrix.inverse;
+        public Matrix4x4 projectionMatrix
+        {
+            get
+            {
+                if (orthographic)
+                {
+                    float h = orthographicSize, w = h * aspect;
+                    return Matrix4x4.Ortho(-w, w, -h, h, nearClipPlane, farClipPlane);
+                }
+                return Matrix4x4.Perspective(fieldOfView, aspect, nearClipPlane, farClipPlane);
+            }
+        }
+
+        public Vector3 WorldToViewportPoint(Vector3 p)
+        {
+            Vector3 v = worldToCameraMatrix.MultiplyPoint3x4(p);
+            Vector4 c = projectionMatrix * new Vector4(v.x, v.y, v.z, 1);
+            float w = c.w == 0 ? 1e-6f : c.w;
+            return new Vector3((c.x / w + 1) * 0.5f, (c.y / w + 1) * 0.5f, -v.z);
+        }
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            Vector3 v = WorldToViewportPoint(p);
+            Rect r = pixelRect;
+            return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
+        }
+        // viewport (x, y) plus z = distance in front of the camera → world
+        public Vector3 ViewportToWorldPoint(Vector3 p)
+        {
+            float nx = p.x * 2 - 1, ny = p.y * 2 - 1, z = p.z;
+            Vector3 v;
+            if (orthographic) v = new Vector3(nx * orthographicSize * aspect, ny * orthographicSize, -z);
+            else
+            {
+                float t = Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2);
+                v = new Vector3(nx * t * aspect * z, ny * t * z, -z);
+            }
+            return cameraToWorldMatrix.MultiplyPoint3x4(v);
+        }
+        public Vector3 ScreenToViewportPoint(Vector3 p)
+        {
+            Rect r = pixelRect;
+            return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z);
+        }
+        public Vector3 ViewportToScreenPoint(Vector3 p)
+        {
+            Rect r = pixelRect;
+            return new Vector3(r.x + p.x * r.width, r.y + p.y * r.height, p.z);
+        }
+        public Vector3 ScreenToWorldPoint(Vector3 p) => ViewportToWorldPoint(ScreenToViewportPoint(p));
+        public Ray ViewportPointToRay(Vector3 p)
+        {
+            Vector3 a = ViewportToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
+            Vector3 b = ViewportToWorldPoint(new Vector3(p.x, p.y, nearClipPlane + 1));
+            return new Ray(a, b - a);
+        }
+        public Ray ScreenPointToRay(Vector3 p) => ViewportPointToRay(ScreenToViewportPoint(p));
+        public void Render() { }
+
+        internal override void OnEnabled() { enabledCameras.Add(this); }
+        internal override void OnDisabled() { enabledCameras.Remove(this); }
+        internal static void ResetState() { enabledCameras.Clear(); }
+    }
+}

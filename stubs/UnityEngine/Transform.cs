@@ -1,0 +1,268 @@
+// Stand-in for UnityEngine.Transform and RectTransform: hierarchy and real parent-child TRS maths.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum Space { World = 0, Self = 1 }
+
+    public class Transform : Component, IEnumerable
+    {
+        [NonSerialized] internal Transform parentField;
+        [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
+        Vector3 _localPosition;
+        Quaternion _localRotation = Quaternion.identity;
+        Vector3 _localScale = Vector3.one;
+
+        internal Transform() { }
+
+        internal virtual void CopyFrom(Transform t, Dictionary<Object, Object> map)
+        {
+            _localPosition = t._localPosition;
+            _localRotation = t._localRotation;
+            _localScale = t._localScale;
+        }
+
+        // ---- hierarchy ----
+        public Transform parent { get { return parentField; } set { SetParent(value, true); } }
+        public Transform root { get { Transform t = this; while (t.parentField != null) t = t.parentField; return t; } }
+        public int childCount => children.Count;
+        public Transform GetChild(int index)
+        {
+            if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
+            return children[index];
+        }
+        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
+        public void SetParent(Transform p) { SetParent(p, true); }
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p == parentField) return;
+            for (Transform t = p; t != null; t = t.parentField)
+                if (t == this) { Debug.LogError("Can't set a transform as its own ancestor"); return; }
+            Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
+            bool wasActive = gameObject.activeState;
+            SetParentRaw(p);
+            if (worldPositionStays)
+            {
+                position = wp;
+                rotation = wr;
+                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+                _localScale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+            }
+            gameObject.RefreshActive(true);
+        }
+        static float Div(float a, float b) => b == 0 ? a : a / b;
+        internal void SetParentRaw(Transform p)
+        {
+            parentField?.children.Remove(this);
+            parentField = p;
+            p?.children.Add(this);
+        }
+        public void DetachChildren()
+        {
+            foreach (Transform c in children.ToArray()) c.SetParent(null);
+        }
+        public bool IsChildOf(Transform p)
+        {
+            for (Transform t = this; t != null; t = t.parentField) if (t == p) return true;
+            return false;
+        }
+        // Finds a child by name or path "a/b" (inactive children too).
+        public Transform Find(string n)
+        {
+            if (n == null) return null;
+            Transform t = this;
+            foreach (string part in n.Split('/'))
+            {
+                if (part.Length == 0) continue;
+                if (part == "..") { t = t.parentField; if (t == null) return null; continue; }
+                Transform next = null;
+                foreach (Transform c in t.children) if (c.name == part) { next = c; break; }
+                if (next == null) return null;
+                t = next;
+            }
+            return t;
+        }
+        [Obsolete] public Transform FindChild(string n) => Find(n);
+        public int GetSiblingIndex() => parentField == null ? 0 : parentField.children.IndexOf(this);
+        public void SetSiblingIndex(int index)
+        {
+            if (parentField == null) return;
+            List<Transform> l = parentField.children;
+            l.Remove(this);
+            l.Insert(Mathf.Clamp(index, 0, l.Count), this);
+        }
+        public void SetAsFirstSibling() { SetSiblingIndex(0); }
+        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+        public bool hasChanged { get; set; }
+
+        // ---- local and world space ----
+        public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; hasChanged = true; } }
+        public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value.normalized; hasChanged = true; } }
+        public Vector3 localScale { get { return _localScale; } set { _localScale = value; hasChanged = true; } }
+        public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+        public Matrix4x4 localToWorldMatrix
+        {
+            get
+            {
+                Matrix4x4 m = Matrix4x4.TRS(_localPosition, _localRotation, _localScale);
+                return parentField == null ? m : parentField.localToWorldMatrix * m;
+            }
+        }
+        public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
+        public Vector3 position
+        {
+            get { return parentField == null ? _localPosition : parentField.TransformPoint(_localPosition); }
+            set { localPosition = parentField == null ? value : parentField.InverseTransformPoint(value); }
+        }
+        public Quaternion rotation
+        {
+            get { return parentField == null ? _localRotation : parentField.rotation * _localRotation; }
+            set { localRotation = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
+        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 lossyScale => parentField == null ? _localScale : Vector3.Scale(parentField.lossyScale, _localScale);
+        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+
+        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
+        public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint3x4(p);
+        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
+        public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4(p);
+        public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
+        public Vector3 TransformDirection(Vector3 d) => rotation * d;
+        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
+        public Vector3 TransformVector(Vector3 v) => localToWorldMatrix.MultiplyVector(v);
+        public Vector3 InverseTransformVector(Vector3 v) => worldToLocalMatrix.MultiplyVector(v);
+
+        public void Translate(Vector3 t) { Translate(t, Space.Self); }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
+        public void Translate(float x, float y, float z, Space s) { Translate(new Vector3(x, y, z), s); }
+        public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
+        public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo != null ? relativeTo.TransformDirection(t) : t; }
+
+        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            Quaternion q = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self) localRotation = _localRotation * q;
+            else rotation = q * rotation;
+        }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
+        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
+        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            if (relativeTo == Space.Self) localRotation = _localRotation * Quaternion.AngleAxis(angle, axis);
+            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
+        }
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            Quaternion q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
+        public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
+        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            Vector3 d = worldPosition - position;
+            if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp);
+        }
+    }
+
+    public class RectTransform : Transform
+    {
+        public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
+        public enum Axis { Horizontal = 0, Vertical = 1 }
+
+        Vector2 _anchorMin = new Vector2(0.5f, 0.5f), _anchorMax = new Vector2(0.5f, 0.5f), _sizeDelta = new Vector2(100, 100), _pivot = new Vector2(0.5f, 0.5f);
+
+        internal override void CopyFrom(Transform t, Dictionary<Object, Object> map)
+        {
+            base.CopyFrom(t, map);
+            if (t is RectTransform r) { _anchorMin = r._anchorMin; _anchorMax = r._anchorMax; _sizeDelta = r._sizeDelta; _pivot = r._pivot; }
+        }
+
+        Rect ParentRect => parentField is RectTransform p ? p.rect : new Rect(0, 0, 0, 0);
+        // the point in the parent's space the anchors put the pivot at when anchoredPosition is zero
+        Vector2 AnchorRef
+        {
+            get
+            {
+                Rect pr = ParentRect;
+                Vector2 a = Vector2.Lerp(_anchorMin, _anchorMax, 0) + Vector2.Scale(_anchorMax - _anchorMin, _pivot);
+                return new Vector2(pr.x + pr.width * a.x, pr.y + pr.height * a.y);
+            }
+        }
+        public Vector2 anchorMin { get { return _anchorMin; } set { Keep(() => _anchorMin = value); } }
+        public Vector2 anchorMax { get { return _anchorMax; } set { Keep(() => _anchorMax = value); } }
+        public Vector2 pivot { get { return _pivot; } set { Keep(() => _pivot = value); } }
+        public Vector2 sizeDelta { get { return _sizeDelta; } set { _sizeDelta = value; } }
+        void Keep(Action change) { Vector2 ap = anchoredPosition; change(); anchoredPosition = ap; }
+
+        public Vector2 anchoredPosition
+        {
+            get { return (Vector2)localPosition - AnchorRef; }
+            set { Vector2 r = AnchorRef; localPosition = new Vector3(value.x + r.x, value.y + r.y, localPosition.z); }
+        }
+        public Vector3 anchoredPosition3D
+        {
+            get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
+            set { anchoredPosition = value; localPosition = new Vector3(localPosition.x, localPosition.y, value.z); }
+        }
+        public Rect rect
+        {
+            get
+            {
+                Rect pr = ParentRect;
+                Vector2 size = new Vector2(pr.width * (_anchorMax.x - _anchorMin.x), pr.height * (_anchorMax.y - _anchorMin.y)) + _sizeDelta;
+                return new Rect(-_pivot.x * size.x, -_pivot.y * size.y, size.x, size.y);
+            }
+        }
+        public Vector2 offsetMin
+        {
+            get { return anchoredPosition - Vector2.Scale(_sizeDelta, _pivot); }
+            set { Vector2 d = value - offsetMin; _sizeDelta -= d; anchoredPosition += Vector2.Scale(d, Vector2.one - _pivot); }
+        }
+        public Vector2 offsetMax
+        {
+            get { return anchoredPosition + Vector2.Scale(_sizeDelta, Vector2.one - _pivot); }
+            set { Vector2 d = value - offsetMax; _sizeDelta += d; anchoredPosition += Vector2.Scale(d, _pivot); }
+        }
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            Rect pr = ParentRect;
+            int i = (int)axis;
+            Vector2 sd = _sizeDelta;
+            sd[i] = size - (i == 0 ? pr.width : pr.height) * (_anchorMax[i] - _anchorMin[i]);
+            _sizeDelta = sd;
+        }
+        public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
+        {
+            int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
+            bool end = edge == Edge.Top || edge == Edge.Right;
+            Vector2 mn = _anchorMin, mx = _anchorMax, sd = _sizeDelta;
+            mn[axis] = mx[axis] = end ? 1 : 0;
+            _anchorMin = mn; _anchorMax = mx;
+            sd[axis] = size; _sizeDelta = sd;
+            Vector2 ap = anchoredPosition;
+            ap[axis] = end ? -inset - size * (1 - _pivot[axis]) : inset + size * _pivot[axis];
+            anchoredPosition = ap;
+        }
+        public void GetLocalCorners(Vector3[] corners)
+        {
+            Rect r = rect;
+            corners[0] = new Vector3(r.xMin, r.yMin); corners[1] = new Vector3(r.xMin, r.yMax);
+            corners[2] = new Vector3(r.xMax, r.yMax); corners[3] = new Vector3(r.xMax, r.yMin);
+        }
+        public void GetWorldCorners(Vector3[] corners)
+        {
+            GetLocalCorners(corners);
+            for (int i = 0; i < 4; i++) corners[i] = TransformPoint(corners[i]);
+        }
+    }
+}
