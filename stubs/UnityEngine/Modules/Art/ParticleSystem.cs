@@ -7,10 +7,10 @@ namespace UnityEngine
         public bool playOnAwake { get; set; } = true;
         public float startDelay { get; set; }
 
-        /// <summary>Like Unity, plays the child systems too unless withChildren is false.</summary>
+        /// <summary>Like Unity, plays the child systems too unless withChildren is false; systems on inactive objects stay still.</summary>
         public void Play(bool withChildren = true)
         {
-            foreach (var p in Systems(withChildren))
+            foreach (var p in Systems(withChildren, false))
             {
                 p.isPlaying = true;
             }
@@ -18,15 +18,19 @@ namespace UnityEngine
 
         public void Stop(bool withChildren = true)
         {
-            foreach (var p in Systems(withChildren))
+            foreach (var p in Systems(withChildren, true))
             {
                 p.isPlaying = false;
             }
         }
 
-        private ParticleSystem[] Systems(bool withChildren)
+        private ParticleSystem[] Systems(bool withChildren, bool includeInactive)
         {
-            return withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
+            if (withChildren)
+            {
+                return GetComponentsInChildren<ParticleSystem>(includeInactive);
+            }
+            return includeInactive || gameObject.activeInHierarchy ? new[] { this } : new ParticleSystem[0];
         }
     }
 }

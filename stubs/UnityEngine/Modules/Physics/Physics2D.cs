@@ -125,8 +125,8 @@ namespace UnityEngine
                     continue;
                 }
                 // Shortest travel that reaches the collider (the distance only grows with the path).
-                float lo = 0f, hi = length;
-                for (int i = 0; i < 24 && hi - lo > 1e-5f; i++)
+                float lo = 0f, hi = Distance(new[] { origin }, core) <= radius + r ? 0f : length;
+                for (int i = 0; i < 64 && hi - lo > 1e-5f; i++)
                 {
                     float mid = (lo + hi) / 2;
                     if (Distance(new[] { origin, origin + dir * mid }, core) <= radius + r)
