@@ -39,8 +39,10 @@ namespace UnityEngine
                 return new Rect(rect.x * w, rect.y * h, rect.width * w, rect.height * h);
             }
         }
-        internal virtual float TargetWidth => Screen.width;
-        internal virtual float TargetHeight => Screen.height;
+        // a camera that renders into a texture uses the texture's size for its pixel maths
+        public RenderTexture targetTexture { get; set; }
+        float TargetWidth => targetTexture != null ? targetTexture.width : Screen.width;
+        float TargetHeight => targetTexture != null ? targetTexture.height : Screen.height;
         public int pixelWidth => (int)pixelRect.width;
         public int pixelHeight => (int)pixelRect.height;
         public float aspect { get { return _aspect > 0 ? _aspect : pixelRect.height > 0 ? pixelRect.width / pixelRect.height : 1f; } set { _aspect = value; } }

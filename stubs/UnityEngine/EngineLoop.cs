@@ -63,6 +63,7 @@ namespace UnityEngine
                     if (wait > 0) Thread.Sleep((int)(wait * 1000));
                 }
             }
+            SendQuit();
         }
 
         public static void Tick()
@@ -120,6 +121,16 @@ namespace UnityEngine
             Each("LateUpdate");
             Resume(Phase.EndOfFrame);
             ProcessDestroys();
+            SendQuit();
+        }
+
+        // After Application.Quit every script gets OnApplicationQuit once.
+        static bool quitSent;
+        static void SendQuit()
+        {
+            if (!QuitRequested || quitSent) return;
+            quitSent = true;
+            foreach (MonoBehaviour b in behaviours.ToArray()) if (!b.destroyed) b.CallMessage("OnApplicationQuit", null, false);
         }
 
         static void Each(string message)
@@ -162,6 +173,7 @@ namespace UnityEngine
             lock (posted) posted.Clear();
             pendingSceneLoad = null;
             QuitRequested = false;
+            quitSent = false;
             RealTime = false;
             FrameTime = 1f / 30f;
             mainThread = Thread.CurrentThread.ManagedThreadId;

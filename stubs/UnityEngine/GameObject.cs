@@ -15,6 +15,7 @@ namespace UnityEngine
         [NonSerialized] internal bool activeSelfField = true;
         [NonSerialized] internal bool activeState;          // last applied activeInHierarchy
         [NonSerialized] internal bool dontDestroy;
+        [NonSerialized] internal bool isAsset;
         [NonSerialized] internal int sceneHandle;
         Transform _transform;
         public string tag { get; set; } = "Untagged";
@@ -40,7 +41,7 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public Transform transform => _transform;
         public bool activeSelf => activeSelfField;
-        public bool activeInHierarchy => activeSelfField && !destroyed && (_transform.parentField == null || _transform.parentField.gameObject.activeInHierarchy);
+        public bool activeInHierarchy => activeSelfField && !destroyed && !isAsset && (_transform.parentField == null || _transform.parentField.gameObject.activeInHierarchy);
         public bool isStatic { get; set; }
         public Scene scene => new Scene(dontDestroy || _transform.root.gameObject.dontDestroy ? SceneManager.DontDestroyHandle : _transform.root.gameObject.sceneHandle);
 
@@ -200,6 +201,16 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
         public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.objects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
+
+        // a loaded asset (prefab): outside every scene until instantiated
+        internal static GameObject CreateAsset(string name)
+        {
+            var go = new GameObject(name);
+            EngineLoop.objects.Remove(go);
+            go.isAsset = true;
+            go.activeState = false;
+            return go;
+        }
 
         public static GameObject CreatePrimitive(PrimitiveType type) => new GameObject(type.ToString());
 

@@ -1,0 +1,243 @@
+// Stand-in for UnityEngine.AssetBundle, AssetBundleManifest, TextAsset, Resources and their async requests.
+// Bundle file format of this stand-in: a zip archive whose entry names are asset paths
+// ("Assets/_Dev/Lua/Main.lua.bytes") and whose entry data are the asset bytes. A manifest bundle holds the entry
+// "AssetBundleManifest": UTF-8 lines "bundleName|hash|dep1,dep2" (hash and dependencies may be empty).
+// Text and data assets load as TextAsset; other types (prefabs, sprites, ...) as blank objects named after the file.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        readonly byte[] _bytes;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        // stand-in addition: a data asset with its raw bytes
+        public TextAsset(byte[] bytes) { _bytes = bytes ?? new byte[0]; }
+        public string text => Encoding.UTF8.GetString(_bytes);
+        public byte[] bytes => _bytes;
+        public long dataSize => _bytes.Length;
+        public override string ToString() => text;
+    }
+
+    public class AssetBundleCreateRequest : AsyncOperation
+    {
+        public AssetBundle assetBundle { get; internal set; }
+    }
+
+    public class AssetBundleRequest : AsyncOperation
+    {
+        public Object asset => allAssets.FirstOrDefault();
+        public Object[] allAssets { get; internal set; } = new Object[0];
+    }
+
+    public class AssetBundle : Object
+    {
+        static readonly List<AssetBundle> loaded = new List<AssetBundle>();
+        readonly Dictionary<string, byte[]> entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, Object> cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+
+        public bool isStreamedSceneAssetBundle => entries.Keys.Any(k => k.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)) && entries.Keys.All(k => k.EndsWith(".unity", StringComparison.OrdinalIgnoreCase));
+
+        public static AssetBundle LoadFromFile(string path) => LoadFromFile(path, 0, 0);
+        public static AssetBundle LoadFromFile(string path, uint crc) => LoadFromFile(path, crc, 0);
+        public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
+        {
+            if (!File.Exists(path))
+            {
+                Debug.LogError("Unable to open archive file: " + path);
+                return null;
+            }
+            byte[] all = File.ReadAllBytes(path);
+            return Open(all, (int)offset, Path.GetFileName(path));
+        }
+        public static AssetBundle LoadFromMemory(byte[] binary) => LoadFromMemory(binary, 0);
+        public static AssetBundle LoadFromMemory(byte[] binary, uint crc) => Open(binary, 0, "");
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path) => Done(new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) });
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) => LoadFromFileAsync(path);
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset) => Done(new AssetBundleCreateRequest { assetBundle = LoadFromFile(path, crc, offset) });
+        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) => Done(new AssetBundleCreateRequest { assetBundle = LoadFromMemory(binary) });
+        public static AssetBundle[] GetAllLoadedAssetBundles() => loaded.Where(b => b).ToArray();
+        public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (AssetBundle b in loaded.ToArray()) b.Unload(unloadAllObjects); }
+
+        // Async loads finish on the next frame, as in Unity.
+        internal static T Done<T>(T op) where T : AsyncOperation
+        {
+            int frame = Time.frameCount;
+            op.doneCheck = () => Time.frameCount > frame;
+            EngineLoop.Track(op);
+            return op;
+        }
+
+        static AssetBundle Open(byte[] data, int offset, string name)
+        {
+            var b = new AssetBundle { name = name };
+            try
+            {
+                using (var zip = new ZipArchive(new MemoryStream(data, offset, data.Length - offset), ZipArchiveMode.Read))
+                    foreach (ZipArchiveEntry e in zip.Entries)
+                    {
+                        if (e.FullName.EndsWith("/")) continue;
+                        var ms = new MemoryStream();
+                        using (Stream s = e.Open()) s.CopyTo(ms);
+                        b.entries[e.FullName] = ms.ToArray();
+                    }
+            }
+            catch (InvalidDataException)
+            {
+                Debug.LogError("Failed to decompress data for the AssetBundle '" + name + "'.");
+                return null;
+            }
+            foreach (AssetBundle o in loaded)
+                if (o && o.name == name && name != "")
+                {
+                    Debug.LogError("The AssetBundle '" + name + "' can't be loaded because another AssetBundle with the same files is already loaded.");
+                    return null;
+                }
+            loaded.Add(b);
+            return b;
+        }
+
+        // full path, file name, or file name without extension; case-insensitive
+        string Resolve(string n)
+        {
+            if (n == null) return null;
+            if (entries.ContainsKey(n)) return n;
+            return entries.Keys.FirstOrDefault(k => string.Equals(Path.GetFileName(k), n, StringComparison.OrdinalIgnoreCase))
+                ?? entries.Keys.FirstOrDefault(k => string.Equals(Path.GetFileNameWithoutExtension(k), n, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public bool Contains(string name) => Resolve(name) != null;
+        public string[] GetAllAssetNames() => entries.Keys.Where(k => !k.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)).Select(k => k.ToLowerInvariant()).ToArray();
+        public string[] GetAllScenePaths() => entries.Keys.Where(k => k.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)).ToArray();
+
+        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
+        public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
+        public Object LoadAsset(string name, Type type)
+        {
+            if (destroyed) throw new InvalidOperationException("AssetBundle has been unloaded");
+            string key = Resolve(name);
+            if (key == null) return null;
+            string ck = key + "|" + type.FullName;
+            if (cache.TryGetValue(ck, out Object o) && o) return o;
+            o = MakeAsset(key, entries[key], type);
+            if (o != null) cache[ck] = o;
+            return o;
+        }
+        public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
+        public AssetBundleRequest LoadAssetAsync<T>(string name) => LoadAssetAsync(name, typeof(T));
+        public AssetBundleRequest LoadAssetAsync(string name, Type type)
+        {
+            Object o = LoadAsset(name, type);
+            return Done(new AssetBundleRequest { allAssets = o == null ? new Object[0] : new[] { o } });
+        }
+        public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));
+        public T[] LoadAllAssets<T>() where T : Object => LoadAllAssets(typeof(T)).Cast<T>().ToArray();
+        public Object[] LoadAllAssets(Type type) => entries.Keys.ToArray().Select(k => LoadAsset(k, type)).Where(o => o != null && type.IsInstanceOfType(o)).ToArray();
+        public AssetBundleRequest LoadAllAssetsAsync() => Done(new AssetBundleRequest { allAssets = LoadAllAssets() });
+        public AssetBundleRequest LoadAllAssetsAsync<T>() => Done(new AssetBundleRequest { allAssets = LoadAllAssets(typeof(T)) });
+
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects) foreach (Object o in cache.Values) if (o) o.DestroyNow();
+            cache.Clear();
+            loaded.Remove(this);
+            destroyed = true;
+        }
+
+        static readonly string[] textExt = { ".txt", ".json", ".bytes", ".lua", ".xml", ".csv", ".html", ".htm", ".yaml", ".fnt", ".ftxt", ".proto", ".md" };
+
+        internal static Object MakeAsset(string path, byte[] data, Type type)
+        {
+            string ext = Path.GetExtension(path).ToLowerInvariant();
+            string n = Path.GetFileNameWithoutExtension(path);
+            if (type == typeof(AssetBundleManifest) || type == typeof(Object) && n == "AssetBundleManifest")
+                return new AssetBundleManifest(Encoding.UTF8.GetString(data)) { name = "AssetBundleManifest" };
+            if (type == typeof(TextAsset) || type == typeof(Object) && textExt.Contains(ext))
+                return new TextAsset(data) { name = n };
+            if (type == typeof(GameObject) || type == typeof(Object) && ext == ".prefab")
+                return GameObject.CreateAsset(n);
+            if (typeof(Component).IsAssignableFrom(type))
+                return GameObject.CreateAsset(n).AddComponent(type);
+            if (type == typeof(Object) || type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
+            var o = (Object)Activator.CreateInstance(type);
+            o.name = n;
+            return o;
+        }
+    }
+
+    public struct Hash128 : IEquatable<Hash128>
+    {
+        readonly string _hex;
+        Hash128(string hex) { _hex = hex; }
+        public bool isValid => !string.IsNullOrEmpty(_hex) && _hex.Trim('0').Length > 0;
+        public static Hash128 Parse(string hashString) => new Hash128((hashString ?? "").ToLowerInvariant());
+        public override string ToString() => _hex ?? "00000000000000000000000000000000";
+        public static bool operator ==(Hash128 a, Hash128 b) => a.ToString() == b.ToString();
+        public static bool operator !=(Hash128 a, Hash128 b) => !(a == b);
+        public bool Equals(Hash128 o) => this == o;
+        public override bool Equals(object o) => o is Hash128 h && this == h;
+        public override int GetHashCode() => ToString().GetHashCode();
+    }
+
+    public class AssetBundleManifest : Object
+    {
+        readonly Dictionary<string, KeyValuePair<string, string[]>> bundles = new Dictionary<string, KeyValuePair<string, string[]>>();
+        internal AssetBundleManifest(string text)
+        {
+            foreach (string line in text.Split('\n'))
+            {
+                string[] p = line.Trim().Split('|');
+                if (p[0].Length == 0) continue;
+                string[] deps = p.Length > 2 ? p[2].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(d => d.Trim()).ToArray() : new string[0];
+                bundles[p[0]] = new KeyValuePair<string, string[]>(p.Length > 1 ? p[1] : "", deps);
+            }
+        }
+        public string[] GetAllAssetBundles() => bundles.Keys.ToArray();
+        public string[] GetAllAssetBundlesWithVariant() => new string[0];
+        public Hash128 GetAssetBundleHash(string assetBundleName) => Hash128.Parse(bundles.TryGetValue(assetBundleName, out var b) ? b.Key : "");
+        public string[] GetDirectDependencies(string assetBundleName) => bundles.TryGetValue(assetBundleName, out var b) ? b.Value.ToArray() : new string[0];
+        public string[] GetAllDependencies(string assetBundleName)
+        {
+            var res = new List<string>();
+            var todo = new Stack<string>(GetDirectDependencies(assetBundleName));
+            while (todo.Count > 0)
+            {
+                string d = todo.Pop();
+                if (d == assetBundleName || res.Contains(d)) continue;
+                res.Add(d);
+                foreach (string x in GetDirectDependencies(d)) todo.Push(x);
+            }
+            return res.ToArray();
+        }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+    }
+
+    // Resources folder: <dataPath>/Resources/<path>.<any extension>
+    public static class Resources
+    {
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            string dir = Path.Combine(Application.dataPath, "Resources", Path.GetDirectoryName(path) ?? "");
+            if (!Directory.Exists(dir)) return null;
+            string file = Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault(f => !f.EndsWith(".meta"));
+            return file == null ? null : AssetBundle.MakeAsset(file, File.ReadAllBytes(file), systemTypeInstance);
+        }
+        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+        public static ResourceRequest LoadAsync(string path, Type type) => AssetBundle.Done(new ResourceRequest { asset = Load(path, type) });
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static AsyncOperation UnloadUnusedAssets() => AssetBundle.Done(new AsyncOperation());
+    }
+}
