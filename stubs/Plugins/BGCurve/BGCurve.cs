@@ -7,7 +7,7 @@ namespace BansheeGz.BGSpline.Curve
 {
     public class BGCurve : MonoBehaviour
     {
-        private readonly List<BGCurvePoint> points = new List<BGCurvePoint>();
+        [SerializeField] private List<BGCurvePoint> points = new List<BGCurvePoint>();
 
         // Goes up on every change of a point, so the maths knows to recalculate.
         internal int Version { get; private set; }
@@ -49,6 +49,7 @@ namespace BansheeGz.BGSpline.Curve
 
     // One point: a position and the two handles of the Bezier sections on either side of it.
     // Local values are in the curve's space; handles are kept as offsets from the point.
+    [Serializable]
     public class BGCurvePoint
     {
         public enum ControlTypeEnum { Absent, BezierSymmetrical, BezierIndependant }
@@ -60,16 +61,17 @@ namespace BansheeGz.BGSpline.Curve
         }
 
         // The values of the custom fields, by field name.
+        [Serializable]
         public class FieldsValues
         {
             internal readonly Dictionary<string, object> values = new Dictionary<string, object>();
         }
 
-        private readonly BGCurve curve;
-        private Transform pointTransform;
-        private Vector3 positionLocal, controlFirstLocal, controlSecondLocal;
-        private ControlTypeEnum controlType;
-        private FieldsValues fieldsValues = new FieldsValues();
+        [SerializeField] private BGCurve curve;
+        [SerializeField] private Transform pointTransform;
+        [SerializeField] private Vector3 positionLocal, controlFirstLocal, controlSecondLocal;
+        [SerializeField] private ControlTypeEnum controlType;
+        [SerializeField] private FieldsValues fieldsValues = new FieldsValues();
 
         public BGCurvePoint(BGCurve curve, Vector3 position, bool setXZPlane = false)
             : this(curve, null, position, ControlTypeEnum.Absent, Vector3.zero, Vector3.zero, setXZPlane)

@@ -127,7 +127,7 @@ namespace DG.Tweening
 
         private static Tweener To(object target, Func<Color> get, Action<Color> set, Color end, float duration)
         {
-            return new Tweener(target, duration, () => { var s = get(); return k => set(Color.LerpUnclamped(s, end, k)); });
+            return new Tweener(target, duration, () => { var s = get(); return k => set(s + (end - s) * k); });
         }
     }
 }

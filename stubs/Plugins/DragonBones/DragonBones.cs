@@ -37,7 +37,7 @@ namespace DragonBones
         public int sortingOrder;
         private Animation anim;
 
-        public new Animation animation
+        public Animation animation
         {
             get { return anim ?? (anim = new Animation()); }
         }
