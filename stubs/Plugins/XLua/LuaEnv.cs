@@ -20,7 +20,6 @@ namespace XLua
         const string RegisterClassName = "XLua.CSObjectWrap.XLua_Gen_Initer_Register__";
 
         static readonly List<Action<LuaEnv, ObjectTranslator>> initers = new List<Action<LuaEnv, ObjectTranslator>>();
-        static bool registerClassRun;
 
         // Helpers the C# side calls; errors from C# functions come back as (ERR, message).
         const string BootChunk = @"
@@ -158,20 +157,54 @@ return H
             initers.Add(initer);
         }
 
-        /// <summary>The project's generated register class lives in another assembly: run its static initializer once.</summary>
+        /// <summary>
+        /// The project's generated register class lives in another assembly: run its static
+        /// initializer once, after loading the assemblies the program references.
+        /// </summary>
         static void RunRegisterClass()
         {
-            if (registerClassRun)
-            {
-                return;
-            }
-            registerClassRun = true;
+            LoadReferencedAssemblies();
             foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
+                if (!scannedForRegister.Add(assembly))
+                {
+                    continue;
+                }
                 Type type = assembly.GetType(RegisterClassName, false);
                 if (type != null)
                 {
                     RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+                }
+            }
+        }
+
+        static readonly HashSet<Assembly> scannedForRegister = new HashSet<Assembly>();
+        static readonly HashSet<string> referencesLoaded = new HashSet<string>();
+
+        /// <summary>CS.* can reach any type of the program, also from assemblies not loaded yet.</summary>
+        static void LoadReferencedAssemblies()
+        {
+            bool added = true;
+            while (added)
+            {
+                added = false;
+                foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+                {
+                    if (assembly.GlobalAssemblyCache || assembly.IsDynamic || !referencesLoaded.Add(assembly.FullName))
+                    {
+                        continue;
+                    }
+                    foreach (AssemblyName name in assembly.GetReferencedAssemblies())
+                    {
+                        try
+                        {
+                            Assembly.Load(name);
+                            added = true;
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
                 }
             }
         }
