@@ -6,7 +6,7 @@ namespace XLuaExtension.Timer
 	/// <summary>
 	/// 定时器
 	/// </summary>
-	public class MB_Timer : MB_AbstractTimer
+	public class MB_UpdateTimer : MB_AbstractTimer
 	{
 		/// <summary>
 		/// 间隔时间(单位:S)
