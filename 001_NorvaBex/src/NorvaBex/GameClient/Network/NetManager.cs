@@ -1286,7 +1286,7 @@ namespace NorvaBex.GameClient.Network
         {
             LoadObject msg = LoadObject.Parser.ParseFrom(data);
             byte[] details = msg.Data.ToByteArray();
-            NetObject netObj = NetObjMgr.Instance.AddNetObj(msg.ObjectId, details);
+            NetObject netObj = NetObjMgr.Instance.AddNetObj((long)msg.ObjectId, details);
 
             Debug.Log("OnLoadObj, uid is " + netObj.GetInt("Uid") + ", ObjectId = " + msg.ObjectId + " ,object type = " + msg.Type);
             // The object whose Uid equals the logged-in uid becomes the main role. After that,
@@ -1294,7 +1294,7 @@ namespace NorvaBex.GameClient.Network
             if (netObj.GetInt("Uid") == m_uid)
             {
                 netObj.SetMain(true);
-                NetObjMgr.Instance.SetMainRole(msg.ObjectId);
+                NetObjMgr.Instance.SetMainRole((long)msg.ObjectId);
 
                 if (NetObjMgr.Instance.GetMainRole().GetBool("IsNew"))
                 {
@@ -1311,7 +1311,7 @@ namespace NorvaBex.GameClient.Network
                 // Handle_Disconnect inspects.
                 if (msg.Type == (int)InnerMsgDef.NETOBJTYPE_DESK)
                 {
-                    NetObjMgr.Instance.SetDesk(msg.ObjectId);
+                    NetObjMgr.Instance.SetDesk((long)msg.ObjectId);
                 }
             }
 
@@ -1328,20 +1328,20 @@ namespace NorvaBex.GameClient.Network
         private void OnDeleteObj(byte[] data)
         {
             DeleteObject msg = DeleteObject.Parser.ParseFrom(data);
-            NetObject netObj = NetObjMgr.Instance.GetNetObj(msg.ObjectId);
+            NetObject netObj = NetObjMgr.Instance.GetNetObj((long)msg.ObjectId);
             if (null != netObj)
             {
                 NetObjMgr.Instance.CallDelObj(netObj);
             }
             // The id is removed even when no object was found, so unknown ids are harmless.
-            NetObjMgr.Instance.RemoveNetObj(msg.ObjectId);
+            NetObjMgr.Instance.RemoveNetObj((long)msg.ObjectId);
         }
 
         private void OnSyncPro(byte[] data)
         {
             PropertySync res = PropertySync.Parser.ParseFrom(data);
             byte[] details = res.Data.ToByteArray();
-            NetObject netObj = NetObjMgr.Instance.GetNetObj(res.ObjectId);
+            NetObject netObj = NetObjMgr.Instance.GetNetObj((long)res.ObjectId);
             if (null != netObj)
             {
                 netObj.Sync(res.Count, details);
@@ -1353,7 +1353,7 @@ namespace NorvaBex.GameClient.Network
         {
             AddViewport msg = AddViewport.Parser.ParseFrom(data);
             byte[] details = msg.Data.ToByteArray();
-            NetObjMgr.Instance.AddViewPort(msg.Viewid, msg.ObjectId, details);
+            NetObjMgr.Instance.AddViewPort(msg.Viewid, (long)msg.ObjectId, details);
         }
 
         private void OnRemoveViewport(byte[] data)
@@ -1384,7 +1384,7 @@ namespace NorvaBex.GameClient.Network
         private void OnAddRow(byte[] data)
         {
             RecAddRow msg = RecAddRow.Parser.ParseFrom(data);
-            NetObject netObj = NetObjMgr.Instance.GetNetObj(msg.ObjectId);
+            NetObject netObj = NetObjMgr.Instance.GetNetObj((long)msg.ObjectId);
             if (netObj == null)
             {
                 Debug.Log("OnAddRow obj == null, ObjectId = " + msg.ObjectId);
@@ -1407,7 +1407,7 @@ namespace NorvaBex.GameClient.Network
         private void OnDelRow(byte[] data)
         {
             RecDelRow msg = RecDelRow.Parser.ParseFrom(data);
-            NetObject netObj = NetObjMgr.Instance.GetNetObj(msg.ObjectId);
+            NetObject netObj = NetObjMgr.Instance.GetNetObj((long)msg.ObjectId);
             if (null == netObj)
             {
                 return;
@@ -1426,7 +1426,7 @@ namespace NorvaBex.GameClient.Network
         private void OnSetRow(byte[] data)
         {
             RecSetVal msg = RecSetVal.Parser.ParseFrom(data);
-            NetObject netObj = NetObjMgr.Instance.GetNetObj(msg.ObjectId);
+            NetObject netObj = NetObjMgr.Instance.GetNetObj((long)msg.ObjectId);
             if (null == netObj)
             {
                 return;
@@ -1445,7 +1445,7 @@ namespace NorvaBex.GameClient.Network
         private void OnSetRowMore(byte[] data)
         {
             RecSetVal msg = RecSetVal.Parser.ParseFrom(data);
-            NetObject netObj = NetObjMgr.Instance.GetNetObj(msg.ObjectId);
+            NetObject netObj = NetObjMgr.Instance.GetNetObj((long)msg.ObjectId);
             if (netObj == null)
             {
                 Debug.Log("OnSetRowMore obj == null, ObjectId = " + msg.ObjectId);
@@ -1466,7 +1466,7 @@ namespace NorvaBex.GameClient.Network
         private void OnClearRec(byte[] data)
         {
             RecSetVal msg = RecSetVal.Parser.ParseFrom(data);
-            NetObject netObj = NetObjMgr.Instance.GetNetObj(msg.ObjectId);
+            NetObject netObj = NetObjMgr.Instance.GetNetObj((long)msg.ObjectId);
             if (null == netObj)
             {
                 return;
