@@ -15,13 +15,10 @@ namespace UnityEngine
     /// <summary>Holds no pixels: ReadPixels and Apply have nothing to copy or upload.</summary>
     public class Texture2D : Texture
     {
-        public TextureFormat format { get; }
-
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
             this.width = width;
             this.height = height;
-            format = textureFormat;
         }
 
         public void ReadPixels(Rect source, int destX, int destY)

@@ -6,7 +6,6 @@ namespace UnityEngine
     public abstract class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
 
         /// <summary>Distance along the ray at which a sphere of the given radius first touches this collider; -1 if never or if it starts inside.</summary>
         internal abstract float SweepSphere(Vector3 origin, Vector3 dir, float radius);

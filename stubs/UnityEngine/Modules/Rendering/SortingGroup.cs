@@ -3,7 +3,5 @@ namespace UnityEngine.Rendering
 {
     public class SortingGroup : Behaviour
     {
-        public string sortingLayerName { get; set; } = "Default";
-        public int sortingOrder { get; set; }
     }
 }
