@@ -164,7 +164,8 @@ namespace UnityEngine
                     if ((live[i].isTrigger || live[j].isTrigger) && live[i].gameObject != live[j].gameObject
                         && Distance(cores[i], cores[j]) <= radii[i] + radii[j])
                     {
-                        now.Add(Tuple.Create(live[i], live[j]));
+                        bool inOrder = live[i].GetInstanceID() < live[j].GetInstanceID();
+                        now.Add(inOrder ? Tuple.Create(live[i], live[j]) : Tuple.Create(live[j], live[i]));
                     }
                 }
             }
