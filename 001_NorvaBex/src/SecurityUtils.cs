@@ -4,6 +4,7 @@ using System.Security.Cryptography;
 using System.Text;
 using UnityEngine;
 using System.Linq;
+using NorvaBex.GameClient;
 
 public class SecurityUtils : Singleton<SecurityUtils>
 {

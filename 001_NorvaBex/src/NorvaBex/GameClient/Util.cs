@@ -72,7 +72,7 @@ namespace NorvaBex.GameClient
             return (long)dateDiff.Subtract(diff).TotalSeconds;
         }
 
-        public static void ShowReconnectPanel(bool isShow, string content, float time, bool isSelfHide)
+        public static void ShowReconnectPanel(bool isShow, string content, float time = 2.0f, bool isSelfHide = true)
         {
             if (isShow)
             {
