@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using NorvaBex.GameClient;
+using UnityEngine;
+
+namespace NorvaBex.Player
+{
+    /// <summary>
+    /// The game's start on the engine stand-in: builds the start scene and runs frames in real
+    /// time until Application.Quit or the frame limit; the log goes to the console.
+    /// Options (defaults in brackets):
+    ///   --env ONLINE|CHECK|LAN|WAN        publish environment [LAN, the http resource URL]
+    ///   --source EditorAssets|UpdateAssetBundle   asset source [EditorAssets]
+    ///   --frames N                         frame limit, 30 frames a second [300]
+    ///   --escape-at N                      press Escape at frame N [never]
+    ///   --lua-patch FILE                   copy FILE to the persistent folder's lua_patch first
+    ///   --persistent DIR                   persistent data folder [./PersistentData]
+    ///   --version X.Y.Z                    the app's version [engine default]
+    /// Run it from the repository root (Assets/ is read from the working directory).
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            PublishEnv env = PublishEnv.LAN;
+            AssetSourceType source = AssetSourceType.EditorAssets;
+            int frames = 300;
+            int escapeAt = -1;
+            string luaPatch = null;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                string value = args[i + 1];
+                switch (args[i])
+                {
+                    case "--env": env = (PublishEnv)Enum.Parse(typeof(PublishEnv), value, true); break;
+                    case "--source": source = (AssetSourceType)Enum.Parse(typeof(AssetSourceType), value, true); break;
+                    case "--frames": frames = int.Parse(value); break;
+                    case "--escape-at": escapeAt = int.Parse(value); break;
+                    case "--lua-patch": luaPatch = value; break;
+                    case "--persistent": Application.persistentDataPath = value; break;
+                    case "--version": Application.version = value; break;
+                    default:
+                        Console.Error.WriteLine("unknown option " + args[i]);
+                        return 2;
+                }
+            }
+
+            if (luaPatch != null)
+            {
+                // The folder App's asset config uses for downloaded data ("AB").
+                string dir = Application.persistentDataPath + "/AB/";
+                Directory.CreateDirectory(dir);
+                File.Copy(luaPatch, dir + "lua_patch", true);
+            }
+
+            Debug.Log(string.Format("Player: env {0}, source {1}, {2} frames", env, source, frames));
+            StartSceneSetup.Build(env, source);
+            EngineLoop.RealTime = true;
+            for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
+            {
+                if (frame == escapeAt)
+                {
+                    EngineLoop.PressKey(KeyCode.Escape);
+                }
+                EngineLoop.Tick();
+                if (frame == escapeAt)
+                {
+                    EngineLoop.ReleaseKey(KeyCode.Escape);
+                }
+                System.Threading.Thread.Sleep((int)(EngineLoop.FrameTime * 1000));
+            }
+            Debug.Log("Player: stopped after " + Time.frameCount + " frames");
+            return 0;
+        }
+    }
+}
