@@ -44,6 +44,7 @@ namespace PlatformSDK
         static ChannelSDK()
         {
             Reset();
+            EngineLoop.Resetting += Reset;
         }
 
         /// <summary>
