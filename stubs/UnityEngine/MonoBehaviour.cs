@@ -12,12 +12,12 @@ namespace UnityEngine
         [NonSerialized] internal bool started;
         public bool useGUILayout { get; set; } = true;
 
-        static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 
         // Finds an instance method by name on this type or its bases (private ones too), as Unity's messages do.
         internal static MethodInfo FindMethod(Type type, string name, int argCount)
         {
-            string key = type.AssemblyQualifiedName + ":" + name + ":" + argCount;
+            var key = (type, name, argCount);
             if (methodCache.TryGetValue(key, out MethodInfo m)) return m;
             for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)

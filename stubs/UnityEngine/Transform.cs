@@ -41,7 +41,6 @@ namespace UnityEngine
             for (Transform t = p; t != null; t = t.parentField)
                 if (t == this) { Debug.LogError("Can't set a transform as its own ancestor"); return; }
             Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
-            bool wasActive = gameObject.activeState;
             SetParentRaw(p);
             if (worldPositionStays)
             {
@@ -194,7 +193,7 @@ namespace UnityEngine
             get
             {
                 Rect pr = ParentRect;
-                Vector2 a = Vector2.Lerp(_anchorMin, _anchorMax, 0) + Vector2.Scale(_anchorMax - _anchorMin, _pivot);
+                Vector2 a = _anchorMin + Vector2.Scale(_anchorMax - _anchorMin, _pivot);
                 return new Vector2(pr.x + pr.width * a.x, pr.y + pr.height * a.y);
             }
         }
