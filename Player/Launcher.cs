@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using NorvaBex.GameClient;
+using PlatformSDK;
 using UnityEngine;
 
 namespace NorvaBex.Player
@@ -16,9 +17,11 @@ namespace NorvaBex.Player
     ///   --lua-patch FILE                   copy FILE to the persistent folder's lua_patch first
     ///   --persistent DIR                   persistent data folder [./PersistentData]
     ///   --version X.Y.Z                    the app's version [engine default]
+    ///   --meta KEY=VALUE                   a package meta-data entry of the channel SDK
+    ///                                      (e.g. GAME_CDN_URL=lan picks the "lan" CDN)
     /// Run it from the repository root (Assets/ is read from the working directory).
     /// </summary>
-    public static class Program
+    public static class Launcher
     {
         public static int Main(string[] args)
         {
@@ -39,6 +42,10 @@ namespace NorvaBex.Player
                     case "--lua-patch": luaPatch = value; break;
                     case "--persistent": Application.persistentDataPath = value; break;
                     case "--version": Application.version = value; break;
+                    case "--meta":
+                        int eq = value.IndexOf('=');
+                        ChannelSDK.Meta[value.Substring(0, eq)] = value.Substring(eq + 1);
+                        break;
                     default:
                         Console.Error.WriteLine("unknown option " + args[i]);
                         return 2;
