@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.AssetBundle, AssetBundleManifest, TextAsset, Resources and their async requests.
 // Bundle file format of this stand-in: a zip archive whose entry names are asset paths
 // ("Assets/_Dev/Lua/Main.lua.bytes") and whose entry data are the asset bytes. A manifest bundle holds the entry
-// "AssetBundleManifest": UTF-8 lines "bundleName|hash|dep1,dep2" (hash and dependencies may be empty).
+// "AssetBundleManifest": UTF-8 lines "bundleName|hash|dep1,dep2" (hash and dependencies may be empty; the hash is not used).
 // Text and data assets load as TextAsset; other types (prefabs, sprites, ...) as blank objects named after the file.
 using System;
 using System.Collections.Generic;
@@ -42,10 +42,7 @@ namespace UnityEngine
         readonly Dictionary<string, byte[]> entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<string, Object> cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
 
-        public bool isStreamedSceneAssetBundle => entries.Keys.Any(k => k.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)) && entries.Keys.All(k => k.EndsWith(".unity", StringComparison.OrdinalIgnoreCase));
-
         public static AssetBundle LoadFromFile(string path) => LoadFromFile(path, 0, 0);
-        public static AssetBundle LoadFromFile(string path, uint crc) => LoadFromFile(path, crc, 0);
         public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
         {
             if (!File.Exists(path))
@@ -56,12 +53,9 @@ namespace UnityEngine
             byte[] all = File.ReadAllBytes(path);
             return Open(all, (int)offset, Path.GetFileName(path));
         }
-        public static AssetBundle LoadFromMemory(byte[] binary) => LoadFromMemory(binary, 0);
-        public static AssetBundle LoadFromMemory(byte[] binary, uint crc) => Open(binary, 0, "");
+        public static AssetBundle LoadFromMemory(byte[] binary) => Open(binary, 0, "");
         public static AssetBundleCreateRequest LoadFromFileAsync(string path) => Done(new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) });
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) => LoadFromFileAsync(path);
         public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset) => Done(new AssetBundleCreateRequest { assetBundle = LoadFromFile(path, crc, offset) });
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) => Done(new AssetBundleCreateRequest { assetBundle = LoadFromMemory(binary) });
         public static AssetBundle[] GetAllLoadedAssetBundles() => loaded.Where(b => b).ToArray();
         public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (AssetBundle b in loaded.ToArray()) b.Unload(unloadAllObjects); }
 
@@ -113,8 +107,7 @@ namespace UnityEngine
         }
 
         public bool Contains(string name) => Resolve(name) != null;
-        public string[] GetAllAssetNames() => entries.Keys.Where(k => !k.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)).Select(k => k.ToLowerInvariant()).ToArray();
-        public string[] GetAllScenePaths() => entries.Keys.Where(k => k.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)).ToArray();
+        public string[] GetAllAssetNames() => entries.Keys.Select(k => k.ToLowerInvariant()).ToArray();
 
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
@@ -140,7 +133,6 @@ namespace UnityEngine
         public T[] LoadAllAssets<T>() where T : Object => LoadAllAssets(typeof(T)).Cast<T>().ToArray();
         public Object[] LoadAllAssets(Type type) => entries.Keys.ToArray().Select(k => LoadAsset(k, type)).Where(o => o != null && type.IsInstanceOfType(o)).ToArray();
         public AssetBundleRequest LoadAllAssetsAsync() => Done(new AssetBundleRequest { allAssets = LoadAllAssets() });
-        public AssetBundleRequest LoadAllAssetsAsync<T>() => Done(new AssetBundleRequest { allAssets = LoadAllAssets(typeof(T)) });
 
         public void Unload(bool unloadAllLoadedObjects)
         {
@@ -171,23 +163,9 @@ namespace UnityEngine
         }
     }
 
-    public struct Hash128 : IEquatable<Hash128>
-    {
-        readonly string _hex;
-        Hash128(string hex) { _hex = hex; }
-        public bool isValid => !string.IsNullOrEmpty(_hex) && _hex.Trim('0').Length > 0;
-        public static Hash128 Parse(string hashString) => new Hash128((hashString ?? "").ToLowerInvariant());
-        public override string ToString() => _hex ?? "00000000000000000000000000000000";
-        public static bool operator ==(Hash128 a, Hash128 b) => a.ToString() == b.ToString();
-        public static bool operator !=(Hash128 a, Hash128 b) => !(a == b);
-        public bool Equals(Hash128 o) => this == o;
-        public override bool Equals(object o) => o is Hash128 h && this == h;
-        public override int GetHashCode() => ToString().GetHashCode();
-    }
-
     public class AssetBundleManifest : Object
     {
-        readonly Dictionary<string, KeyValuePair<string, string[]>> bundles = new Dictionary<string, KeyValuePair<string, string[]>>();
+        readonly Dictionary<string, string[]> bundles = new Dictionary<string, string[]>();
         internal AssetBundleManifest(string text)
         {
             foreach (string line in text.Split('\n'))
@@ -195,13 +173,11 @@ namespace UnityEngine
                 string[] p = line.Trim().Split('|');
                 if (p[0].Length == 0) continue;
                 string[] deps = p.Length > 2 ? p[2].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(d => d.Trim()).ToArray() : new string[0];
-                bundles[p[0]] = new KeyValuePair<string, string[]>(p.Length > 1 ? p[1] : "", deps);
+                bundles[p[0]] = deps;
             }
         }
         public string[] GetAllAssetBundles() => bundles.Keys.ToArray();
-        public string[] GetAllAssetBundlesWithVariant() => new string[0];
-        public Hash128 GetAssetBundleHash(string assetBundleName) => Hash128.Parse(bundles.TryGetValue(assetBundleName, out var b) ? b.Key : "");
-        public string[] GetDirectDependencies(string assetBundleName) => bundles.TryGetValue(assetBundleName, out var b) ? b.Value.ToArray() : new string[0];
+        public string[] GetDirectDependencies(string assetBundleName) => bundles.TryGetValue(assetBundleName, out var b) ? b.ToArray() : new string[0];
         public string[] GetAllDependencies(string assetBundleName)
         {
             var res = new List<string>();

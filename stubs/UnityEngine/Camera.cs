@@ -5,31 +5,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
-        public enum MonoOrStereoscopicEye { Left = 0, Right = 1, Mono = 2 }
-
         static readonly List<Camera> enabledCameras = new List<Camera>();
         public static Camera main => enabledCameras.FirstOrDefault(c => c && c.CompareTag("MainCamera"));
-        public static Camera current => enabledCameras.FirstOrDefault(c => c);
         public static Camera[] allCameras => enabledCameras.Where(c => c).ToArray();
-        public static int allCamerasCount => allCameras.Length;
 
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
-        public int cullingMask { get; set; } = -1;
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
-        public bool allowHDR { get; set; }
-        public bool allowMSAA { get; set; }
-        public bool useOcclusionCulling { get; set; } = true;
 
         public Rect pixelRect
         {
@@ -51,7 +38,6 @@ namespace UnityEngine
 
         // view space: camera at origin looking down -z (OpenGL convention, as Unity does)
         public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1, 1, -1)) * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse;
-        public Matrix4x4 cameraToWorldMatrix => worldToCameraMatrix.inverse;
         public Matrix4x4 projectionMatrix
         {
             get
@@ -89,7 +75,7 @@ namespace UnityEngine
                 float t = Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2);
                 v = new Vector3(nx * t * aspect * z, ny * t * z, -z);
             }
-            return cameraToWorldMatrix.MultiplyPoint3x4(v);
+            return worldToCameraMatrix.inverse.MultiplyPoint3x4(v);
         }
         public Vector3 ScreenToViewportPoint(Vector3 p)
         {
@@ -109,7 +95,6 @@ namespace UnityEngine
             return new Ray(a, b - a);
         }
         public Ray ScreenPointToRay(Vector3 p) => ViewportPointToRay(ScreenToViewportPoint(p));
-        public void Render() { }
 
         internal override void OnEnabled() { enabledCameras.Add(this); }
         internal override void OnDisabled() { enabledCameras.Remove(this); }

@@ -15,36 +15,24 @@ namespace UnityEngine
 
         public T GetComponent<T>() => gameObjectField.GetComponent<T>();
         public Component GetComponent(Type type) => gameObjectField.GetComponent(type);
-        public Component GetComponent(string type) => gameObjectField.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) => gameObjectField.TryGetComponent(out component);
         public T[] GetComponents<T>() => gameObjectField.GetComponents<T>();
         public Component[] GetComponents(Type type) => gameObjectField.GetComponents(type);
-        public void GetComponents<T>(List<T> results) { gameObjectField.GetComponents(results); }
         public T GetComponentInChildren<T>() => gameObjectField.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) => gameObjectField.GetComponentInChildren<T>(includeInactive);
         public Component GetComponentInChildren(Type type) => gameObjectField.GetComponentInChildren(type);
-        public Component GetComponentInChildren(Type type, bool includeInactive) => gameObjectField.GetComponentInChildren(type, includeInactive);
         public T[] GetComponentsInChildren<T>() => gameObjectField.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObjectField.GetComponentsInChildren<T>(includeInactive);
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { gameObjectField.GetComponentsInChildren(includeInactive, results); }
-        public void GetComponentsInChildren<T>(List<T> results) { gameObjectField.GetComponentsInChildren(results); }
         public Component[] GetComponentsInChildren(Type type) => gameObjectField.GetComponentsInChildren(type);
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) => gameObjectField.GetComponentsInChildren(type, includeInactive);
         public T GetComponentInParent<T>() => gameObjectField.GetComponentInParent<T>();
         public Component GetComponentInParent(Type type) => gameObjectField.GetComponentInParent(type);
-        public T[] GetComponentsInParent<T>() => gameObjectField.GetComponentsInParent<T>();
-        public T[] GetComponentsInParent<T>(bool includeInactive) => gameObjectField.GetComponentsInParent<T>(includeInactive);
-        public Component[] GetComponentsInParent(Type type, bool includeInactive = false) => gameObjectField.GetComponentsInParent(type, includeInactive);
+        public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObjectField.GetComponentsInParent<T>(includeInactive);
         public bool CompareTag(string tag) => gameObjectField.tag == tag;
 
         public void SendMessage(string methodName) { gameObjectField.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObjectField.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { gameObjectField.SendMessage(methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObjectField.SendMessage(methodName, value, options); }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObjectField.SendMessageUpwards(methodName, value, options); }
         public void BroadcastMessage(string methodName) { gameObjectField.BroadcastMessage(methodName); }
         public void BroadcastMessage(string methodName, object parameter) { gameObjectField.BroadcastMessage(methodName, parameter); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObjectField.BroadcastMessage(methodName, options); }
         public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { gameObjectField.BroadcastMessage(methodName, parameter, options); }
 
         internal override void DestroyNow()

@@ -10,7 +10,6 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized] internal bool started;
-        public bool useGUILayout { get; set; } = true;
 
         static readonly Dictionary<(Type, string, int), MethodInfo> methodCache = new Dictionary<(Type, string, int), MethodInfo>();
 
@@ -90,7 +89,6 @@ namespace UnityEngine
             if (co != null) co.methodName = methodName;
             return co;
         }
-        [Obsolete] public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
         public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
         public void StopCoroutine(IEnumerator routine)
         {
@@ -249,7 +247,6 @@ namespace UnityEngine
             }
         }
         public float progress => _done ? 1f : progressCheck != null ? progressCheck() : 0f;
-        public int priority { get; set; }
         public bool allowSceneActivation { get; set; } = true;
         // Raised on the frame loop's thread when the operation is done.
         public event Action<AsyncOperation> completed

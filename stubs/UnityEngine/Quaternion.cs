@@ -39,13 +39,6 @@ namespace UnityEngine
             return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(h));
         }
 
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = normalized;
-            angle = 2f * (float)Math.Acos(Mathf.Clamp(q.w, -1, 1)) * Mathf.Rad2Deg;
-            float s = (float)Math.Sqrt(1 - q.w * q.w);
-            axis = s < 1e-4f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
-        }
 
         static Vector3 ToEuler(Quaternion q)
         {
@@ -79,11 +72,6 @@ namespace UnityEngine
             return n < 1e-12f ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
         }
         public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return d > 0.999999f ? 0 : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
-        }
 
         public static Quaternion FromToRotation(Vector3 from, Vector3 to)
         {
@@ -111,7 +99,6 @@ namespace UnityEngine
             Vector3 u = Vector3.Cross(f, r);
             return FromBasis(r, u, f);
         }
-        public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
 
         internal static Quaternion FromBasis(Vector3 r, Vector3 u, Vector3 f)
         {
@@ -158,11 +145,6 @@ namespace UnityEngine
             if (Dot(a, b) < 0) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
             return new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t).normalized;
         }
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees)
-        {
-            float a = Angle(from, to);
-            return a == 0 ? to : SlerpUnclamped(from, to, Math.Min(1f, maxDegrees / a));
-        }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
         {
@@ -188,35 +170,17 @@ namespace UnityEngine
 
     public struct Matrix4x4
     {
-        // row-major storage m[row, col]; column vectors (p' = M * p)
+        // m<row><col>; column vectors (p' = M * p)
         public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33;
 
-        public float this[int r, int c]
+        float[] A() => new[] { m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33 };
+        static Matrix4x4 From(float[] a) => new Matrix4x4
         {
-            get
-            {
-                switch (r * 4 + c)
-                {
-                    case 0: return m00; case 1: return m01; case 2: return m02; case 3: return m03;
-                    case 4: return m10; case 5: return m11; case 6: return m12; case 7: return m13;
-                    case 8: return m20; case 9: return m21; case 10: return m22; case 11: return m23;
-                    case 12: return m30; case 13: return m31; case 14: return m32; default: return m33;
-                }
-            }
-            set
-            {
-                switch (r * 4 + c)
-                {
-                    case 0: m00 = value; break; case 1: m01 = value; break; case 2: m02 = value; break; case 3: m03 = value; break;
-                    case 4: m10 = value; break; case 5: m11 = value; break; case 6: m12 = value; break; case 7: m13 = value; break;
-                    case 8: m20 = value; break; case 9: m21 = value; break; case 10: m22 = value; break; case 11: m23 = value; break;
-                    case 12: m30 = value; break; case 13: m31 = value; break; case 14: m32 = value; break; default: m33 = value; break;
-                }
-            }
-        }
+            m00 = a[0], m01 = a[1], m02 = a[2], m03 = a[3], m10 = a[4], m11 = a[5], m12 = a[6], m13 = a[7],
+            m20 = a[8], m21 = a[9], m22 = a[10], m23 = a[11], m30 = a[12], m31 = a[13], m32 = a[14], m33 = a[15]
+        };
 
         public static Matrix4x4 identity => new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
-        public static Matrix4x4 zero => new Matrix4x4();
 
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
@@ -229,99 +193,65 @@ namespace UnityEngine
                 m33 = 1
             };
         }
-        public static Matrix4x4 Translate(Vector3 v) => TRS(v, Quaternion.identity, Vector3.one);
         public static Matrix4x4 Scale(Vector3 v) => TRS(Vector3.zero, Quaternion.identity, v);
-        public static Matrix4x4 Rotate(Quaternion q) => TRS(Vector3.zero, q, Vector3.one);
-
-        public static Matrix4x4 Ortho(float l, float r, float b, float t, float n, float f)
+        public static Matrix4x4 Ortho(float l, float r, float b, float t, float n, float f) => new Matrix4x4
         {
-            return new Matrix4x4
-            {
-                m00 = 2 / (r - l), m03 = -(r + l) / (r - l),
-                m11 = 2 / (t - b), m13 = -(t + b) / (t - b),
-                m22 = -2 / (f - n), m23 = -(f + n) / (f - n),
-                m33 = 1
-            };
-        }
+            m00 = 2 / (r - l), m03 = -(r + l) / (r - l),
+            m11 = 2 / (t - b), m13 = -(t + b) / (t - b),
+            m22 = -2 / (f - n), m23 = -(f + n) / (f - n),
+            m33 = 1
+        };
         public static Matrix4x4 Perspective(float fov, float aspect, float n, float f)
         {
             float c = 1f / (float)Math.Tan(fov * Mathf.Deg2Rad / 2);
-            return new Matrix4x4
-            {
-                m00 = c / aspect, m11 = c,
-                m22 = -(f + n) / (f - n), m23 = -2 * f * n / (f - n),
-                m32 = -1
-            };
+            return new Matrix4x4 { m00 = c / aspect, m11 = c, m22 = -(f + n) / (f - n), m23 = -2 * f * n / (f - n), m32 = -1 };
         }
 
-        public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+        public static Matrix4x4 operator *(Matrix4x4 ma, Matrix4x4 mb)
         {
-            Matrix4x4 m = new Matrix4x4();
+            float[] a = ma.A(), b = mb.A(), m = new float[16];
             for (int r = 0; r < 4; r++)
                 for (int c = 0; c < 4; c++)
-                    m[r, c] = a[r, 0] * b[0, c] + a[r, 1] * b[1, c] + a[r, 2] * b[2, c] + a[r, 3] * b[3, c];
-            return m;
+                    m[r * 4 + c] = a[r * 4] * b[c] + a[r * 4 + 1] * b[4 + c] + a[r * 4 + 2] * b[8 + c] + a[r * 4 + 3] * b[12 + c];
+            return From(m);
         }
-        public static Vector4 operator *(Matrix4x4 a, Vector4 v)
-        {
-            return new Vector4(
-                a.m00 * v.x + a.m01 * v.y + a.m02 * v.z + a.m03 * v.w,
-                a.m10 * v.x + a.m11 * v.y + a.m12 * v.z + a.m13 * v.w,
-                a.m20 * v.x + a.m21 * v.y + a.m22 * v.z + a.m23 * v.w,
-                a.m30 * v.x + a.m31 * v.y + a.m32 * v.z + a.m33 * v.w);
-        }
-        public Vector3 MultiplyPoint(Vector3 p)
-        {
-            Vector4 v = this * new Vector4(p.x, p.y, p.z, 1);
-            return v.w == 0 || v.w == 1 ? (Vector3)v : new Vector3(v.x / v.w, v.y / v.w, v.z / v.w);
-        }
+        public static Vector4 operator *(Matrix4x4 a, Vector4 v) => new Vector4(
+            a.m00 * v.x + a.m01 * v.y + a.m02 * v.z + a.m03 * v.w,
+            a.m10 * v.x + a.m11 * v.y + a.m12 * v.z + a.m13 * v.w,
+            a.m20 * v.x + a.m21 * v.y + a.m22 * v.z + a.m23 * v.w,
+            a.m30 * v.x + a.m31 * v.y + a.m32 * v.z + a.m33 * v.w);
         public Vector3 MultiplyPoint3x4(Vector3 p) => this * new Vector4(p.x, p.y, p.z, 1);
         public Vector3 MultiplyVector(Vector3 p) => this * new Vector4(p.x, p.y, p.z, 0);
-        public Vector4 GetColumn(int c) => new Vector4(this[0, c], this[1, c], this[2, c], this[3, c]);
-        public Vector4 GetRow(int r) => new Vector4(this[r, 0], this[r, 1], this[r, 2], this[r, 3]);
-        public Matrix4x4 transpose
+
+        public Matrix4x4 inverse
         {
             get
             {
-                Matrix4x4 m = new Matrix4x4();
-                for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) m[r, c] = this[c, r];
-                return m;
-            }
-        }
-
-        public Matrix4x4 inverse => Inverse(this);
-        public static Matrix4x4 Inverse(Matrix4x4 a)
-        {
-            // Gauss-Jordan elimination with partial pivoting
-            float[,] m = new float[4, 8];
-            for (int r = 0; r < 4; r++)
-            {
-                for (int c = 0; c < 4; c++) m[r, c] = a[r, c];
-                m[r, r + 4] = 1;
-            }
-            for (int c = 0; c < 4; c++)
-            {
-                int p = c;
-                for (int r = c + 1; r < 4; r++) if (Math.Abs(m[r, c]) > Math.Abs(m[p, c])) p = r;
-                if (Math.Abs(m[p, c]) < 1e-12f) return zero;
-                for (int k = 0; k < 8; k++) { float t = m[c, k]; m[c, k] = m[p, k]; m[p, k] = t; }
-                float d = m[c, c];
-                for (int k = 0; k < 8; k++) m[c, k] /= d;
+                // Gauss-Jordan elimination with partial pivoting on [A | I]
+                float[] a = A(), m = new float[32];
                 for (int r = 0; r < 4; r++)
                 {
-                    if (r == c) continue;
-                    float f = m[r, c];
-                    if (f != 0) for (int k = 0; k < 8; k++) m[r, k] -= f * m[c, k];
+                    for (int c = 0; c < 4; c++) m[r * 8 + c] = a[r * 4 + c];
+                    m[r * 8 + r + 4] = 1;
                 }
+                for (int c = 0; c < 4; c++)
+                {
+                    int p = c;
+                    for (int r = c + 1; r < 4; r++) if (Math.Abs(m[r * 8 + c]) > Math.Abs(m[p * 8 + c])) p = r;
+                    if (Math.Abs(m[p * 8 + c]) < 1e-12f) return new Matrix4x4();
+                    for (int k = 0; k < 8; k++) { float t = m[c * 8 + k]; m[c * 8 + k] = m[p * 8 + k]; m[p * 8 + k] = t; }
+                    float d = m[c * 8 + c];
+                    for (int k = 0; k < 8; k++) m[c * 8 + k] /= d;
+                    for (int r = 0; r < 4; r++)
+                    {
+                        float f = m[r * 8 + c];
+                        if (r != c && f != 0) for (int k = 0; k < 8; k++) m[r * 8 + k] -= f * m[c * 8 + k];
+                    }
+                }
+                float[] res = new float[16];
+                for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) res[r * 4 + c] = m[r * 8 + c + 4];
+                return From(res);
             }
-            Matrix4x4 res = new Matrix4x4();
-            for (int r = 0; r < 4; r++) for (int c = 0; c < 4; c++) res[r, c] = m[r, c + 4];
-            return res;
-        }
-        public override string ToString()
-        {
-            return string.Format("{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n{4:F5}\t{5:F5}\t{6:F5}\t{7:F5}\n{8:F5}\t{9:F5}\t{10:F5}\t{11:F5}\n{12:F5}\t{13:F5}\t{14:F5}\t{15:F5}\n",
-                m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33);
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.WWW, WWWForm and WWWTranscoder, built on the UnityWebRequest stand-in.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 using UnityEngine.Networking;
 
@@ -49,55 +48,19 @@ namespace UnityEngine
         public void Dispose() { request.Dispose(); }
     }
 
+    // form fields sent url-encoded (application/x-www-form-urlencoded)
     public class WWWForm
     {
-        readonly List<string> names = new List<string>(), files = new List<string>(), types = new List<string>();
-        readonly List<byte[]> values = new List<byte[]>();
-        bool multipart;
-        readonly string boundary = "----UnityBoundary" + Guid.NewGuid().ToString("N");
+        readonly StringBuilder body = new StringBuilder();
 
-        public void AddField(string fieldName, string value) { AddField(fieldName, value, Encoding.UTF8); }
-        public void AddField(string fieldName, string value, Encoding e) { Add(fieldName, e.GetBytes(value ?? ""), null, "text/plain; charset=\"utf-8\""); }
+        public void AddField(string fieldName, string value)
+        {
+            if (body.Length > 0) body.Append('&');
+            body.Append(WWWTranscoder.URLEncode(fieldName)).Append('=').Append(WWWTranscoder.URLEncode(value));
+        }
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, null, null); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType = null)
-        {
-            multipart = true;
-            Add(fieldName, contents, fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream");
-        }
-        void Add(string n, byte[] v, string f, string t) { names.Add(n); values.Add(v); files.Add(f); types.Add(t); }
-
-        public Dictionary<string, string> headers => new Dictionary<string, string>
-        {
-            { "Content-Type", multipart ? "multipart/form-data; boundary=\"" + boundary + "\"" : "application/x-www-form-urlencoded" }
-        };
-
-        public byte[] data
-        {
-            get
-            {
-                var ms = new MemoryStream();
-                for (int i = 0; i < names.Count; i++)
-                {
-                    if (multipart)
-                    {
-                        string head = "--" + boundary + "\r\nContent-Type: " + types[i] + "\r\nContent-disposition: form-data; name=\"" + names[i] + "\""
-                            + (files[i] != null ? "; filename=\"" + files[i] + "\"" : "") + "\r\n\r\n";
-                        Write(ms, Encoding.UTF8.GetBytes(head));
-                        Write(ms, values[i]);
-                        Write(ms, Encoding.UTF8.GetBytes("\r\n"));
-                    }
-                    else
-                    {
-                        if (i > 0) ms.WriteByte((byte)'&');
-                        Write(ms, Encoding.UTF8.GetBytes(WWWTranscoder.URLEncode(names[i]) + "=" + WWWTranscoder.URLEncode(Encoding.UTF8.GetString(values[i]))));
-                    }
-                }
-                if (multipart) Write(ms, Encoding.UTF8.GetBytes("--" + boundary + "--"));
-                return ms.ToArray();
-            }
-        }
-        static void Write(Stream s, byte[] b) { s.Write(b, 0, b.Length); }
+        public Dictionary<string, string> headers => new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
+        public byte[] data => Encoding.UTF8.GetBytes(body.ToString());
     }
 
     public static class WWWTranscoder

@@ -63,7 +63,7 @@ namespace UnityEngine.Networking
     public class UnityWebRequest : IDisposable
     {
         public enum Result { InProgress = 0, Success = 1, ConnectionError = 2, ProtocolError = 3, DataProcessingError = 4 }
-        public const string kHttpVerbGET = "GET", kHttpVerbHEAD = "HEAD", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbDELETE = "DELETE";
+        public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
 
         readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
         Dictionary<string, string> responseHeaders;
@@ -75,8 +75,6 @@ namespace UnityEngine.Networking
         public string method { get; set; } = kHttpVerbGET;
         public int timeout { get; set; }
         public int redirectLimit { get; set; } = 32;
-        public bool chunkedTransfer { get; set; }
-        public bool useHttpContinue { get; set; }
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
         public DownloadHandler downloadHandler { get; set; }
@@ -87,9 +85,7 @@ namespace UnityEngine.Networking
         public bool isNetworkError => result == Result.ConnectionError;
         public bool isHttpError => result == Result.ProtocolError;
         public bool isDone => done;
-        public bool isModifiable => !started;
         public ulong downloadedBytes => (ulong)Interlocked.Read(ref received);
-        public ulong uploadedBytes => done && uploadHandler?.data != null ? (ulong)uploadHandler.data.Length : 0;
         public float downloadProgress { get; private set; } = -1;
         public float uploadProgress => done ? 1 : 0;
 
@@ -103,7 +99,6 @@ namespace UnityEngine.Networking
 
         public UnityWebRequest() { }
         public UnityWebRequest(string url) { this.url = url; }
-        public UnityWebRequest(Uri uri) { url = uri.AbsoluteUri; }
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
         {
@@ -111,11 +106,6 @@ namespace UnityEngine.Networking
         }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-        public static UnityWebRequest Get(Uri uri) => Get(uri.AbsoluteUri);
-        public static UnityWebRequest Head(string uri) => new UnityWebRequest(uri, kHttpVerbHEAD);
-        public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, kHttpVerbDELETE);
-        public static UnityWebRequest Put(string uri, byte[] body) => new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(body));
-        public static UnityWebRequest Put(string uri, string body) => Put(uri, Encoding.UTF8.GetBytes(body));
         public static UnityWebRequest Post(string uri, WWWForm form)
         {
             var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(form.data) { contentType = form.headers["Content-Type"] });
@@ -127,14 +117,6 @@ namespace UnityEngine.Networking
             byte[] body = string.IsNullOrEmpty(postData) ? null : Encoding.UTF8.GetBytes(WWWTranscoder.URLEncode(postData));
             return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), body == null ? null : new UploadHandlerRaw(body) { contentType = "application/x-www-form-urlencoded" });
         }
-        public static UnityWebRequest Post(string uri, Dictionary<string, string> formFields)
-        {
-            var f = new WWWForm();
-            foreach (var kv in formFields) f.AddField(kv.Key, kv.Value);
-            return Post(uri, f);
-        }
-        public static string EscapeURL(string s) => WWWTranscoder.URLEncode(s);
-        public static string UnEscapeURL(string s) => WWWTranscoder.URLDecode(s);
 
         public void SetRequestHeader(string name, string value) { requestHeaders[name] = value; }
         public string GetRequestHeader(string name) => requestHeaders.TryGetValue(name, out string v) ? v : null;
@@ -150,7 +132,6 @@ namespace UnityEngine.Networking
             ThreadPool.QueueUserWorkItem(_ => Run());
             return op;
         }
-        [Obsolete] public UnityWebRequestAsyncOperation Send() => SendWebRequest();
 
         public void Abort()
         {

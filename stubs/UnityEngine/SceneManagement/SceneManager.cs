@@ -8,13 +8,6 @@ using UnityEngine.Events;
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single = 0, Additive = 1 }
-    public enum UnloadSceneOptions { None = 0, UnloadAllEmbeddedSceneObjects = 1 }
-
-    public struct LoadSceneParameters
-    {
-        public LoadSceneMode loadSceneMode { get; set; }
-        public LoadSceneParameters(LoadSceneMode mode) { loadSceneMode = mode; }
-    }
 
     public struct Scene : IEquatable<Scene>
     {
@@ -22,10 +15,8 @@ namespace UnityEngine.SceneManagement
         internal Scene(int handle) { _handle = handle; }
         public int handle => _handle;
         public string name => SceneManager.Info(_handle)?.name;
-        public string path => name == null ? null : "Assets/Scenes/" + name + ".unity";
         public int buildIndex => SceneManager.Info(_handle)?.buildIndex ?? -1;
         public bool isLoaded => SceneManager.Info(_handle)?.loaded ?? false;
-        public bool isDirty => false;
         public int rootCount => GetRootGameObjects().Length;
         public bool IsValid() => SceneManager.Info(_handle) != null;
         public GameObject[] GetRootGameObjects() { int h = _handle; return EngineLoop.objects.Where(g => !g.destroyed && g.transform.parent == null && g.scene.handle == h).ToArray(); }
@@ -60,7 +51,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public static int sceneCount => scenes.Values.Count(s => s.loaded);
-        public static int sceneCountInBuildSettings => buildScenes.Count;
         public static Scene GetActiveScene() => new Scene(activeHandle);
         public static bool SetActiveScene(Scene scene)
         {
@@ -70,9 +60,7 @@ namespace UnityEngine.SceneManagement
             if (old != scene) activeSceneChanged?.Invoke(old, scene);
             return true;
         }
-        public static Scene GetSceneAt(int index) => new Scene(scenes.Where(s => s.Value.loaded).ElementAt(index).Key);
         public static Scene GetSceneByName(string name) => new Scene(scenes.FirstOrDefault(s => s.Value.loaded && s.Value.name == name).Key);
-        public static Scene GetSceneByBuildIndex(int index) => new Scene(scenes.FirstOrDefault(s => s.Value.loaded && s.Value.buildIndex == index).Key);
 
         // Like Unity, the load happens at the start of the next frame.
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
@@ -90,7 +78,6 @@ namespace UnityEngine.SceneManagement
             return op;
         }
         public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
-        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex));
         public static AsyncOperation UnloadSceneAsync(Scene scene)
         {
             if (!scene.isLoaded) return null;
