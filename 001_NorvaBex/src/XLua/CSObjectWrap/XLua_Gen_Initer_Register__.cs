@@ -22,10 +22,10 @@ namespace XLua.CSObjectWrap
             // whoever brings one in adds its line here.
             //translator.DelayWrapLoader(typeof(SDKManager), SDKManagerWrap.__Register);
             //translator.DelayWrapLoader(typeof(NorvaBex.GameClient.Fish.FishMgr), NorvaBexGameClientFishFishMgrWrap.__Register);
-            //translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Components.BGCcWithCursor), BansheeGzBGSplineComponentsBGCcWithCursorWrap.__Register);
-            //translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Components.BGCcCursorObjectRotate), BansheeGzBGSplineComponentsBGCcCursorObjectRotateWrap.__Register);
-            //translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Components.BGCcMath), BansheeGzBGSplineComponentsBGCcMathWrap.__Register);
-            //translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Curve.BGCurvePoint), BansheeGzBGSplineCurveBGCurvePointWrap.__Register);
+            translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Components.BGCcWithCursor), BansheeGzBGSplineComponentsBGCcWithCursorWrap.__Register);
+            translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Components.BGCcCursorObjectRotate), BansheeGzBGSplineComponentsBGCcCursorObjectRotateWrap.__Register);
+            translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Components.BGCcMath), BansheeGzBGSplineComponentsBGCcMathWrap.__Register);
+            translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Curve.BGCurvePoint), BansheeGzBGSplineCurveBGCurvePointWrap.__Register);
         }
 
         static void Init(LuaEnv luaenv, ObjectTranslator translator)
