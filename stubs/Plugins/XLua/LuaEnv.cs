@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
@@ -301,11 +300,12 @@ return H
 
         // ---- C# functions behind the boot helpers ----
 
-        static Dictionary<string, Type> typesByName;
-        static HashSet<string> namespaces;
-        static int scannedAssemblies;
+        static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
 
-        /// <summary>CS.a.b.c: the class table of type a.b.c, true for a namespace, else nil.</summary>
+        /// <summary>
+        /// CS.a.b.c: the class table of type a.b.c, else true (a.b.c is taken as a namespace and
+        /// gives a table for the names below it).
+        /// </summary>
         int ImportType(IntPtr L)
         {
             string name = state.ToString(1, false);
@@ -314,57 +314,28 @@ return H
             {
                 translator.PushClass(translator.State(L), type);
             }
-            else if (namespaces.Contains(name))
-            {
-                state.PushBoolean(true);
-            }
             else
             {
-                state.PushNil();
+                state.PushBoolean(true);
             }
             return 1;
         }
 
         static Type FindType(string name)
         {
-            Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
-            if (typesByName == null || scannedAssemblies != assemblies.Length)
+            Type found;
+            if (!typesByName.TryGetValue(name, out found))
             {
-                typesByName = new Dictionary<string, Type>();
-                namespaces = new HashSet<string>();
-                foreach (Assembly assembly in assemblies)
+                foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
                 {
-                    Type[] types;
-                    try
+                    found = assembly.GetType(name, false);
+                    if (found != null)
                     {
-                        types = assembly.GetTypes();
-                    }
-                    catch (ReflectionTypeLoadException e)
-                    {
-                        types = e.Types.Where(t => t != null).ToArray();
-                    }
-                    foreach (Type t in types)
-                    {
-                        if (t.IsNested || t.FullName == null)
-                        {
-                            continue;
-                        }
-                        if (!typesByName.ContainsKey(t.FullName))
-                        {
-                            typesByName[t.FullName] = t;
-                        }
-                        string ns = t.Namespace;
-                        while (!string.IsNullOrEmpty(ns) && namespaces.Add(ns))
-                        {
-                            int dot = ns.LastIndexOf('.');
-                            ns = dot < 0 ? null : ns.Substring(0, dot);
-                        }
+                        typesByName[name] = found;
+                        break;
                     }
                 }
-                scannedAssemblies = assemblies.Length;
             }
-            Type found;
-            typesByName.TryGetValue(name, out found);
             return found;
         }
 
