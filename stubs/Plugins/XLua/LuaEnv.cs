@@ -260,6 +260,7 @@ return H
         /// <summary>Frees the Lua references of C# handles that were collected; runs a GC step.</summary>
         public void Tick()
         {
+            translator.PruneDelegates();
             ReleaseQueued();
             state.GarbageCollector(LuaGC.Step, 0);
         }

@@ -712,6 +712,23 @@ namespace XLua
             return null;
         }
 
+        /// <summary>Forgets cached delegates that were collected.</summary>
+        internal void PruneDelegates()
+        {
+            var dead = new List<KeyValuePair<IntPtr, Type>>();
+            foreach (var entry in delegateCache)
+            {
+                if (!entry.Value.IsAlive)
+                {
+                    dead.Add(entry.Key);
+                }
+            }
+            foreach (var key in dead)
+            {
+                delegateCache.Remove(key);
+            }
+        }
+
         // ---- Shared metamethods ----
 
         int CollectObject(IntPtr L)
