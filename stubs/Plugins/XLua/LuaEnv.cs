@@ -309,15 +309,16 @@ return H
         /// </summary>
         int ImportType(IntPtr L)
         {
-            string name = state.ToString(1, false);
+            KLua s = translator.State(L);
+            string name = s.ToString(1, false);
             Type type = FindType(name);
             if (type != null)
             {
-                translator.PushClass(translator.State(L), type);
+                translator.PushClass(s, type);
             }
             else
             {
-                state.PushBoolean(true);
+                s.PushBoolean(true);
             }
             return 1;
         }
@@ -342,20 +343,22 @@ return H
 
         int BuildinSearcher(IntPtr L)
         {
-            string name = state.ToString(1, false);
+            KLua s = translator.State(L);
+            string name = s.ToString(1, false);
             LuaCSFunction initer;
             if (name != null && buildin.TryGetValue(name, out initer))
             {
                 translator.PushCSFunction(L, initer);
                 return 1;
             }
-            state.PushString("\n\tno builtin '" + name + "'");
+            s.PushString("\n\tno builtin '" + name + "'");
             return 1;
         }
 
         int LoaderSearcher(IntPtr L)
         {
-            string name = state.ToString(1, false);
+            KLua s = translator.State(L);
+            string name = s.ToString(1, false);
             foreach (CustomLoader loader in loaders)
             {
                 string filepath = name;
@@ -364,14 +367,14 @@ return H
                 {
                     continue;
                 }
-                if (state.LoadBuffer(bytes, "@" + filepath) != LuaStatus.OK)
+                if (s.LoadBuffer(bytes, "@" + filepath) != LuaStatus.OK)
                 {
-                    return LuaDLL.Lua.luaL_error(L, "error loading module '" + name + "' from file '" + filepath + "':\n\t" + state.ToString(-1, false));
+                    return LuaDLL.Lua.luaL_error(L, "error loading module '" + name + "' from file '" + filepath + "':\n\t" + s.ToString(-1, false));
                 }
-                state.PushString(filepath);
+                s.PushString(filepath);
                 return 2;
             }
-            state.PushString("\n\tno custom loader file '" + name + "'");
+            s.PushString("\n\tno custom loader file '" + name + "'");
             return 1;
         }
     }

@@ -59,7 +59,7 @@ namespace XLua
             delayWrap[type] = loader;
         }
 
-        bool LoadWrap(Type type)
+        bool LoadWrap(KLua s, Type type)
         {
             Action<IntPtr> loader;
             if (!delayWrap.TryGetValue(type, out loader))
@@ -67,7 +67,7 @@ namespace XLua
                 return false;
             }
             delayWrap.Remove(type);
-            loader(state.Handle);
+            loader(s.Handle);
             return true;
         }
 
@@ -87,7 +87,7 @@ namespace XLua
             int reference;
             if (!metaRefs.TryGetValue(type, out reference))
             {
-                if (!LoadWrap(type) || !metaRefs.TryGetValue(type, out reference))
+                if (!LoadWrap(s, type) || !metaRefs.TryGetValue(type, out reference))
                 {
                     // No wrap: every member goes through reflection.
                     s.NewTable();
@@ -159,7 +159,7 @@ namespace XLua
             int reference;
             if (!classRefs.TryGetValue(type, out reference))
             {
-                if (!LoadWrap(type) || !classRefs.TryGetValue(type, out reference))
+                if (!LoadWrap(s, type) || !classRefs.TryGetValue(type, out reference))
                 {
                     BeginClass(s, type);
                     FinishClass(s.Handle, null);
