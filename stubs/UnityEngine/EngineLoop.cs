@@ -103,6 +103,7 @@ namespace UnityEngine
                 try
                 {
                     Each("FixedUpdate");
+                    Physics2D.Simulate(Time.fixedDeltaTime);
                     Resume(Phase.Fixed);
                 }
                 finally { Time.inFixed = false; }
