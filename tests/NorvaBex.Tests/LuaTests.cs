@@ -12,8 +12,15 @@ using Xunit;
 namespace NorvaBex.Tests
 {
     [Collection("Engine")]
-    public class LuaTests
+    public class LuaTests : IDisposable
     {
+        readonly string persistent = Application.persistentDataPath;
+
+        public void Dispose()
+        {
+            Application.persistentDataPath = persistent;
+        }
+
         static LuaEnv NewEnv()
         {
             EngineLoop.Reset();
