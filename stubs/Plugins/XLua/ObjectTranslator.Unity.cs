@@ -39,14 +39,18 @@ namespace XLua
             if (s.Type(idx) == KeraLua.LuaType.Table)
             {
                 idx = s.AbsIndex(idx);
+                s.PushString("x");
                 s.PushNumber(q.x);
-                s.SetField(idx, "x");
+                s.RawSet(idx);
+                s.PushString("y");
                 s.PushNumber(q.y);
-                s.SetField(idx, "y");
+                s.RawSet(idx);
+                s.PushString("z");
                 s.PushNumber(q.z);
-                s.SetField(idx, "z");
+                s.RawSet(idx);
+                s.PushString("w");
                 s.PushNumber(q.w);
-                s.SetField(idx, "w");
+                s.RawSet(idx);
             }
         }
 

@@ -580,7 +580,8 @@ namespace XLua
             object obj = Activator.CreateInstance(type);
             foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                s.GetField(idx, field.Name);
+                s.PushString(field.Name);
+                s.RawGet(idx);
                 if (!s.IsNil(-1))
                 {
                     field.SetValue(obj, ToValue(s.Handle, -1, field.FieldType));
@@ -593,7 +594,8 @@ namespace XLua
                 {
                     continue;
                 }
-                s.GetField(idx, prop.Name);
+                s.PushString(prop.Name);
+                s.RawGet(idx);
                 if (!s.IsNil(-1))
                 {
                     prop.SetValue(obj, ToValue(s.Handle, -1, prop.PropertyType), null);
