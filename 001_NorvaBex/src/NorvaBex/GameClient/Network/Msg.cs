@@ -1,10 +1,10 @@
 namespace NorvaBex.GameClient.Network
 {
     /// <summary>
-    /// Message ids NetCtrl sends; its login is the gate's login message.
+    /// Message ids NetCtrl sends through NetManager.SendInnerMsg; the login is the gate's MT_LOGIN.
     /// </summary>
     public enum Msg
     {
-        Login = (int)InnerMsgDef.MT_LOGIN,
+        Login = InnerMsgDef.MT_LOGIN,
     }
 }
