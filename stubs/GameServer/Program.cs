@@ -30,7 +30,6 @@ namespace GameServer
                         return 2;
                 }
             }
-            o.WwwRoot = o.WwwRoot ?? DefaultWww();
             Server server = new Server(o);
             server.Start();
             Console.WriteLine("GameServer on 127.0.0.1: http " + server.HttpPort + ", entry " + server.EntryPort + ", gate " + server.GatePort + ", www " + o.WwwRoot);

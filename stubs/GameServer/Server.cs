@@ -15,7 +15,7 @@ namespace GameServer
         public int HttpPort = 8080;
         public int EntryPort = 9000;
         public int GatePort = 9001;
-        /// <summary>Resource folder the HTTP server serves.</summary>
+        /// <summary>Resource folder the HTTP server serves; null for the www folder beside GameServer.csproj.</summary>
         public string WwwRoot;
         /// <summary>Path of the channel login URL (SDKManager.GAME_LOGIN_URL).</summary>
         public string ChannelLoginPath = "/channelLogin";
@@ -92,6 +92,7 @@ namespace GameServer
 
         public void Start()
         {
+            Options.WwwRoot = Options.WwwRoot ?? Program.DefaultWww();
             _http = new HttpServer(IPAddress.Loopback, Options.HttpPort, HandleHttp);
             _http.Start();
             _entry = Listen(Options.EntryPort, false);
@@ -302,7 +303,7 @@ namespace GameServer
             }
         }
 
-        /// <summary>Seats the player and loads its role (first for the client's main role check) and the desk.</summary>
+        /// <summary>Seats the player and loads the desk, then its role, so the desk is there once the client sets its main role.</summary>
         private void EnterGate(Session s, Account account)
         {
             bool isNew = !account.HasRole;
@@ -313,6 +314,18 @@ namespace GameServer
             s.RoleId = 100000 + account.Uid;
             s.DeskId = DeskObjectId;
             Console.WriteLine("[gate] uid " + account.Uid + " entered, seat " + seat + (isNew ? ", new role" : ""));
+
+            var desk = new List<KeyValuePair<string, NetValue>>
+            {
+                P("DeskID", 2, (int)DeskObjectId),
+                P("Type", 2, Options.DeskType),
+            };
+            s.Send((int)InnerMsgDef.MT_LOADOBJECT, new LoadObject
+            {
+                ObjectId = (ulong)s.DeskId,
+                Type = (int)InnerMsgDef.NETOBJTYPE_DESK,
+                Data = ByteString.CopyFrom(NetObjectWriter.Object(desk, null)),
+            }.ToByteArray());
 
             var role = new List<KeyValuePair<string, NetValue>>
             {
@@ -331,18 +344,6 @@ namespace GameServer
                 ObjectId = (ulong)s.RoleId,
                 Type = RoleType,
                 Data = ByteString.CopyFrom(NetObjectWriter.Object(role, records)),
-            }.ToByteArray());
-
-            var desk = new List<KeyValuePair<string, NetValue>>
-            {
-                P("DeskID", 2, (int)DeskObjectId),
-                P("Type", 2, Options.DeskType),
-            };
-            s.Send((int)InnerMsgDef.MT_LOADOBJECT, new LoadObject
-            {
-                ObjectId = (ulong)s.DeskId,
-                Type = (int)InnerMsgDef.NETOBJTYPE_DESK,
-                Data = ByteString.CopyFrom(NetObjectWriter.Object(desk, null)),
             }.ToByteArray());
         }
 
