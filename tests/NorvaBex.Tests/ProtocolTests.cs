@@ -24,5 +24,16 @@ namespace NorvaBex.Tests
             }
             Assert.Contains("\"objectId\": \"18446744073709551614\"", JsonFormatter.Default.Format(back));
         }
+
+        // SecurityUtils' RSA helpers use a new RSACryptoService each call: the key is the game's own,
+        // and text longer than one RSA block survives the round trip.
+        [Fact]
+        public void RsaTextRoundTripsAcrossInstances()
+        {
+            string text = new string('密', 100) + "token:" + string.Concat(Enumerable.Range(0, 50));
+            string secret = SecurityUtils.Get().Encry_RSA(text);
+            Assert.NotEqual(text, secret);
+            Assert.Equal(text, SecurityUtils.Get().Decry_RSA(secret));
+        }
     }
 }
