@@ -36,7 +36,7 @@ namespace NorvaBex.Tests
             NetObjMgr.Instance.Reset();
             if (server == null)
             {
-                server = new Server(new ServerOptions { HttpPort = 0, EntryPort = 0, GatePort = 0, WwwRoot = Program.DefaultWww() });
+                server = new Server(new ServerOptions { HttpPort = 0, EntryPort = 0, GatePort = 0, WwwRoot = GameServer.Program.DefaultWww() });
                 server.Start();
             }
             server.Silent = false;
@@ -207,7 +207,7 @@ namespace NorvaBex.Tests
             Until(() => role.GetLong("Gold") == 777);
             Assert.Contains("Gold=777", changes);
 
-            server.Admin("load", q("uid=" + uid + "&obj=50&props=Name:string:box&records=Bag:int,string"));
+            server.Admin("load", q("uid=" + uid + "&obj=50&props=Name:string:box&recs=Bag:int,string"));
             Until(() => NetObjMgr.Instance.GetNetObj(50L) != null);
             server.Admin("rec", q("uid=" + uid + "&op=add&obj=50&name=Bag&row=0&values=int:7,string:a"));
             server.Admin("rec", q("uid=" + uid + "&op=add&obj=50&name=Bag&row=1&values=int:8,string:b"));
