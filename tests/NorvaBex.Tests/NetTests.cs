@@ -40,6 +40,7 @@ namespace NorvaBex.Tests
                 server.Start();
             }
             server.Silent = false;
+            server.ClockOffsetMs = 0;
             Application.logMessageReceived += (text, stack, type) => { lock (log) log.Add(text); };
             // The start scene's objects without running the start-up: only the network jobs.
             root = StartSceneSetup.Build(PublishEnv.LAN, AssetSourceType.EditorAssets);
@@ -103,7 +104,7 @@ namespace NorvaBex.Tests
         {
             NetObject role = LoginAs("acc1", "pw1");
             Assert.Equal(server.Accounts.Find("acc1").Uid, role.GetInt("Uid"));
-            Assert.NotNull(NetObjMgr.Instance.GetDesk());
+            Until(() => NetObjMgr.Instance.GetDesk() != null);
             Assert.Contains(ChannelSDK.Events, e => e.StartsWith("CREATE|"));
             Until(() => net.LastServeTime != default(DateTime));
         }
@@ -185,6 +186,11 @@ namespace NorvaBex.Tests
         {
             typeof(NetManager).GetField("heartBeatInterval", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(net, 300);
             LoginAs("hb1", "p");
+            // Server midnight (UTC+8) between two heartbeats reaches Lua as Refresh24Time.
+            long midnight = (long)(new DateTime(2026, 1, 1, 16, 0, 0, DateTimeKind.Utc) - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
+            server.Admin("clock", new Dictionary<string, string> { { "at", (midnight - 700).ToString() } });
+            Until(() => Logged("CSharpMessageSend"));
+            Assert.Equal(0, net.LastServeTime.Hour);
             net.onDisconnect = net.Reconnect;
             server.Admin("silent", new Dictionary<string, string> { { "on", "1" } });
             Until(() => Dialog() == "您的网络不是很稳定，请选择？");
@@ -232,6 +238,26 @@ namespace NorvaBex.Tests
             server.Admin("viewport", q("uid=" + uid + "&op=removeitem&view=0&pos=3"));
             Until(() => NetObjMgr.Instance.GetItem(3) == null);
         }
+        [Fact]
+        public void SdkManagerWrapServesLuaAndPayAnswersUnpaid()
+        {
+            using (XLua.LuaEnv env = new XLua.LuaEnv())
+            {
+                env.DoString(@"
+                    paid = nil
+                    local sdk = CS.SDKManager.Bind(CS.UnityEngine.GameObject('SDK'), { PayResult = function(data) paid = data end })
+                    sdk.IsTest = true
+                    sdk:SetGoodsPrice(6)
+                    sdk:PayFish('order-1')
+                    CS.SDKManager.channelUserId = 'lua-user'
+                    info = tostring(sdk.IsTest) .. ' ' .. sdk.GAME_SDK_TYPE .. ' ' .. sdk.ChannelUserId");
+                Until(() => env.Global.Get<string>("paid") != null);
+                Assert.Equal("true 0 lua-user", env.Global.Get<string>("info"));
+                Assert.Contains("\"paid\":false", env.Global.Get<string>("paid"));
+                Assert.Contains("order-1", env.Global.Get<string>("paid"));
+            }
+        }
+
         static byte[] Frame(int index, int msgid, string payload)
         {
             byte[] body = new byte[] { (byte)(msgid >> 8), (byte)msgid }.Concat(Encoding.UTF8.GetBytes(payload)).ToArray();
