@@ -1,10 +1,10 @@
 namespace NorvaBex.GameClient.Network
 {
     /// <summary>
-    /// Message ids NetCtrl sends through NetManager.SendInnerMsg; the login is the gate's MT_LOGIN.
+    /// Message ids NetCtrl sends; its login is the gate's login message.
     /// </summary>
     public enum Msg
     {
-        Login = InnerMsgDef.MT_LOGIN,
+        Login = (int)InnerMsgDef.MT_LOGIN,
     }
 }
