@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using NorvaBex.GameClient;
 using PlatformSDK;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace NorvaBex.Player
 {
@@ -17,12 +19,15 @@ namespace NorvaBex.Player
     ///   --lua-patch FILE                   copy FILE to the persistent folder's lua_patch first
     ///   --persistent DIR                   persistent data folder [./PersistentData]
     ///   --version X.Y.Z                    the app's version [engine default]
+    ///   --click N:PATH                     click the button at object path PATH at frame N
     ///   --meta KEY=VALUE                   a package meta-data entry of the channel SDK
     ///                                      (e.g. GAME_CDN_URL=lan picks the "lan" CDN)
     /// Run it from the repository root (Assets/ is read from the working directory).
     /// </summary>
     public static class Launcher
     {
+        public const string AlertDialogPath = "CanvasTopRoot/TopUIRoot/AlertRoot/AlertDialog";
+
         public static int Main(string[] args)
         {
             PublishEnv env = PublishEnv.LAN;
@@ -30,6 +35,7 @@ namespace NorvaBex.Player
             int frames = 300;
             int escapeAt = -1;
             string luaPatch = null;
+            var clicks = new Dictionary<int, string>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 string value = args[i + 1];
@@ -42,6 +48,10 @@ namespace NorvaBex.Player
                     case "--lua-patch": luaPatch = value; break;
                     case "--persistent": Application.persistentDataPath = value; break;
                     case "--version": Application.version = value; break;
+                    case "--click":
+                        int colon = value.IndexOf(':');
+                        clicks[int.Parse(value.Substring(0, colon))] = value.Substring(colon + 1);
+                        break;
                     case "--meta":
                         int eq = value.IndexOf('=');
                         ChannelSDK.Meta[value.Substring(0, eq)] = value.Substring(eq + 1);
@@ -63,17 +73,31 @@ namespace NorvaBex.Player
             Debug.Log(string.Format("Player: env {0}, source {1}, {2} frames", env, source, frames));
             StartSceneSetup.Build(env, source);
             EngineLoop.RealTime = true;
+            GameObject shownDialog = null;
             for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
             {
                 if (frame == escapeAt)
                 {
                     EngineLoop.PressKey(KeyCode.Escape);
                 }
+                string click;
+                if (clicks.TryGetValue(frame, out click))
+                {
+                    Debug.Log("Player: click " + click);
+                    GameObject.Find(click).GetComponent<Button>().onClick.Invoke();
+                }
                 EngineLoop.Tick();
                 if (frame == escapeAt)
                 {
                     EngineLoop.ReleaseKey(KeyCode.Escape);
                 }
+                // The screen: an alert dialog is shown in the log when it opens.
+                GameObject dialog = GameObject.Find(AlertDialogPath);
+                if (dialog != shownDialog && dialog != null)
+                {
+                    Debug.Log("Player: alert dialog: " + dialog.transform.Find("Bg/InfoText").GetComponent<Text>().text);
+                }
+                shownDialog = dialog;
                 System.Threading.Thread.Sleep((int)(EngineLoop.FrameTime * 1000));
             }
             Debug.Log("Player: stopped after " + Time.frameCount + " frames");

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using GameServer;
@@ -31,7 +32,11 @@ namespace NorvaBex.Tests
         void Start(bool serverUp = true, string luaPatch = null)
         {
             EngineLoop.Reset();
-            EngineLoop.RealTime = true;
+            // A fresh process: the start-up's plain singletons start empty.
+            foreach (Type t in new[] { typeof(CDNMgr), typeof(ShopSortMgr), typeof(RiskController), typeof(BlockWord), typeof(URLManager) })
+            {
+                typeof(Singleton<>).MakeGenericType(t).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "Assets/_Dev/Lua/Main.lua")))
             {
@@ -148,7 +153,8 @@ namespace NorvaBex.Tests
         {
             Start(serverUp: false);
             var info = Find<Text>("CanvasTopRoot/TopUIRoot/AlertRoot/AlertDialog/Bg/InfoText");
-            Until(() => info.gameObject.activeInHierarchy);
+            Until(() => info.text != "");
+            Assert.True(info.gameObject.activeInHierarchy);
             Assert.Equal("获取服务器参数失败，请联系客服。", info.text);
             Assert.DoesNotContain("[Lua] ShowQuit", log);
 
