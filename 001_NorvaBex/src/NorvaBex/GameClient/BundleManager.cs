@@ -9,9 +9,9 @@ namespace NorvaBex.GameClient
 {
     /// <summary>
     /// Finds and opens asset bundles. Init reads the bundle list (ab_file_list.ftxt, downloaded or
-    /// shipped), the manifest bundle (each bundle's dependencies) and the bundle-to-assets map
-    /// (each bundle's asset paths); LoadAsset then opens the bundle holding a path, its
-    /// dependencies first, and keeps it open.
+    /// shipped), the manifest bundle's AssetBundleManifest (each bundle's dependencies) and the
+    /// bundle-to-assets map (JSON: bundle name to its asset paths); LoadAsset then opens the
+    /// bundle holding a path, its dependencies first, and keeps it open.
     /// </summary>
     public class BundleManager
     {
@@ -23,7 +23,7 @@ namespace NorvaBex.GameClient
         private Context _context;
         private readonly Dictionary<string, string> _bundleFiles = new Dictionary<string, string>();
         private readonly Dictionary<string, string> _assetToBundle = new Dictionary<string, string>();
-        private readonly Dictionary<string, List<string>> _dependencies = new Dictionary<string, List<string>>();
+        private AssetBundleManifest _manifest;
         private readonly Dictionary<string, AssetBundle> _opened = new Dictionary<string, AssetBundle>();
 
         public static BundleManager GetInstance()
@@ -49,7 +49,7 @@ namespace NorvaBex.GameClient
             _opened.Clear();
             _bundleFiles.Clear();
             _assetToBundle.Clear();
-            _dependencies.Clear();
+            _manifest = null;
 
             AssetConfig config = _context.Config;
             string listPath = config.persistentDataPath + "ab_file_list.ftxt";
@@ -70,15 +70,21 @@ namespace NorvaBex.GameClient
                 _bundleFiles[node.filePath] = File.Exists(path) ? path : LocalStreamingPath(config) + name;
             }
 
-            foreach (var pair in ReadJsonBundle(ManifestBundle))
+            AssetBundle manifestBundle = Open(ManifestBundle);
+            if (manifestBundle != null)
             {
-                _dependencies[pair.Key] = Strings(pair.Value);
+                _manifest = manifestBundle.LoadAsset<AssetBundleManifest>("AssetBundleManifest");
             }
-            foreach (var pair in ReadJsonBundle(AssetsMapBundle))
+            AssetBundle mapBundle = Open(AssetsMapBundle);
+            var map = mapBundle == null ? null : mapBundle.LoadAsset<TextAsset>(AssetsMapBundle);
+            if (map != null)
             {
-                foreach (string asset in Strings(pair.Value))
+                foreach (var pair in (JsonObject)SimpleJson.SimpleJson.DeserializeObject(map.text))
                 {
-                    _assetToBundle[asset] = pair.Key;
+                    foreach (object asset in (JsonArray)pair.Value)
+                    {
+                        _assetToBundle[asset.ToString()] = pair.Key;
+                    }
                 }
             }
             Debug.Log(string.Format("BundleManager.Init: {0} bundles, {1} assets", _bundleFiles.Count, _assetToBundle.Count));
@@ -104,10 +110,9 @@ namespace NorvaBex.GameClient
             {
                 return bundle;
             }
-            List<string> deps;
-            if (_dependencies.TryGetValue(bundleName, out deps))
+            if (_manifest != null)
             {
-                foreach (string dep in deps)
+                foreach (string dep in _manifest.GetAllDependencies(bundleName))
                 {
                     Open(dep);
                 }
@@ -121,28 +126,6 @@ namespace NorvaBex.GameClient
             bundle = AssetBundle.LoadFromFile(path);
             _opened[bundleName] = bundle;
             return bundle;
-        }
-
-        /// <summary>The JSON object held by a data bundle's single text asset (named like the bundle).</summary>
-        private JsonObject ReadJsonBundle(string bundleName)
-        {
-            AssetBundle bundle = Open(bundleName);
-            var text = bundle == null ? null : bundle.LoadAsset(bundleName, typeof(TextAsset)) as TextAsset;
-            if (text == null)
-            {
-                return new JsonObject();
-            }
-            return (JsonObject)SimpleJson.SimpleJson.DeserializeObject(text.text);
-        }
-
-        private static List<string> Strings(object jsonArray)
-        {
-            var result = new List<string>();
-            foreach (object item in (JsonArray)jsonArray)
-            {
-                result.Add(item.ToString());
-            }
-            return result;
         }
 
         private static string LocalStreamingPath(AssetConfig config)
