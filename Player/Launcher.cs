@@ -22,6 +22,9 @@ namespace NorvaBex.Player
     ///   --click N:PATH                     click the button at object path PATH at frame N
     ///   --meta KEY=VALUE                   a package meta-data entry of the channel SDK
     ///                                      (e.g. GAME_CDN_URL=lan picks the "lan" CDN)
+    ///   --build-bundles VERSION            instead of starting, build the resource server's
+    ///                                      hot-update files for VERSION from Assets/ into
+    ///                                      stubs/GameServer/www/download/android (BundleBuilder)
     /// Run it from the repository root (Assets/ is read from the working directory).
     /// </summary>
     public static class Launcher
@@ -52,6 +55,10 @@ namespace NorvaBex.Player
                         int colon = value.IndexOf(':');
                         clicks[int.Parse(value.Substring(0, colon))] = value.Substring(colon + 1);
                         break;
+                    case "--build-bundles":
+                        BundleBuilder.Write("stubs/GameServer/www/download/android", value,
+                            BundleBuilder.FromAssets(Directory.GetCurrentDirectory()));
+                        return 0;
                     case "--meta":
                         int eq = value.IndexOf('=');
                         ChannelSDK.Meta[value.Substring(0, eq)] = value.Substring(eq + 1);
