@@ -6,10 +6,8 @@ using DG.Tweening;
 using Google.Protobuf;
 using NorvaBex;
 using NorvaBex.GameClient;
-using NorvaBex.GameClient.Common;
 using NorvaBex.GameClient.Fish;
 using NorvaBex.GameClient.Network;
-using NorvaBex.GameClient.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
-using NorvaBex.GameClient.Context;
-using NorvaBex.GameClient.Scene;
+using static NorvaBex.GameClient.Context;
 using System.Collections.Generic;
 using NorvaBex.GameClient.Fish;
 

@@ -1,7 +1,7 @@
 using DG.Tweening;
 using JetBrains.Annotations;
 using NorvaBex.GameClient;
-using NorvaBex.GameClient.Context;
+using static NorvaBex.GameClient.Context;
 using PathologicalGames;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,8 +2,6 @@ using System;
 using DG.Tweening;
 using NorvaBex;
 using NorvaBex.GameClient;
-using NorvaBex.GameClient.Common;
-using NorvaBex.GameClient.Effect;
 using NorvaBex.GameClient.Fish;
 using Spine.Unity;
 using UnityEngine;

@@ -1,8 +1,7 @@
 using DG.Tweening;
 using JsonFx.Json;
 using NorvaBex.GameClient;
-using NorvaBex.GameClient.Config;
-using NorvaBex.GameClient.Context;
+using static NorvaBex.GameClient.Context;
 using NorvaBex.GameClient.Fish;
 using NorvaBex.GameClient.Network;
 using System;

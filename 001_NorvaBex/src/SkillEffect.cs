@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using NorvaBex;
-using NorvaBexNetwork;
 
 public class SkillEffect : MonoBehaviour {
     RectTransform rt;

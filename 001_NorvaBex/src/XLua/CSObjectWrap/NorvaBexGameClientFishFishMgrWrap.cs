@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using XLua;
 using NorvaBex.GameClient.Fish;
-using NorvaBex.Game.NetToLua;
 using Debug = UnityEngine.Debug;
 using LuaAPI = XLua.LuaDLL.Lua;
 using RealStatePtr = System.IntPtr;

@@ -4,7 +4,6 @@ using UnityEngine;
 using PathologicalGames;
 using DG.Tweening;
 using UnityEngine.UI;
-using NorvaBex.Collections;
 using JsonFx.Json;
 using DG;
 using System.Timers;

@@ -1,6 +1,5 @@
 using BansheeGz.BGSpline.Curve;
 using DG.Tweening;
-using NorvaBex.Collections;
 using PathologicalGames;
 using System;
 using System.Collections;

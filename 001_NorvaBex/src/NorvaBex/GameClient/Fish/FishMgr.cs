@@ -3,11 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using SimpleJson;
-using NorvaBex.GameClient.Media;
 using NorvaBex.GameClient.UI;
-using NorvaBex.GameClient.Event;
-using NorvaBex.GameClient.Utils;
-using NorvaBex.GameClient.Log;
 using NorvaBex.GameClient.Network;
 using PathologicalGames;
 using NorvaBex.GameClient;
@@ -327,7 +323,7 @@ namespace NorvaBex.GameClient.Fish
             }
             else
             {
-                Util.ShowReconnectPanel(true, "这条鱼已经被其他人捕捞或主人回收啦");
+                Util.ShowReconnectPanel(true, "这条鱼已经被其他人捕捞或主人回收啦", 2.0f, true);
             }
         }
         #endregion
