@@ -1,5 +1,4 @@
 using DG.Tweening;
-using JetBrains.Annotations;
 using NorvaBex.GameClient;
 using static NorvaBex.GameClient.Context;
 using PathologicalGames;

@@ -12,7 +12,7 @@ using UnityEngine.EventSystems;
 /// always drawn at the bottom, so indexList maps a seat to the slot it is drawn in. Touches on
 /// this object fire the local cannon; the shots of the others come from the server.
 /// </summary>
-public class GunMgr : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDragHandler
+public class GunMgr : MonoBehaviour, IPointerDownHandler, IDragHandler
 {
     // Custom messages to the server.
     public const int MSG_HIT_FISH = 2;
@@ -146,13 +146,10 @@ public class GunMgr : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IDr
         pointer = eventData;
     }
 
-    public void OnPointerUp(PointerEventData eventData)
-    {
-        isPressing = false;
-    }
-
     void Update()
     {
+        // Firing goes on while the touch (or mouse button) that started it is held.
+        isPressing = isPressing && Input.GetMouseButton(0);
         if ((isPressing || isAuto) && Time.time >= nextFireTime)
         {
             Fire();

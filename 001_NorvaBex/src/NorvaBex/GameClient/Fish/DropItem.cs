@@ -86,11 +86,11 @@ public class DropItem : MonoBehaviour {
 
     };
 
-    void Start(){
+    void Awake(){
 		if (tweenList == null)
 			tweenList = new System.Collections.ArrayList();
 
-		// The sequence only exists once Start has run, so Play must not be reached before that.
+		// Made in Awake, so a drop spawned and played in the same frame already has it.
 		sequence = DOTween.Sequence ();//生成Sequence
 	}
 

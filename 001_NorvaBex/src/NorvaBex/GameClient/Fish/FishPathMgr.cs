@@ -138,6 +138,9 @@ namespace NorvaBex.GameClient.Fish
             movement.math = go.AddComponent<BGCcMath>();
             movement.cursor = go.AddComponent<BGCcCursor>();
             movement.rotate = go.AddComponent<BGCcCursorObjectRotate>();
+            // Fish turn in their 2D plane (FishMovement does it), so the component's own 3D turn
+            // stays off; its ObjectToManipulate only says whether the fish still turns.
+            movement.rotate.enabled = false;
             return movement;
         }
     }
