@@ -21,7 +21,7 @@ namespace XLua.CSObjectWrap
             // The wraps below join the build with their types (SDKManager, FishMgr, BG Curve):
             // whoever brings one in adds its line here.
             //translator.DelayWrapLoader(typeof(SDKManager), SDKManagerWrap.__Register);
-            //translator.DelayWrapLoader(typeof(NorvaBex.GameClient.Fish.FishMgr), NorvaBexGameClientFishFishMgrWrap.__Register);
+            translator.DelayWrapLoader(typeof(NorvaBex.GameClient.Fish.FishMgr), NorvaBexGameClientFishFishMgrWrap.__Register);
             translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Components.BGCcWithCursor), BansheeGzBGSplineComponentsBGCcWithCursorWrap.__Register);
             translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Components.BGCcCursorObjectRotate), BansheeGzBGSplineComponentsBGCcCursorObjectRotateWrap.__Register);
             translator.DelayWrapLoader(typeof(BansheeGz.BGSpline.Components.BGCcMath), BansheeGzBGSplineComponentsBGCcMathWrap.__Register);
