@@ -49,7 +49,7 @@ public class BulletMgr : MonoBehaviour {
         {
             // Local ids count up per shot and wrap back to 1 once the seat has 13 live bullets. An
             // id passed in, such as one for a remote shot, is used unchanged.
-            bulletid = bulletIndex = bulletMapByPlayer[playerIndex - 1].Count >= 13 ? 1 : bulletIndex++;
+            bulletid = bulletIndex = bulletMapByPlayer[playerIndex - 1].Count >= 13 ? 1 : ++bulletIndex;
         }
 
         bool isConstantShot = GunMgr.Get().panelGunList[playerIndex - 1].bIsEnergy;

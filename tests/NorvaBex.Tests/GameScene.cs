@@ -123,8 +123,12 @@ namespace NorvaBex.Tests
                 New("Props/Bomb/prop/conent/Bomb" + i + "/Icon/BombBtn").AddComponent<Button>();
             }
             props.AddComponent<PropMgr>();
-            var cannon = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/Cannon_1.prefab");
-            Child(cannon, "State_1/SpineAni").AddComponent<SkeletonGraphic>();
+            for (int i = 1; i <= 2; i++)
+            {
+                var cannon = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/Cannon_" + i + ".prefab");
+                Child(cannon, "State_1/SpineAni").AddComponent<SkeletonGraphic>();
+                cannon.SetActive(false);
+            }
             Context.Game.Loader.LoadAsset<GameObject>("Assets/Art/Effect/Particles/VFX_DaoJu_SuoDing.prefab").AddComponent<SpriteRenderer>();
             var gunRoot = New("Guns");
             for (int i = 1; i <= 4; i++) Seat(i);
@@ -184,9 +188,9 @@ namespace NorvaBex.Tests
         GameObject FishPrefab<T>(string name) where T : FishBehaviour
         {
             var go = Prefab(name);
-            var body = Child(go, "fish");
-            body.AddComponent<SpriteRenderer>();
-            body.AddComponent<BoxCollider2D>();
+            Child(go, "fish").AddComponent<SpriteRenderer>();
+            go.AddComponent<BoxCollider2D>();
+            go.layer = 8;
             Child(go, "VFX_HuaFei_QiPao/NewSprite");
             go.AddComponent<T>();
             return go;
@@ -289,6 +293,8 @@ namespace NorvaBex.Tests
             New(s + "/Gun/Layout").AddComponent<SkillName>();
             New(s + "/Gun/EffectRoot");
             New(s + "/UserInfo/DiceText");
+            New(s + "/OverGunUI/ButtonIncrease/Icon").AddComponent<Button>();
+            New(s + "/OverGunUI/ButtonDecrease/Icon").AddComponent<Button>();
             New(s + "/UserInfo/Name").AddComponent<Text>();
             New(s + "/UserInfo/Gold").AddComponent<Text>();
             New(s + "/UserInfo").AddComponent<GunUserBehaviour>();

@@ -1,0 +1,210 @@
+using System.Linq;
+using NorvaBex.GameClient;
+using NorvaBex.GameClient.Fish;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace NorvaBex.Tests
+{
+    // The gun, bullet and prop jobs, started where the game starts them.
+    [Collection("Engine")]
+    public class GunTests
+    {
+        static Text GunValue(GunBehaviour gun) { return gun.transform.Find("Gun/Score/TextGunValue").GetComponent<Text>(); }
+
+        [Fact]
+        public void SeatsFollowThePlayersAndTheirBetAndSkin()
+        {
+            var g = new GameScene();
+            GunBehaviour mine = g.Gun(0);
+            Assert.True(mine.gameObject.activeSelf && mine.isSelf);
+            Assert.False(g.Gun(2).gameObject.activeSelf);
+            Assert.NotNull(mine.gunObj.transform.Find("Cannon_1"));
+            Assert.Equal("10", GunValue(mine).text);
+            GameScene.Change(g.Me, "BulletValue", 50);
+            Assert.Equal("50", GunValue(mine).text);
+            GameScene.Change(g.Me, "BatteryInUse", 2);
+            EngineLoop.Tick();
+            Assert.NotNull(mine.gunObj.transform.Find("Cannon_2"));
+            var bob = GameScene.Obj(3, "SeatID", (short)2, "Uid", 8, "Gold", 500L, "BulletValue", 20, "BatteryInUse", 1, "Name", "bob");
+            NetObjMgr.Instance.CallAddObj(bob);
+            Assert.Same(g.Guns.transform.Find("Gun3").GetComponent<GunBehaviour>(), g.Gun(2));
+            Assert.True(g.Gun(2).gameObject.activeSelf);
+            Assert.Equal("bob", g.Gun(2).transform.Find("UserInfo/Name").GetComponent<Text>().text);
+        }
+
+        [Fact]
+        public void TouchAimsFiresUpToTheCapAndReportsEachShot()
+        {
+            var g = new GameScene();
+            GunBehaviour mine = g.Gun(0);
+            Vector3 target = Camera.main.WorldToScreenPoint(mine.gunObj.transform.position + new Vector3(2, 2, 0));
+            EngineLoop.PressMouse(0);
+            g.Guns.OnPointerDown(new PointerEventData(null) { position = target });
+            Assert.InRange(mine.rotateAngel, -46, -44);
+            Assert.Equal(1, GameScene.Live("Bullet"));
+            Assert.Equal(1, GameScene.Live("ShootFire"));
+            var shot = Fire.Parser.ParseFrom(g.LastSent(3));
+            Assert.Equal(-45f, shot.Angle, 0);
+            Assert.Equal("99990", mine.transform.Find("UserInfo/Gold").GetComponent<Text>().text);
+            g.Run(4);
+            Assert.Equal(13, GameScene.Live("Bullet"));
+            var ids = g.Sent().Where(m => m.Key == 3).Select(m => Fire.Parser.ParseFrom(m.Value).Bulletid).ToList();
+            Assert.Equal(13, ids.Count);
+            Assert.Equal(13, ids.Distinct().Count());
+            EngineLoop.ReleaseMouse(0);
+            var bob = GameScene.Obj(3, "SeatID", (short)1, "Uid", 8, "Gold", 500L, "BulletValue", 20, "BatteryInUse", 1, "Name", "bob");
+            NetObjMgr.Instance.CallAddObj(bob);
+            g.Server(3, new Fire { Seatid = 1, Bulletid = 5, Angle = 30 });
+            Assert.Equal(14, GameScene.Live("Bullet"));
+            Assert.Equal(13, g.Sent().Count(m => m.Key == 3));
+        }
+
+        [Fact]
+        public void BulletFliesHitsAFishAndReportsTheHit()
+        {
+            var g = new GameScene();
+            FishBehaviour fish = g.Fish.CreateSingleFish(15, 10, 1, 10);
+            g.Fish.SetFrozen(true);
+            g.Run(0.1f);
+            GunBehaviour mine = g.Gun(0);
+            g.Guns.OnPointerDown(new PointerEventData(null) { position = Camera.main.WorldToScreenPoint(fish.transform.position) });
+            int id = Fire.Parser.ParseFrom(g.LastSent(3)).Bulletid;
+            for (int i = 0; i < 60 && GameScene.Live("Bullet") > 0; i++) EngineLoop.Tick();
+            Assert.Equal(0, GameScene.Live("Bullet"));
+            Assert.Equal(1, GameScene.Live("FishNet", "FishNet_1"));
+            Assert.True(fish.damageStart);
+            var hit = GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH));
+            Assert.Equal(id, System.Convert.ToInt32(hit["bulletId"]));
+            Assert.Equal("[10]", hit["fishIds"].ToString().Replace(" ", ""));
+            g.Run(0.6f);
+            Assert.Equal(0, GameScene.Live("FishNet"));
+        }
+
+        [Fact]
+        public void LockPropLocksAndChainsAndRobotsLockTheBestFish()
+        {
+            var g = new GameScene();
+            FishBehaviour small = g.Fish.CreateSingleFish(1, 10, 1, 10);
+            FishBehaviour big = g.Fish.CreateSingleFish(15, 11, 3, 10);
+            g.Run(0.1f);
+            GameScene.Change(g.Me, "LockEnd", 99999L);
+            Assert.Equal(99999L, g.Guns.serverTime);
+            GameObject chain = GameObject.Find("Lines/GunPos1/Bullet_LockChain");
+            g.Guns.SelfOnLockFish(big);
+            g.Run(0.1f);
+            Assert.Same(big, g.Gun(0).lockFish);
+            Assert.True(chain.activeSelf);
+            GameScene.Change(g.Me, "LockEnd", 0L);
+            Assert.Null(g.Gun(0).lockFish);
+            Assert.False(chain.activeSelf);
+            var robot = GameScene.Obj(4, "SeatID", (short)1, "Uid", 9, "Overtaker", 1L, "LockEnd", 0L, "BulletValue", 10, "BatteryInUse", 1, "Name", "bot");
+            NetObjMgr.Instance.CallAddObj(robot);
+            GameScene.Change(robot, "LockEnd", 500L);
+            Assert.Same(big, g.Gun(1).lockFish);
+            GameScene.Change(robot, "LockEnd", 0L);
+            Assert.Null(g.Gun(1).lockFish);
+        }
+
+        [Fact]
+        public void BetButtonsAskTheServerAndBetFitsTheGold()
+        {
+            var g = new GameScene();
+            GunBehaviour mine = g.Gun(0);
+            mine.AddValue();
+            mine.SubValue();
+            Assert.Equal(new[] { 5, 6 }, g.Sent().Select(m => m.Key).ToArray());
+            Assert.True(mine.ChangeCurGunValue(120, "10_50_100_500"));
+            Assert.Equal("100", GunValue(mine).text);
+            mine.SetRageState(2);
+            Assert.True(mine.ChangeCurGunValue(120, "10_50_100_500"));
+            Assert.Equal(50, mine.curGunValue);
+            Assert.False(mine.ChangeCurGunValue(10, "10_50"));
+        }
+
+        [Fact]
+        public void RabbitCannonComesFiresAndLeaves()
+        {
+            var g = new GameScene();
+            var prefab = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/SkillCannon_3.prefab");
+            GameScene.Child(prefab, "State_1/SpineAni").AddComponent<Spine.Unity.SkeletonGraphic>();
+            GameScene.Child(prefab, "State_1/baopotu_shuyeeffect");
+            GameScene.Child(prefab, "GoldPool");
+            prefab.SetActive(false);
+            GunBehaviour mine = g.Gun(0);
+            g.Guns.isAuto = true;
+            mine.CreateSkillCannonMove(3, 1, Vector3.zero, new Vector3(1, -2, 0), () => { }, true);
+            Assert.False(g.Guns.isAuto);
+            Assert.Equal(1, GameScene.Live("Effect", "Baopotu_yidongeffect"));
+            g.Run(2.1f);
+            Transform cannon = mine.transform.Find("SkillCannon_3");
+            Assert.True(cannon.gameObject.activeSelf);
+            Assert.Equal(new Vector3(1, -2, 0), cannon.position);
+            EffectMgr.Get().CreatRobbitBombs("[]", 0);
+            Assert.False(cannon.Find("State_1/baopotu_shuyeeffect").gameObject.activeSelf);
+            mine.StartCoroutine(mine.RobbitNumUpdate(300));
+            g.Run(5.5f);
+            Assert.False(cannon.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void BombsKillTheirFishThenShowPrizeAndDisk()
+        {
+            var g = new GameScene();
+            g.Fish.CreateSingleFish(1, 10, 1, 10);
+            var bomb = new OnUseBomb { Seatid = 0, Skill = "skill_missile", Score = 4000 };
+            bomb.Fishindex.Add(10);
+            GameObject cooldown = GameObject.Find("Props/Bomb/prop/conent/Bomb1/Icon/CoolDownImg");
+            PropMgr.Get().UseBombHandler2(bomb);
+            Assert.True(cooldown.activeSelf);
+            g.Run(2.1f);
+            Assert.True(g.Fish.GetFishById(10).isDying);
+            Assert.Equal(1, GameScene.Live("Effect", "VFX_hedan_boom_01"));
+            g.Run(1);
+            Assert.True(g.Gun(0).luckyDiskDes[7].activeSelf);
+            Assert.Equal("4000", g.Gun(0).luckyDiskScore.text);
+            g.Run(1);
+            Assert.Equal("4000", GameScene.Spawned("PrizeFont").Find("Score").GetComponent<Text>().text);
+            g.Run(1.5f);
+            Assert.False(cooldown.activeSelf);
+            g.Fish.CreateSingleFish(2, 11, 1, 10);
+            var tinder = new OnUseBomb { Seatid = 0, Skill = "skill_tinder1", Score = 60 };
+            tinder.Fishindex.Add(11);
+            PropMgr.Get().UseHuoZHongHandler(tinder);
+            Assert.True(g.Fish.GetFishById(11).isDying);
+            Assert.Equal(1, GameScene.Live("Effect", "HuoZhongDieFish"));
+            g.Run(1.3f);
+            Assert.Contains(g.Gun(0).luckyDiskDes, d => d.activeSelf);
+        }
+
+        [Fact]
+        public void BuffSkillsShowTheirBannerAndEffect()
+        {
+            var g = new GameScene();
+            var spine = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Skill/SkillSpine_06.prefab");
+            spine.AddComponent<Spine.Unity.SkeletonGraphic>();
+            spine.SetActive(false);
+            GunBehaviour mine = g.Gun(0);
+            mine.OnUseSkill("skill_lock");
+            Transform layout = mine.transform.Find("Gun/Layout");
+            Assert.Equal(1, layout.childCount);
+            Assert.Equal(1, mine.effectRoot.childCount);
+            mine.OnStopSkill("skill_lock");
+            Assert.False(mine.effectRoot.GetChild(0).gameObject.activeSelf);
+            g.Run(2.1f);
+            Assert.Equal(0, layout.childCount);
+            using (var env = new XLua.LuaEnv())
+            {
+                env.DoString(@"
+                    CS.BulletCalc.StaticInit(6.4, 3.6, 1, 1)
+                    local tf = CS.UnityEngine.GameObject('b').transform
+                    tf.position = CS.UnityEngine.Vector3(0, 3.7, 0)
+                    local calc = CS.BulletCalc(tf)
+                    sx, sy = calc:MoveLogic(0, 6, false, CS.UnityEngine.Vector3.zero)");
+                Assert.Equal(-6.0, env.Global.Get<double>("sy"), 3);
+            }
+        }
+    }
+}
