@@ -63,8 +63,9 @@ namespace NorvaBex.Player
             var map = new StringBuilder("{");
             foreach (var bundle in bundles.OrderBy(b => b.Key, StringComparer.Ordinal))
             {
-                string hash = WriteBundle(abDir, bundle.Key, bundle.Value, lines);
-                manifest.Append(bundle.Key).Append('|').Append(hash).Append("|\n");
+                WriteBundle(abDir, bundle.Key, bundle.Value, lines);
+                // Dependencies only (none here): the manifest changes only when they do.
+                manifest.Append(bundle.Key).Append("||\n");
                 map.Append(map.Length > 1 ? "," : "").Append('"').Append(bundle.Key).Append("\":[")
                     .Append(string.Join(",", bundle.Value.Keys.OrderBy(k => k, StringComparer.Ordinal).Select(k => "\"" + k + "\"")))
                     .Append(']');
@@ -78,8 +79,8 @@ namespace NorvaBex.Player
             File.WriteAllText(Path.Combine(outDir, "app_url.txt"), "http://127.0.0.1:{{http_port}}/download/android/NorvaBex.apk\n");
         }
 
-        /// <summary>Writes one bundle as &lt;name&gt;_&lt;md5&gt;.bundle, adds its list line and returns its hash.</summary>
-        private static string WriteBundle(string abDir, string name, Dictionary<string, byte[]> entries, List<string> lines)
+        /// <summary>Writes one bundle as &lt;name&gt;_&lt;md5&gt;.bundle and adds its list line.</summary>
+        private static void WriteBundle(string abDir, string name, Dictionary<string, byte[]> entries, List<string> lines)
         {
             var ms = new MemoryStream();
             using (var zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
@@ -102,7 +103,6 @@ namespace NorvaBex.Player
             }
             File.WriteAllBytes(Path.Combine(abDir, name + "_" + hash + ".bundle"), bytes);
             lines.Add(name + "|" + hash + "|" + bytes.Length);
-            return hash;
         }
     }
 }

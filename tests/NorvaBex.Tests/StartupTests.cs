@@ -20,40 +20,44 @@ using Xunit;
 
 namespace NorvaBex.Tests
 {
-    // The program's start-up (Player's start scene, the resource stand-in behind http_proxy) up to
-    // the login step.
-    [Collection("Engine")]
-    public class StartupTests
+    // Runs the program's start-up: Player's start scene, with the resource stand-in (or a closed
+    // port) as the HTTP proxy, in the engine's frame loop.
+    public abstract class StartupHarness : IDisposable
     {
-        static Server server;
-        readonly List<string> log = new List<string>();
+        protected static Server server;
+        protected readonly List<string> log = new List<string>();
+        protected readonly string persistent = Path.Combine(Path.GetTempPath(), "norvabex-startup-" + Guid.NewGuid().ToString("N"));
+        protected string root;
+        // The resource folder the server serves (its own www when null).
+        protected string www;
 
-        // Builds the start scene with the resource server (or a closed port) as the HTTP proxy.
-        void Start(bool serverUp = true, string luaPatch = null)
+        // A new process on this test's persistent folder (kept across calls, like a device's).
+        protected void Start(bool serverUp = true, string luaPatch = null, AssetSourceType source = AssetSourceType.EditorAssets)
         {
             EngineLoop.Reset();
-            // A fresh process: the start-up's plain singletons start empty.
+            log.Clear();
             foreach (Type t in new[] { typeof(CDNMgr), typeof(ShopSortMgr), typeof(RiskController), typeof(BlockWord), typeof(URLManager) })
             {
                 typeof(Singleton<>).MakeGenericType(t).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             }
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Assets/_Dev/Lua/Main.lua")))
+            root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "Assets/_Dev/Lua/Main.lua")))
             {
-                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
             }
-            Directory.SetCurrentDirectory(dir);
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "norvabex-startup-" + Guid.NewGuid().ToString("N"));
+            Directory.SetCurrentDirectory(root);
+            Application.persistentDataPath = persistent;
             if (luaPatch != null)
             {
-                Directory.CreateDirectory(Application.persistentDataPath + "/AB");
-                File.WriteAllText(Application.persistentDataPath + "/AB/lua_patch", luaPatch);
+                Directory.CreateDirectory(persistent + "/AB");
+                File.WriteAllText(persistent + "/AB/lua_patch", luaPatch);
             }
             if (server == null)
             {
                 server = new Server(new ServerOptions { HttpPort = 0, EntryPort = 0, GatePort = 0, WwwRoot = GameServer.Program.DefaultWww() });
                 server.Start();
             }
+            server.Options.WwwRoot = www ?? GameServer.Program.DefaultWww();
             int port = server.HttpPort;
             if (!serverUp)
             {
@@ -65,10 +69,18 @@ namespace NorvaBex.Tests
             RuntimeHelpers.RunClassConstructor(typeof(UnityWebRequest).TypeHandle);
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
             Application.logMessageReceived += (text, stack, type) => log.Add(text);
-            StartSceneSetup.Build(PublishEnv.LAN, AssetSourceType.EditorAssets);
+            StartSceneSetup.Build(PublishEnv.LAN, source);
         }
 
-        void Until(Func<bool> done)
+        public void Dispose()
+        {
+            if (Directory.Exists(persistent))
+            {
+                Directory.Delete(persistent, true);
+            }
+        }
+
+        protected void Until(Func<bool> done)
         {
             Stopwatch sw = Stopwatch.StartNew();
             while (!done())
@@ -79,18 +91,37 @@ namespace NorvaBex.Tests
             }
         }
 
-        int Index(string line)
+        protected int Index(string line)
         {
             int i = log.IndexOf(line);
             Assert.True(i >= 0, "not logged: " + line);
             return i;
         }
 
-        static T Find<T>(string path)
+        protected static T Find<T>(string path)
         {
             return GameObject.Find(path).GetComponent<T>();
         }
 
+        static Transform Dialog(string child)
+        {
+            return CanvasTopRoot.Get().TopUIRoot.rectTransform.Find("AlertRoot/AlertDialog/Bg/" + child);
+        }
+
+        protected static Text DialogText()
+        {
+            return Dialog("InfoText").GetComponent<Text>();
+        }
+
+        protected static void Click(string button)
+        {
+            Dialog(button).GetComponent<Button>().onClick.Invoke();
+        }
+    }
+
+    [Collection("Engine")]
+    public class StartupTests : StartupHarness
+    {
         static long LuaUpdates()
         {
             return XLuaMain.Get().luaEnv.Global.Get<long>("UpdateCount");
@@ -152,13 +183,13 @@ namespace NorvaBex.Tests
         public void UnreachableServerListShowsTheDialogWhoseButtonCallsShowQuit()
         {
             Start(serverUp: false);
-            var info = Find<Text>("CanvasTopRoot/TopUIRoot/AlertRoot/AlertDialog/Bg/InfoText");
+            Text info = DialogText();
             Until(() => info.text != "");
             Assert.True(info.gameObject.activeInHierarchy);
             Assert.Equal("获取服务器参数失败，请联系客服。", info.text);
             Assert.DoesNotContain("[Lua] ShowQuit", log);
 
-            Find<Button>("CanvasTopRoot/TopUIRoot/AlertRoot/AlertDialog/Bg/btnComfirm").onClick.Invoke();
+            Click("btnComfirm");
             Assert.Contains("[Lua] ShowQuit", log);
             Assert.False(info.gameObject.activeInHierarchy);
         }
