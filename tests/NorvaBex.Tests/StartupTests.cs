@@ -36,10 +36,7 @@ namespace NorvaBex.Tests
         {
             EngineLoop.Reset();
             log.Clear();
-            foreach (Type t in new[] { typeof(CDNMgr), typeof(ShopSortMgr), typeof(RiskController), typeof(BlockWord), typeof(URLManager) })
-            {
-                typeof(Singleton<>).MakeGenericType(t).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            }
+            NewSingletons();
             root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "Assets/_Dev/Lua/Main.lua")))
             {
@@ -67,13 +64,30 @@ namespace NorvaBex.Tests
                 closed.Stop();
             }
             RuntimeHelpers.RunClassConstructor(typeof(UnityWebRequest).TypeHandle);
+            proxyBefore = proxyBefore ?? WebRequest.DefaultWebProxy;
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
             Application.logMessageReceived += (text, stack, type) => log.Add(text);
             StartSceneSetup.Build(PublishEnv.LAN, source);
         }
 
+        // The start-up's plain singletons as in a new process.
+        static void NewSingletons()
+        {
+            foreach (Type t in new[] { typeof(CDNMgr), typeof(ShopSortMgr), typeof(RiskController), typeof(BlockWord), typeof(URLManager) })
+            {
+                typeof(Singleton<>).MakeGenericType(t).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
+        }
+
+        IWebProxy proxyBefore;
+
         public void Dispose()
         {
+            NewSingletons();
+            if (proxyBefore != null)
+            {
+                WebRequest.DefaultWebProxy = proxyBefore;
+            }
             if (Directory.Exists(persistent))
             {
                 Directory.Delete(persistent, true);
