@@ -41,6 +41,9 @@ namespace NorvaBex.Tests
             }
             server.Silent = false;
             server.ClockOffsetMs = 0;
+            // Straight to the stand-in's 127.0.0.1 addresses, whatever proxy an earlier test set.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(UnityEngine.Networking.UnityWebRequest).TypeHandle);
+            WebRequest.DefaultWebProxy = null;
             Application.logMessageReceived += (text, stack, type) => { lock (log) log.Add(text); };
             // The start scene's objects without running the start-up: only the network jobs.
             root = StartSceneSetup.Build(PublishEnv.LAN, AssetSourceType.EditorAssets);
@@ -59,6 +62,8 @@ namespace NorvaBex.Tests
 
         void JsonLoaded()
         {
+            CDNMgr.Get().Init();
+            Until(CDNMgr.Get().allOk);
             SimpleJson.JsonObject list = null;
             URLManager.Get().LoadCDNData(d => list = d);
             Until(() => list != null);
@@ -213,7 +218,7 @@ namespace NorvaBex.Tests
             Until(() => role.GetLong("Gold") == 777);
             Assert.Contains("Gold=777", changes);
 
-            server.Admin("load", q("uid=" + uid + "&obj=50&props=Name:string:box&recs=Bag:int,string"));
+            server.Admin("load", q("uid=" + uid + "&obj=50&props=Name:string:box&records=Bag:int,string"));
             Until(() => NetObjMgr.Instance.GetNetObj(50L) != null);
             server.Admin("rec", q("uid=" + uid + "&op=add&obj=50&name=Bag&row=0&values=int:7,string:a"));
             server.Admin("rec", q("uid=" + uid + "&op=add&obj=50&name=Bag&row=1&values=int:8,string:b"));

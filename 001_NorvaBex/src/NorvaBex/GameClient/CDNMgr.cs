@@ -25,6 +25,7 @@ namespace NorvaBex.GameClient
         public void Init()
         {
             done = false;
+            cdnUrl = null;
             request = UnityWebRequest.Get(MB_Singleton<App>.Get().resUrl + "config/cdn.json");
             var op = request.SendWebRequest();
             requestDone = () => op.isDone;
