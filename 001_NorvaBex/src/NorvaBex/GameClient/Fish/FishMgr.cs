@@ -323,7 +323,7 @@ namespace NorvaBex.GameClient.Fish
             }
             else
             {
-                Util.ShowReconnectPanel(true, "这条鱼已经被其他人捕捞或主人回收啦", 2.0f, true);
+                Util.ShowReconnectPanel(true, "这条鱼已经被其他人捕捞或主人回收啦");
             }
         }
         #endregion
