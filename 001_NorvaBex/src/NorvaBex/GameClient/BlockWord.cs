@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Networking;
 
 namespace NorvaBex.GameClient
 {
@@ -11,44 +8,36 @@ namespace NorvaBex.GameClient
     /// </summary>
     public class BlockWord : Singleton<BlockWord>
     {
-        private UnityWebRequest request;
-        private Func<bool> requestDone;
-        private bool done;
         private List<string> words = new List<string>();
+        private readonly ResRequest request;
+
+        public BlockWord()
+        {
+            request = new ResRequest("BlockWord", ReadWords);
+        }
 
         public void LoadWordFile()
         {
-            done = false;
-            request = UnityWebRequest.Get(MB_Singleton<App>.Get().resUrl + "config/blockword.txt");
-            var op = request.SendWebRequest();
-            requestDone = () => op.isDone;
+            request.Send("config/blockword.txt");
         }
 
         // Polled each frame by the start; true once the list is read or found missing.
         public bool allOk()
         {
-            if (!done && requestDone != null && requestDone())
+            return request.Poll();
+        }
+
+        private void ReadWords(string text)
+        {
+            words.Clear();
+            foreach (string line in text.Split('\n'))
             {
-                done = true;
-                if (request.isNetworkError || !string.IsNullOrEmpty(request.error) || request.responseCode != 200)
+                string word = line.Trim();
+                if (word.Length > 0)
                 {
-                    Debug.LogError("BlockWord: no word list, " + request.error + " " + request.responseCode);
+                    words.Add(word);
                 }
-                else
-                {
-                    words.Clear();
-                    foreach (string line in request.downloadHandler.text.Split('\n'))
-                    {
-                        string word = line.Trim();
-                        if (word.Length > 0)
-                        {
-                            words.Add(word);
-                        }
-                    }
-                }
-                request.Dispose();
             }
-            return done;
         }
     }
 }

@@ -1,7 +1,5 @@
-using System;
 using SimpleJson;
 using UnityEngine;
-using UnityEngine.Networking;
 
 namespace NorvaBex.GameClient
 {
@@ -12,10 +10,13 @@ namespace NorvaBex.GameClient
     /// </summary>
     public class CDNMgr : Singleton<CDNMgr>
     {
-        private UnityWebRequest request;
-        private Func<bool> requestDone;
-        private bool done;
+        private readonly ResRequest request;
         private string cdnUrl;
+
+        public CDNMgr()
+        {
+            request = new ResRequest("CDNMgr", ReadList);
+        }
 
         public string CdnUrl
         {
@@ -24,48 +25,30 @@ namespace NorvaBex.GameClient
 
         public void Init()
         {
-            done = false;
             cdnUrl = null;
-            request = UnityWebRequest.Get(MB_Singleton<App>.Get().resUrl + "config/cdn.json");
-            var op = request.SendWebRequest();
-            requestDone = () => op.isDone;
+            request.Send("config/cdn.json");
         }
 
         // Polled each frame by the start; true once the list is read or found missing.
         public bool allOk()
         {
-            if (!done && requestDone != null && requestDone())
+            return request.Poll();
+        }
+
+        private void ReadList(string text)
+        {
+            JsonObject list = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(text);
+            object url;
+            if (!list.TryGetValue(SDKManager.Instance().GAME_CDN_URL, out url))
             {
-                done = true;
-                try
+                foreach (var kv in list)
                 {
-                    if (request.isNetworkError || !string.IsNullOrEmpty(request.error) || request.responseCode != 200)
-                    {
-                        Debug.LogError("CDNMgr: no CDN list, " + request.error + " " + request.responseCode);
-                    }
-                    else
-                    {
-                        JsonObject list = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(request.downloadHandler.text);
-                        object url;
-                        if (!list.TryGetValue(SDKManager.Instance().GAME_CDN_URL, out url))
-                        {
-                            foreach (var kv in list)
-                            {
-                                url = kv.Value;
-                                break;
-                            }
-                        }
-                        cdnUrl = url == null ? null : url.ToString();
-                        Debug.Log("CDNMgr: CDN " + CdnUrl);
-                    }
+                    url = kv.Value;
+                    break;
                 }
-                catch (Exception e)
-                {
-                    Debug.LogError("CDNMgr: bad CDN list " + e.Message);
-                }
-                request.Dispose();
             }
-            return done;
+            cdnUrl = url == null ? null : url.ToString();
+            Debug.Log("CDNMgr: CDN " + CdnUrl);
         }
     }
 }

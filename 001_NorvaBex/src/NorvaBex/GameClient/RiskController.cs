@@ -1,7 +1,4 @@
-using System;
 using SimpleJson;
-using UnityEngine;
-using UnityEngine.Networking;
 
 namespace NorvaBex.GameClient
 {
@@ -10,43 +7,23 @@ namespace NorvaBex.GameClient
     /// </summary>
     public class RiskController : Singleton<RiskController>
     {
-        private UnityWebRequest request;
-        private Func<bool> requestDone;
-        private bool done;
         private JsonObject config = new JsonObject();
+        private readonly ResRequest request;
+
+        public RiskController()
+        {
+            request = new ResRequest("RiskController", text => config = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(text));
+        }
 
         public void Initialize()
         {
-            done = false;
-            request = UnityWebRequest.Get(MB_Singleton<App>.Get().resUrl + "config/risk.json");
-            var op = request.SendWebRequest();
-            requestDone = () => op.isDone;
+            request.Send("config/risk.json");
         }
 
         // Polled each frame by the start; true once the data is read or found missing.
         public bool allOk()
         {
-            if (!done && requestDone != null && requestDone())
-            {
-                done = true;
-                try
-                {
-                    if (request.isNetworkError || !string.IsNullOrEmpty(request.error) || request.responseCode != 200)
-                    {
-                        Debug.LogError("RiskController: no data, " + request.error + " " + request.responseCode);
-                    }
-                    else
-                    {
-                        config = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(request.downloadHandler.text);
-                    }
-                }
-                catch (Exception e)
-                {
-                    Debug.LogError("RiskController: bad data " + e.Message);
-                }
-                request.Dispose();
-            }
-            return done;
+            return request.Poll();
         }
     }
 }
