@@ -204,12 +204,12 @@ namespace GameServer
             return ByteString.CopyFrom(w.ToArray());
         }
 
-        /// <summary>A whole object from props= and records=Name:type,type;... (records without rows).</summary>
+        /// <summary>A whole object from props= and recs= (or records=) Name:type,type;... (records without rows).</summary>
         private static ByteString ObjectData(Dictionary<string, string> q)
         {
             List<NetRecord> records = new List<NetRecord>();
             string spec;
-            if (q.TryGetValue("records", out spec) && spec.Length > 0)
+            if ((q.TryGetValue("recs", out spec) || q.TryGetValue("records", out spec)) && spec.Length > 0)
             {
                 foreach (string r in spec.Split(';'))
                 {
