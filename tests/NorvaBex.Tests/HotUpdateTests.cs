@@ -96,7 +96,10 @@ namespace NorvaBex.Tests
             }
             Assert.Equal(ServerList().Length, Downloaded().Length);
             Assert.Equal(File.ReadAllText(ServerFile("AB/ab_file_list.ftxt")), File.ReadAllText(persistent + "/AB/ab_file_list.ftxt"));
-            Assert.True(Index("OnAllUpdateFinish> [3/3]") < Index("[Lua] bundle Main 1.0.1"));
+            int n = ServerList().Length;
+            Assert.True(Index("OnAllUpdateFinish> [" + n + "/" + n + "]") < Index("[Lua] bundle Main 1.0.1"));
+            const string data = "Assets/VelroLor/Datas/GunMallConfig.json";
+            Assert.Equal(File.ReadAllText(data), Context.Game.Loader.LoadAsset<TextAsset>(data).text);
             Assert.Equal("检查更新", messages[1]);
             Assert.StartsWith("下载资源中", messages[2]);
         }
