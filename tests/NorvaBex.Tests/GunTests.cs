@@ -206,5 +206,39 @@ namespace NorvaBex.Tests
                 Assert.Equal(-6.0, env.Global.Get<double>("sy"), 3);
             }
         }
+            [Fact]
+        public void FunctionCannonArrivesAutoFiresAndEndsGivingAutoBack()
+        {
+            var g = new GameScene();
+            var prefab = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/SkillCannon_2.prefab");
+            prefab.SetActive(false);
+            var cannon = prefab.AddComponent<BaseFunctionCannon>();
+            object[] fields = { "m_goTip", GameScene.Child(prefab, "Tip"), "m_textAutoFireCounter", GameScene.Child(prefab, "Tip/Counter").AddComponent<Text>(),
+                "m_goGold", GameScene.Child(prefab, "Gold"), "m_textGoldNum", GameScene.Child(prefab, "Gold/Num").AddComponent<Text>(), "_cannonObj", GameScene.Child(prefab, "Cannon").transform };
+            GameScene.Child(prefab, "Gold").AddComponent<RectTransform>();
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                typeof(BaseFunctionCannon).GetField((string)fields[i], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(cannon, fields[i + 1]);
+            }
+            GunBehaviour mine = g.Gun(0);
+            g.Guns.isAuto = true;
+            bool arrived = false;
+            mine.CreateSkillCannonMove(2, 1, Vector3.zero, new Vector3(0, -1, 0), () => arrived = true, true);
+            g.Run(2.6f);
+            Assert.True(arrived);
+            BaseFunctionCannon skill = mine.skillCannon;
+            Assert.Equal(0, skill.seatId);
+            Assert.Contains("20s", skill.GetComponentInChildren<Text>().text);
+            g.Run(20);
+            Assert.True(g.Guns.bIsFiringPeriod);
+            skill.SendToServeKillFish(new System.Collections.Generic.List<int> { 4, 5 });
+            Assert.Equal(new[] { 4, 5 }, FishSkillCommitData.Parser.ParseFrom(g.LastSent(96)).FishIndex.ToArray());
+            skill.OnSkillEnd();
+            g.Run(2.1f);
+            Assert.False(skill.gameObject.activeSelf);
+            Assert.False(g.Guns.bIsFiringPeriod);
+            Assert.True(g.Guns.isAuto);
+            Assert.Contains("\"end\":true", FishSkillInitData.Parser.ParseFrom(g.LastSent(95)).JsonData.Replace(" ", ""));
+        }
     }
 }
