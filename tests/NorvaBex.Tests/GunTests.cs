@@ -12,6 +12,26 @@ namespace NorvaBex.Tests
     [Collection("Engine")]
     public class GunTests
     {
+        static void Set(object target, System.Type type, params object[] fields)
+        {
+            for (int i = 0; i < fields.Length; i += 2)
+            {
+                type.GetField((string)fields[i], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, fields[i + 1]);
+            }
+        }
+
+        // A skill cannon prefab as the scene's asset holds it: tip, counter, gold and the moving part.
+        static T Cannon<T>(int type) where T : BaseFunctionCannon
+        {
+            var prefab = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/SkillCannon_" + type + ".prefab");
+            prefab.SetActive(false);
+            var cannon = prefab.AddComponent<T>();
+            GameScene.Child(prefab, "Gold").AddComponent<RectTransform>();
+            Set(cannon, typeof(BaseFunctionCannon), "m_goTip", GameScene.Child(prefab, "Tip"), "m_textAutoFireCounter", GameScene.Child(prefab, "Tip/Counter").AddComponent<Text>(),
+                "m_goGold", GameScene.Child(prefab, "Gold"), "m_textGoldNum", GameScene.Child(prefab, "Gold/Num").AddComponent<Text>(), "_cannonObj", GameScene.Child(prefab, "Cannon").transform);
+            return cannon;
+        }
+
         static Text GunValue(GunBehaviour gun) { return gun.transform.Find("Gun/Score/TextGunValue").GetComponent<Text>(); }
 
         [Fact]
@@ -210,16 +230,7 @@ namespace NorvaBex.Tests
         public void FunctionCannonArrivesAutoFiresAndEndsGivingAutoBack()
         {
             var g = new GameScene();
-            var prefab = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/SkillCannon_2.prefab");
-            prefab.SetActive(false);
-            var cannon = prefab.AddComponent<BaseFunctionCannon>();
-            object[] fields = { "m_goTip", GameScene.Child(prefab, "Tip"), "m_textAutoFireCounter", GameScene.Child(prefab, "Tip/Counter").AddComponent<Text>(),
-                "m_goGold", GameScene.Child(prefab, "Gold"), "m_textGoldNum", GameScene.Child(prefab, "Gold/Num").AddComponent<Text>(), "_cannonObj", GameScene.Child(prefab, "Cannon").transform };
-            GameScene.Child(prefab, "Gold").AddComponent<RectTransform>();
-            for (int i = 0; i < fields.Length; i += 2)
-            {
-                typeof(BaseFunctionCannon).GetField((string)fields[i], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(cannon, fields[i + 1]);
-            }
+            Cannon<BaseFunctionCannon>(2);
             GunBehaviour mine = g.Gun(0);
             g.Guns.isAuto = true;
             bool arrived = false;
@@ -238,6 +249,36 @@ namespace NorvaBex.Tests
             Assert.False(skill.gameObject.activeSelf);
             Assert.False(g.Guns.bIsFiringPeriod);
             Assert.True(g.Guns.isAuto);
+            Assert.Contains("\"end\":true", FishSkillInitData.Parser.ParseFrom(g.LastSent(95)).JsonData.Replace(" ", ""));
+        }
+            [Fact]
+        public void TongbaoCannonBallFliesHitsBouncesAndEnds()
+        {
+            var g = new GameScene();
+            FishBehaviour fish = g.Fish.CreateSingleFish(15, 10, 1, 10);
+            g.Fish.SetFrozen(true);
+            var tb = Cannon<TBSkillCannon>(4);
+            var ball = GameScene.Child(tb.gameObject, "Cannon/Ball");
+            ball.AddComponent<CircleCollider2D>().isTrigger = true;
+            var tbb = ball.AddComponent<TBBullentBehaviour>();
+            var particles = new Transform[6];
+            for (int i = 0; i < 6; i++) particles[i] = GameScene.Child(ball, "P" + i + "/ps").AddComponent<ParticleSystem>().transform.parent;
+            Set(tb, typeof(TBSkillCannon), "_cannonBehaviour", tbb, "m_goCounter", GameScene.Child(tb.gameObject, "Count"), "m_textCounter", GameScene.Child(tb.gameObject, "Count/T").AddComponent<Text>());
+            Set(tbb, typeof(TBBullentBehaviour), "m_spineAni", GameScene.Child(ball, "Spine").AddComponent<Spine.Unity.SkeletonGraphic>(), "_CannonParent", tb, "m_goParticleList", particles,
+                "_curve", new AnimationCurve(new Keyframe { time = 0, value = 0 }, new Keyframe { time = 1, value = 1 }));
+            GunBehaviour mine = g.Gun(0);
+            Vector3 from = mine.gunObj.transform.position;
+            mine.rotateAngel = -Mathf.Atan2(fish.transform.position.x - from.x, fish.transform.position.y - from.y) * Mathf.Rad2Deg;
+            mine.UseSkillCannonSkill(4, true, false);
+            Assert.Contains("\"seatId\":0", FishSkillInitData.Parser.ParseFrom(g.LastSent(95)).JsonData.Replace(" ", ""));
+            g.Run(1);
+            Assert.Equal(new[] { 10 }, FishSkillCommitData.Parser.ParseFrom(g.LastSent(96)).FishIndex.ToArray());
+            Assert.True(fish.damageStart);
+            Assert.True(GameScene.Live("Effect", "Tongbaogui_") >= 1);
+            Assert.True(g.Guns.bIsFiringPeriod);
+            g.Run(8.5f);
+            Assert.False(mine.skillCannon.gameObject.activeSelf);
+            Assert.False(g.Guns.bIsFiringPeriod);
             Assert.Contains("\"end\":true", FishSkillInitData.Parser.ParseFrom(g.LastSent(95)).JsonData.Replace(" ", ""));
         }
     }
