@@ -7,7 +7,8 @@
 //   EngineLoop.Run(frames)          ticks until that many frames ran or Application.Quit was called
 //   EngineLoop.QuitRequested        set by Application.Quit
 //   EngineLoop.Reset()              destroys every object, clears Time, scene events, input, PlayerPrefs cache,
-//                                   log subscribers; call it at the start of each test that uses the engine
+//                                   log subscribers, the HTTP proxy (back to http_proxy); call it at the start
+//                                   of each test that uses the engine
 //   EngineLoop.Resetting            event raised by Reset (modules clear their own static state)
 //   Input feeding: EngineLoop.PressKey/ReleaseKey(KeyCode), PressMouse/ReleaseMouse(int),
 //                  SetMousePosition(Vector3), SetTouches(params Touch[]); a press shows in GetKeyDown/GetMouseButtonDown
@@ -187,6 +188,7 @@ namespace UnityEngine
             Debug.ResetState();
             Screen.ResetState();
             Camera.ResetState();
+            Networking.UnityWebRequest.ResetProxy();
             Resetting?.Invoke();
         }
 

@@ -93,8 +93,13 @@ namespace UnityEngine.Networking
         {
             ServicePointManager.Expect100Continue = false;
             ServicePointManager.DefaultConnectionLimit = 16;
+            ResetProxy();
+        }
+        // the proxy named by the http_proxy environment setting, or none
+        internal static void ResetProxy()
+        {
             string p = Environment.GetEnvironmentVariable("http_proxy") ?? Environment.GetEnvironmentVariable("HTTP_PROXY");
-            if (!string.IsNullOrEmpty(p)) WebRequest.DefaultWebProxy = new WebProxy(p.Contains("://") ? p : "http://" + p);
+            WebRequest.DefaultWebProxy = string.IsNullOrEmpty(p) ? null : new WebProxy(p.Contains("://") ? p : "http://" + p);
         }
 
         public UnityWebRequest() { }
