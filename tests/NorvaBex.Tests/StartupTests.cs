@@ -160,6 +160,11 @@ namespace NorvaBex.Tests
             Assert.DoesNotContain(log, l => l.StartsWith("[Lua] OpenUI"));
             Assert.Equal("official", URLManager.Get().ChannelName);
 
+            // The customer-service panel shows the server's contact text.
+            ContactCustomerPanel.Get().gameObject.SetActive(true);
+            Assert.Equal(File.ReadAllText("stubs/GameServer/www/download/contact/contact.txt"),
+                ContactCustomerPanel.Get().transform.Find("BG/Content/Text").GetComponent<Text>().text);
+
             // Lua Update runs once a frame through UpdateManager.
             long updates = LuaUpdates();
             EngineLoop.Run(5);

@@ -31,8 +31,8 @@ function ShowQuit()
     log("ShowQuit")
 end
 
-function OpenUI(uiName, show, closeOthers)
-    log("OpenUI " .. uiName .. " " .. tostring(show))
+function OpenUI(uiName, flag, flag2)
+    log("OpenUI " .. uiName .. " " .. tostring(flag))
 end
 
 function CloseUI(uiName)

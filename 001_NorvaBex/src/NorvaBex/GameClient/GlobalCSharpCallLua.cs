@@ -33,7 +33,8 @@ namespace NorvaBex.GameClient
         }
 
         public void ShowQuit() { Call("ShowQuit"); }
-        public void OpenUI(string uiName, bool show, bool closeOthers = false) { Call("OpenUI", uiName, show, closeOthers); }
+        // The two flags are passed on to Lua as they are.
+        public void OpenUI(string uiName, bool flag, bool flag2 = false) { Call("OpenUI", uiName, flag, flag2); }
         public void CloseUI(string uiName) { Call("CloseUI", uiName); }
         public void CLOpenUIAsyncOfS(string json) { Call("CLOpenUIAsyncOfS", json); }
         public void CallAppendLoginServerListItem(string serverName) { Call("CallAppendLoginServerListItem", serverName); }
