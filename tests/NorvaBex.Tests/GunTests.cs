@@ -281,5 +281,38 @@ namespace NorvaBex.Tests
             Assert.False(g.Guns.bIsFiringPeriod);
             Assert.Contains("\"end\":true", FishSkillInitData.Parser.ParseFrom(g.LastSent(95)).JsonData.Replace(" ", ""));
         }
+            [Fact]
+        public void VoidEyeCannonBeamHitsAlongItsLineDrainsPowerAndLeaves()
+        {
+            var g = new GameScene();
+            GunBehaviour mine = g.Gun(0);
+            Vector3 from = mine.gunObj.transform.position;
+            FishBehaviour fish = g.Fish.CreateSingleFish(15, 10, 1, 10 + from.x);
+            g.Fish.SetFrozen(true);
+            var xk = Cannon<XKSkillCannon>(5);
+            var beam = GameScene.Child(xk.gameObject, "Cannon/Beam");
+            var xkb = beam.AddComponent<XKBullentBehaviour>();
+            GameScene.Child(beam, "Fire").transform.localPosition = new Vector3(0, 1, 0);
+            var power = GameScene.Child(xk.gameObject, "Power").AddComponent<RectTransform>();
+            var bar = GameScene.Child(xk.gameObject, "Power/Bar").AddComponent<RectTransform>();
+            Set(xk, typeof(XKSkillCannon), "m_goPower", power.gameObject, "m_imgPower", bar, "_cannonBehaviour", xkb);
+            Set(xkb, typeof(XKBullentBehaviour), "_firePos", beam.transform.Find("Fire"), "_CannonParent", xk, "m_spineAni", GameScene.Child(beam, "Spine").AddComponent<Spine.Unity.SkeletonGraphic>(),
+                "m_vfxdianliu", GameScene.Child(beam, "V1").transform, "m_vfxyan", GameScene.Child(beam, "V2").transform, "m_vfxdianliu1", GameScene.Child(beam, "V3").transform,
+                "m_vfxjuguangKai", GameScene.Child(beam, "V4").transform, "m_vfxjuguangjieshu", GameScene.Child(beam, "V5").transform);
+            mine.CreateSkillCannonMove(5, 0.5f, from, from, () => { }, true);
+            g.Run(1.8f);
+            Assert.True(mine.skillCannon.transform.Find("Power").gameObject.activeSelf);
+            mine.UseSkillCannonSkill(5, true, false, 0, true);
+            g.Run(0.5f);
+            Assert.Equal(new[] { 10 }, FishSkillCommitData.Parser.ParseFrom(g.LastSent(96)).FishIndex.ToArray());
+            Assert.True(fish.damageStart);
+            g.Run(2);
+            Assert.InRange(mine.skillCannon.transform.Find("Power/Bar").GetComponent<RectTransform>().sizeDelta.x, 85, 95);
+            g.Run(8);
+            Assert.Contains(g.Sent().Where(m => m.Key == 95), m => FishSkillInitData.Parser.ParseFrom(m.Value).JsonData.Replace(" ", "").Contains("\"isGunLive\":false"));
+            g.Run(4.5f);
+            Assert.False(g.Guns.bIsFiringPeriod);
+            Assert.False(mine.skillCannon.gameObject.activeSelf);
+        }
     }
 }
