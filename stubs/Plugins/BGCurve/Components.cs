@@ -1,4 +1,4 @@
-// Stands in for BG Curve's components (BansheeGz.BGSpline.Components): the maths, a cursor at a distance, and the cursor moving and turning objects.
+// Stands in for BG Curve's components (BansheeGz.BGSpline.Components): the maths, a cursor at a distance, and the cursor turning an object.
 using System;
 using BansheeGz.BGSpline.Curve;
 using UnityEngine;
@@ -221,12 +221,6 @@ namespace BansheeGz.BGSpline.Components
             get { return GetComponent<BGCcMath>(); }
         }
 
-        public float DistanceRatio
-        {
-            get { float length = Math.GetDistance(); return length > 0 ? Distance / length : 0; }
-            set { Distance = value * Math.GetDistance(); }
-        }
-
         public Vector3 CalculatePosition()
         {
             return Math.CalcPositionByDistance(Distance);
@@ -235,11 +229,6 @@ namespace BansheeGz.BGSpline.Components
         public Vector3 CalculateTangent()
         {
             return Math.CalcTangentByDistance(Distance);
-        }
-
-        public int CalculateSectionIndex()
-        {
-            return Math.CalcSectionIndexByDistance(Distance);
         }
     }
 
@@ -293,56 +282,8 @@ namespace BansheeGz.BGSpline.Components
         }
     }
 
-    public abstract class BGCcWithCursorObject : BGCcWithCursor
-    {
-        public Transform ObjectToManipulate;
-    }
-
-    // Puts the object at the cursor's position every frame.
-    public class BGCcCursorObjectTranslate : BGCcWithCursorObject
-    {
-        private void Update()
-        {
-            if (ObjectToManipulate != null)
-            {
-                ObjectToManipulate.position = Cursor.CalculatePosition();
-            }
-        }
-    }
-
-    // Moves the cursor along the curve by Speed units a second.
-    public class BGCcCursorChangeLinear : BGCcWithCursor
-    {
-        public enum OverflowControlEnum { Cycle, PingPong, Stop }
-
-        public float Speed = 5;
-        public OverflowControlEnum OverflowControl;
-
-        private void Update()
-        {
-            float length = Cursor.Math.GetDistance();
-            float distance = Cursor.Distance + Speed * Time.deltaTime;
-            if (length > 0 && (distance > length || distance < 0))
-            {
-                if (OverflowControl == OverflowControlEnum.Cycle)
-                {
-                    distance = Mathf.Repeat(distance, length);
-                }
-                else
-                {
-                    if (OverflowControl == OverflowControlEnum.PingPong)
-                    {
-                        Speed = -Speed;
-                    }
-                    distance = Mathf.Clamp(distance, 0, length);
-                }
-            }
-            Cursor.Distance = distance;
-        }
-    }
-
     // Turns the object to face along the curve at the cursor every frame.
-    public class BGCcCursorObjectRotate : BGCcWithCursorObject
+    public class BGCcCursorObjectRotate : BGCcWithCursor
     {
         public enum RotationInterpolationEnum { None, Lerp, Slerp }
 
@@ -362,6 +303,7 @@ namespace BansheeGz.BGSpline.Components
         public int RevolutionsAroundTangent;
         public bool RevolutionsClockwise = true;
         public Vector3 OffsetAngle;
+        public Transform ObjectToManipulate;
         // Editor-only settings, kept as set.
         public float HandlesScale = 1;
         public Color HandlesColor = Color.white;
