@@ -11,26 +11,19 @@ namespace UnityEngine
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
-        public static event Action quitting;
 
         // Set by the host (Player) before running; Unity reads them from the build.
         public static string version { get; set; } = "1.0.0";
-        public static string productName { get; set; } = "NorvaBex";
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
         public static bool isPlaying => true;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         // <working dir>/Assets is the data folder; persistent data under <working dir>/PersistentData
         // unless NORVABEX_PERSISTENT names another folder.
         static string _dataPath, _persistent;
         public static string dataPath { get { return _dataPath ?? Path.Combine(Directory.GetCurrentDirectory(), "Assets").Replace('\\', '/'); } set { _dataPath = value; } }
         public static string streamingAssetsPath => dataPath + "/StreamingAssets";
-        public static string temporaryCachePath => Path.Combine(Path.GetTempPath(), productName).Replace('\\', '/');
         public static string persistentDataPath
         {
             get
@@ -46,16 +39,14 @@ namespace UnityEngine
         public static void Quit(int exitCode)
         {
             Debug.Log("Application.Quit(" + exitCode + ")");
-            if (!EngineLoop.QuitRequested) quitting?.Invoke();
             EngineLoop.QuitRequested = true;
         }
         // no browser here: the URL is logged
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
-        internal static bool HasListeners => logMessageReceived != null || logMessageReceivedThreaded != null;
+        internal static bool HasListeners => logMessageReceived != null;
         internal static void Raise(string condition, string stackTrace, LogType type)
         {
-            logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
             if (logMessageReceived == null) return;
             if (EngineLoop.IsMainThread) logMessageReceived(condition, stackTrace, type);
             else EngineLoop.Post(() => logMessageReceived?.Invoke(condition, stackTrace, type));
@@ -64,8 +55,6 @@ namespace UnityEngine
         internal static void ResetState()
         {
             logMessageReceived = null;
-            logMessageReceivedThreaded = null;
-            quitting = null;
             targetFrameRate = -1;
             internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }
@@ -75,8 +64,6 @@ namespace UnityEngine
     {
         static string _id;
         public static string deviceName => Environment.MachineName;
-        public static string deviceModel => "PC";
-        public static string operatingSystem => Environment.OSVersion.ToString();
         // a stable id for this device, kept in the persistent data folder
         public static string deviceUniqueIdentifier
         {

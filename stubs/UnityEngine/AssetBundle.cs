@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AssetBundle, AssetBundleManifest, TextAsset, Resources and their async requests.
+// Stand-in for UnityEngine.AssetBundle, AssetBundleManifest and TextAsset.
 // Bundle file format of this stand-in: a zip archive whose entry names are asset paths
 // ("Assets/_Dev/Lua/Main.lua.bytes") and whose entry data are the asset bytes. A manifest bundle holds the entry
 // "AssetBundleManifest": UTF-8 lines "bundleName|hash|dep1,dep2" (hash and dependencies may be empty; the hash is not used).
@@ -21,20 +21,10 @@ namespace UnityEngine
         public TextAsset(byte[] bytes) { _bytes = bytes ?? new byte[0]; }
         public string text => Encoding.UTF8.GetString(_bytes);
         public byte[] bytes => _bytes;
-        public long dataSize => _bytes.Length;
         public override string ToString() => text;
     }
 
-    public class AssetBundleCreateRequest : AsyncOperation
-    {
-        public AssetBundle assetBundle { get; internal set; }
-    }
 
-    public class AssetBundleRequest : AsyncOperation
-    {
-        public Object asset => allAssets.FirstOrDefault();
-        public Object[] allAssets { get; internal set; } = new Object[0];
-    }
 
     public class AssetBundle : Object
     {
@@ -52,20 +42,6 @@ namespace UnityEngine
             }
             byte[] all = File.ReadAllBytes(path);
             return Open(all, (int)offset, Path.GetFileName(path));
-        }
-        public static AssetBundle LoadFromMemory(byte[] binary) => Open(binary, 0, "");
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) => Done(new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) });
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc, ulong offset) => Done(new AssetBundleCreateRequest { assetBundle = LoadFromFile(path, crc, offset) });
-        public static AssetBundle[] GetAllLoadedAssetBundles() => loaded.Where(b => b).ToArray();
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (AssetBundle b in loaded.ToArray()) b.Unload(unloadAllObjects); }
-
-        // Async loads finish on the next frame, as in Unity.
-        internal static T Done<T>(T op) where T : AsyncOperation
-        {
-            int frame = Time.frameCount;
-            op.doneCheck = () => Time.frameCount > frame;
-            EngineLoop.Track(op);
-            return op;
         }
 
         static AssetBundle Open(byte[] data, int offset, string name)
@@ -107,7 +83,6 @@ namespace UnityEngine
         }
 
         public bool Contains(string name) => Resolve(name) != null;
-        public string[] GetAllAssetNames() => entries.Keys.Select(k => k.ToLowerInvariant()).ToArray();
 
         public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
@@ -122,17 +97,9 @@ namespace UnityEngine
             if (o != null) cache[ck] = o;
             return o;
         }
-        public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
-        public AssetBundleRequest LoadAssetAsync<T>(string name) => LoadAssetAsync(name, typeof(T));
-        public AssetBundleRequest LoadAssetAsync(string name, Type type)
-        {
-            Object o = LoadAsset(name, type);
-            return Done(new AssetBundleRequest { allAssets = o == null ? new Object[0] : new[] { o } });
-        }
         public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));
         public T[] LoadAllAssets<T>() where T : Object => LoadAllAssets(typeof(T)).Cast<T>().ToArray();
         public Object[] LoadAllAssets(Type type) => entries.Keys.ToArray().Select(k => LoadAsset(k, type)).Where(o => o != null && type.IsInstanceOfType(o)).ToArray();
-        public AssetBundleRequest LoadAllAssetsAsync() => Done(new AssetBundleRequest { allAssets = LoadAllAssets() });
 
         public void Unload(bool unloadAllLoadedObjects)
         {
@@ -176,7 +143,6 @@ namespace UnityEngine
                 bundles[p[0]] = deps;
             }
         }
-        public string[] GetAllAssetBundles() => bundles.Keys.ToArray();
         public string[] GetDirectDependencies(string assetBundleName) => bundles.TryGetValue(assetBundleName, out var b) ? b.ToArray() : new string[0];
         public string[] GetAllDependencies(string assetBundleName)
         {
@@ -193,27 +159,5 @@ namespace UnityEngine
         }
     }
 
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
-    }
 
-    // Resources folder: <dataPath>/Resources/<path>.<any extension>
-    public static class Resources
-    {
-        public static Object Load(string path) => Load(path, typeof(Object));
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path, Type systemTypeInstance)
-        {
-            string dir = Path.Combine(Application.dataPath, "Resources", Path.GetDirectoryName(path) ?? "");
-            if (!Directory.Exists(dir)) return null;
-            string file = Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault(f => !f.EndsWith(".meta"));
-            return file == null ? null : AssetBundle.MakeAsset(file, File.ReadAllBytes(file), systemTypeInstance);
-        }
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type) => AssetBundle.Done(new ResourceRequest { asset = Load(path, type) });
-        public static void UnloadAsset(Object assetToUnload) { }
-        public static AsyncOperation UnloadUnusedAssets() => AssetBundle.Done(new AsyncOperation());
-    }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         static readonly List<Camera> enabledCameras = new List<Camera>();
         public static Camera main => enabledCameras.FirstOrDefault(c => c && c.CompareTag("MainCamera"));
-        public static Camera[] allCameras => enabledCameras.Where(c => c).ToArray();
 
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
@@ -30,11 +29,8 @@ namespace UnityEngine
         public RenderTexture targetTexture { get; set; }
         float TargetWidth => targetTexture != null ? targetTexture.width : Screen.width;
         float TargetHeight => targetTexture != null ? targetTexture.height : Screen.height;
-        public int pixelWidth => (int)pixelRect.width;
-        public int pixelHeight => (int)pixelRect.height;
         public float aspect { get { return _aspect > 0 ? _aspect : pixelRect.height > 0 ? pixelRect.width / pixelRect.height : 1f; } set { _aspect = value; } }
         float _aspect = -1;
-        public void ResetAspect() { _aspect = -1; }
 
         // view space: camera at origin looking down -z (OpenGL convention, as Unity does)
         public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1, 1, -1)) * Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one).inverse;
@@ -82,19 +78,7 @@ namespace UnityEngine
             Rect r = pixelRect;
             return new Vector3((p.x - r.x) / r.width, (p.y - r.y) / r.height, p.z);
         }
-        public Vector3 ViewportToScreenPoint(Vector3 p)
-        {
-            Rect r = pixelRect;
-            return new Vector3(r.x + p.x * r.width, r.y + p.y * r.height, p.z);
-        }
         public Vector3 ScreenToWorldPoint(Vector3 p) => ViewportToWorldPoint(ScreenToViewportPoint(p));
-        public Ray ViewportPointToRay(Vector3 p)
-        {
-            Vector3 a = ViewportToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
-            Vector3 b = ViewportToWorldPoint(new Vector3(p.x, p.y, nearClipPlane + 1));
-            return new Ray(a, b - a);
-        }
-        public Ray ScreenPointToRay(Vector3 p) => ViewportPointToRay(ScreenToViewportPoint(p));
 
         internal override void OnEnabled() { enabledCameras.Add(this); }
         internal override void OnDisabled() { enabledCameras.Remove(this); }

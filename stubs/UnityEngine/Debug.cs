@@ -49,7 +49,6 @@ namespace UnityEngine
     {
         static readonly Logger logger = new Logger();
         public static ILogger unityLogger => logger;
-        public static bool isDebugBuild => true;
 
         public static void Log(object message) { logger.Log(LogType.Log, message); }
         public static void Log(object message, Object context) { logger.Log(LogType.Log, message); }
@@ -57,18 +56,12 @@ namespace UnityEngine
         public static void LogFormat(Object context, string format, params object[] args) { logger.LogFormat(LogType.Log, format, args); }
         public static void LogWarning(object message) { logger.Log(LogType.Warning, message); }
         public static void LogWarning(object message, Object context) { logger.Log(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { logger.LogFormat(LogType.Warning, format, args); }
-        public static void LogWarningFormat(Object context, string format, params object[] args) { logger.LogFormat(LogType.Warning, format, args); }
         public static void LogError(object message) { logger.Log(LogType.Error, message); }
         public static void LogError(object message, Object context) { logger.Log(LogType.Error, message); }
         public static void LogErrorFormat(string format, params object[] args) { logger.LogFormat(LogType.Error, format, args); }
         public static void LogErrorFormat(Object context, string format, params object[] args) { logger.LogFormat(LogType.Error, format, args); }
         public static void LogException(Exception exception) { logger.LogException(exception); }
         public static void LogException(Exception exception, Object context) { logger.LogException(exception); }
-        public static void LogAssertion(object message) { logger.Log(LogType.Assert, message); }
-        public static void Assert(bool condition) { if (!condition) logger.Log(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) logger.Log(LogType.Assert, message); }
-        public static void AssertFormat(bool condition, string format, params object[] args) { if (!condition) logger.LogFormat(LogType.Assert, format, args); }
 
         internal static void ResetState()
         {

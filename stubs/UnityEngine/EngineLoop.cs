@@ -11,8 +11,8 @@
 //                                   of each test that uses the engine
 //   EngineLoop.Resetting            event raised by Reset (modules clear their own static state)
 //   Input feeding: EngineLoop.PressKey/ReleaseKey(KeyCode), PressMouse/ReleaseMouse(int),
-//                  SetMousePosition(Vector3), SetTouches(params Touch[]); a press shows in GetKeyDown/GetMouseButtonDown
-//                  during the next Tick only, and in GetKey until released.
+//                  SetMousePosition(Vector3); a press shows in GetKeyDown during the next Tick only, and in
+//                  GetMouseButton until released.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -198,7 +198,5 @@ namespace UnityEngine
         public static void PressMouse(int button) { Input.Press(KeyCode.Mouse0 + button); }
         public static void ReleaseMouse(int button) { Input.Release(KeyCode.Mouse0 + button); }
         public static void SetMousePosition(Vector3 position) { Input.mousePositionField = position; }
-        public static void SetTouches(params Touch[] touches) { Input.touchesField = touches ?? new Touch[0]; }
-        public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
     }
 }

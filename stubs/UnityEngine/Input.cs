@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Input, KeyCode and Touch: state fed by the host through EngineLoop.PressKey etc.
+// Stand-in for UnityEngine.Input and KeyCode: state fed by the host through EngineLoop.PressKey etc.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,62 +17,33 @@ namespace UnityEngine
         Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
     }
 
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-
-    public struct Touch
-    {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 rawPosition { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
-        public TouchPhase phase { get; set; }
-        public float pressure { get; set; }
-    }
-
     public static class Input
     {
-        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         static readonly List<KeyValuePair<KeyCode, bool>> queued = new List<KeyValuePair<KeyCode, bool>>();
         internal static Vector3 mousePositionField;
-        internal static Touch[] touchesField = new Touch[0];
-        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         internal static void Press(KeyCode k) { queued.Add(new KeyValuePair<KeyCode, bool>(k, true)); }
         internal static void Release(KeyCode k) { queued.Add(new KeyValuePair<KeyCode, bool>(k, false)); }
         // applies the presses and releases fed since the last frame
         internal static void NextFrame()
         {
-            down.Clear(); up.Clear();
+            down.Clear();
             foreach (var q in queued)
             {
                 if (q.Value) { if (held.Add(q.Key)) down.Add(q.Key); }
-                else if (held.Remove(q.Key)) up.Add(q.Key);
+                else held.Remove(q.Key);
             }
             queued.Clear();
         }
         internal static void ResetState()
         {
-            held.Clear(); down.Clear(); up.Clear(); queued.Clear(); axes.Clear();
+            held.Clear(); down.Clear(); queued.Clear();
             mousePositionField = Vector3.zero;
-            touchesField = new Touch[0];
         }
 
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static bool GetMouseButton(int button) => held.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonDown(int button) => down.Contains(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => up.Contains(KeyCode.Mouse0 + button);
-        public static bool anyKey => held.Count > 0;
-        public static bool anyKeyDown => down.Count > 0;
         public static Vector3 mousePosition => mousePositionField;
-        public static int touchCount => touchesField.Length;
-        public static Touch[] touches => (Touch[])touchesField.Clone();
-        public static Touch GetTouch(int index) => touchesField[index];
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
-        public static float GetAxisRaw(string axisName) => Math.Sign(GetAxis(axisName));
     }
 }

@@ -157,7 +157,6 @@ namespace UnityEngine
             switch (wait)
             {
                 case WaitForEndOfFrame _: return phase == EngineLoop.Phase.EndOfFrame;
-                case WaitForFixedUpdate _: return phase == EngineLoop.Phase.Fixed;
                 case Coroutine _: return false;
             }
             if (phase != EngineLoop.Phase.Update || Time.frameCount <= waitFrame) return false;
@@ -194,7 +193,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -203,33 +201,11 @@ namespace UnityEngine
         public bool MoveNext() => keepWaiting;
         public virtual void Reset() { }
     }
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float until = -1;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (until < 0) until = Time.realtimeSinceStartup + waitTime;
-                if (Time.realtimeSinceStartup < until) return true;
-                until = -1;
-                return false;
-            }
-        }
-    }
     public sealed class WaitUntil : CustomYieldInstruction
     {
         readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting => !predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
     }
 
     public class AsyncOperation : YieldInstruction
@@ -247,7 +223,6 @@ namespace UnityEngine
             }
         }
         public float progress => _done ? 1f : progressCheck != null ? progressCheck() : 0f;
-        public bool allowSceneActivation { get; set; } = true;
         // Raised on the frame loop's thread when the operation is done.
         public event Action<AsyncOperation> completed
         {

@@ -8,7 +8,6 @@ using System.Runtime.Serialization;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 
     public class Object
     {
@@ -17,7 +16,6 @@ namespace UnityEngine
         [NonSerialized] internal bool destroyed;
         [NonSerialized] internal bool destroyPending;
         [NonSerialized] string _name = "";
-        public HideFlags hideFlags { get; set; }
 
         public virtual string name { get { return _name; } set { _name = value; } }
         public int GetInstanceID() => id;
@@ -58,9 +56,7 @@ namespace UnityEngine
         }
 
         // ---- finding ----
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-        public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
         public static Object[] FindObjectsOfType(Type type)
         {
             var res = new List<Object>();

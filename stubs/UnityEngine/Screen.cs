@@ -2,11 +2,6 @@
 namespace UnityEngine
 {
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
-    }
 
     public static class Screen
     {
@@ -18,7 +13,6 @@ namespace UnityEngine
         public static bool autorotateToLandscapeRight { get; set; } = true;
         public static bool autorotateToPortrait { get; set; } = true;
         public static bool autorotateToPortraitUpsideDown { get; set; } = true;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 
@@ -26,7 +20,6 @@ namespace UnityEngine
         {
             width = 1280; height = 720;
             orientation = ScreenOrientation.LandscapeLeft;
-            sleepTimeout = SleepTimeout.SystemSetting;
         }
     }
 }

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static float timeField, deltaField, unscaledField, unscaledDeltaField, fixedTimeField, levelLoadTime, smoothField;
+        internal static float timeField, deltaField, unscaledField, unscaledDeltaField, fixedTimeField, smoothField;
         internal static int frameField;
         internal static bool inFixed;
 
@@ -13,17 +13,12 @@ namespace UnityEngine
         public static float deltaTime => inFixed ? fixedDeltaTime : deltaField;
         public static float unscaledTime => unscaledField;
         public static float unscaledDeltaTime => unscaledDeltaField;
-        public static float fixedTime => fixedTimeField;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount => frameField;
-        public static int renderedFrameCount => frameField;
         public static float smoothDeltaTime => smoothField;
-        public static float timeSinceLevelLoad => timeField - levelLoadTime;
         public static float realtimeSinceStartup => EngineLoop.RealTime ? (float)EngineLoop.RealSeconds : unscaledField;
-        public static int captureFramerate { get; set; }
 
         internal static void Advance(float dt)
         {
@@ -37,7 +32,7 @@ namespace UnityEngine
 
         internal static void ResetState()
         {
-            timeField = deltaField = unscaledField = unscaledDeltaField = fixedTimeField = levelLoadTime = smoothField = 0;
+            timeField = deltaField = unscaledField = unscaledDeltaField = fixedTimeField = smoothField = 0;
             frameField = 0;
             inFixed = false;
             fixedDeltaTime = 0.02f;

@@ -58,11 +58,6 @@ namespace UnityEngine
             parentField = p;
             p?.children.Add(this);
         }
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.parentField) if (t == p) return true;
-            return false;
-        }
         // Finds a child by name or path "a/b" (inactive children too).
         public Transform Find(string n)
         {
@@ -79,7 +74,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public int GetSiblingIndex() => parentField == null ? 0 : parentField.children.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             if (parentField == null) return;
@@ -87,7 +81,6 @@ namespace UnityEngine
             l.Remove(this);
             l.Insert(Mathf.Clamp(index, 0, l.Count), this);
         }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
         // ---- local and world space ----
@@ -122,14 +115,9 @@ namespace UnityEngine
 
         public Vector3 TransformPoint(Vector3 p) => localToWorldMatrix.MultiplyPoint3x4(p);
         public Vector3 InverseTransformPoint(Vector3 p) => worldToLocalMatrix.MultiplyPoint3x4(p);
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 TransformVector(Vector3 v) => localToWorldMatrix.MultiplyVector(v);
         public Vector3 InverseTransformVector(Vector3 v) => worldToLocalMatrix.MultiplyVector(v);
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
-        public void Translate(Vector3 t) { Translate(t, Space.Self); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
 
         public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
         public void Rotate(Vector3 eulers, Space relativeTo)
@@ -144,13 +132,6 @@ namespace UnityEngine
         {
             if (relativeTo == Space.Self) localRotation = _localRotation * Quaternion.AngleAxis(angle, axis);
             else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            Vector3 d = worldPosition - position;
-            if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp);
         }
     }
 
@@ -175,8 +156,6 @@ namespace UnityEngine
                 return new Vector2(pr.x + pr.width * a.x, pr.y + pr.height * a.y);
             }
         }
-        public Vector2 anchorMin { get { return _anchorMin; } set { Keep(() => _anchorMin = value); } }
-        public Vector2 anchorMax { get { return _anchorMax; } set { Keep(() => _anchorMax = value); } }
         public Vector2 pivot { get { return _pivot; } set { Keep(() => _pivot = value); } }
         public Vector2 sizeDelta { get { return _sizeDelta; } set { _sizeDelta = value; } }
         void Keep(Action change) { Vector2 ap = anchoredPosition; change(); anchoredPosition = ap; }
@@ -185,11 +164,6 @@ namespace UnityEngine
         {
             get { return (Vector2)localPosition - AnchorRef; }
             set { Vector2 r = AnchorRef; localPosition = new Vector3(value.x + r.x, value.y + r.y, localPosition.z); }
-        }
-        public Vector3 anchoredPosition3D
-        {
-            get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
-            set { anchoredPosition = value; localPosition = new Vector3(localPosition.x, localPosition.y, value.z); }
         }
         public Rect rect
         {

@@ -28,7 +28,6 @@ namespace UnityEngine
         public override bool keepWaiting => !request.isDone;
         public float progress => request.isDone ? 1 : Math.Max(0, request.downloadProgress);
         public float uploadProgress => request.uploadProgress;
-        public int bytesDownloaded => (int)request.downloadedBytes;
         // null when the request succeeded; an HTTP status of 400 or more counts as an error, as in Unity
         public string error
         {
@@ -43,8 +42,6 @@ namespace UnityEngine
         public byte[] bytes => request.isDone && !request.isNetworkError ? request.downloadHandler.data : new byte[0];
         public string text => request.isDone && !request.isNetworkError ? request.downloadHandler.text : "";
         public Dictionary<string, string> responseHeaders => request.GetResponseHeaders() ?? new Dictionary<string, string>();
-        public static string EscapeURL(string s) => WWWTranscoder.URLEncode(s);
-        public static string UnEscapeURL(string s) => WWWTranscoder.URLDecode(s);
         public void Dispose() { request.Dispose(); }
     }
 
@@ -78,6 +75,5 @@ namespace UnityEngine
             }
             return sb.ToString();
         }
-        public static string URLDecode(string s) => Uri.UnescapeDataString((s ?? "").Replace('+', ' '));
     }
 }

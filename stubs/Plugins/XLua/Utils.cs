@@ -16,9 +16,6 @@ namespace XLua
 
         // Stack slots while a class registration is open: class, class meta, static getters, setters.
         public const int CLS_IDX = -4;
-        public const int CLS_META_IDX = -3;
-        public const int CLS_GETTER_IDX = -2;
-        public const int CLS_SETTER_IDX = -1;
 
         /// <summary>Opens the tables of a type's instance members (the counts are size hints).</summary>
         public static void BeginObjectRegister(Type type, IntPtr L, ObjectTranslator translator, int meta_count, int method_count,

@@ -23,26 +23,8 @@ namespace UnityEngine.Networking
 
     public sealed class DownloadHandlerBuffer : DownloadHandler
     {
-        public static string GetContent(UnityWebRequest www) => www.downloadHandler?.text;
     }
 
-    // Writes the body to a file, creating its folder.
-    public sealed class DownloadHandlerFile : DownloadHandler
-    {
-        readonly string path;
-        public bool removeFileOnAbort { get; set; }
-        public DownloadHandlerFile(string path) { this.path = path; }
-        public DownloadHandlerFile(string path, bool append) { this.path = path; }
-        public override byte[] data => throw new NotSupportedException("Raw data access is not supported");
-        public override string text => throw new NotSupportedException("String access is not supported");
-        internal override void Finish()
-        {
-            string dir = Path.GetDirectoryName(path);
-            if (!string.IsNullOrEmpty(dir)) Directory.CreateDirectory(dir);
-            lock (buffer) File.WriteAllBytes(path, buffer.ToArray());
-            base.Finish();
-        }
-    }
 
     public class UploadHandler : IDisposable
     {
@@ -83,7 +65,6 @@ namespace UnityEngine.Networking
         public string error { get; private set; }
         public Result result { get; private set; }
         public bool isNetworkError => result == Result.ConnectionError;
-        public bool isHttpError => result == Result.ProtocolError;
         public bool isDone => done;
         public ulong downloadedBytes => (ulong)Interlocked.Read(ref received);
         public float downloadProgress { get; private set; } = -1;
@@ -125,7 +106,6 @@ namespace UnityEngine.Networking
 
         public void SetRequestHeader(string name, string value) { requestHeaders[name] = value; }
         public string GetRequestHeader(string name) => requestHeaders.TryGetValue(name, out string v) ? v : null;
-        public string GetResponseHeader(string name) => responseHeaders?.FirstOrDefault(h => string.Equals(h.Key, name, StringComparison.OrdinalIgnoreCase)).Value;
         public Dictionary<string, string> GetResponseHeaders() => responseHeaders;
 
         public UnityWebRequestAsyncOperation SendWebRequest()

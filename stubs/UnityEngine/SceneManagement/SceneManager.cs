@@ -17,8 +17,6 @@ namespace UnityEngine.SceneManagement
         public string name => SceneManager.Info(_handle)?.name;
         public int buildIndex => SceneManager.Info(_handle)?.buildIndex ?? -1;
         public bool isLoaded => SceneManager.Info(_handle)?.loaded ?? false;
-        public int rootCount => GetRootGameObjects().Length;
-        public bool IsValid() => SceneManager.Info(_handle) != null;
         public GameObject[] GetRootGameObjects() { int h = _handle; return EngineLoop.objects.Where(g => !g.destroyed && g.transform.parent == null && g.scene.handle == h).ToArray(); }
         public static bool operator ==(Scene a, Scene b) => a._handle == b._handle;
         public static bool operator !=(Scene a, Scene b) => a._handle != b._handle;
@@ -50,16 +48,7 @@ namespace UnityEngine.SceneManagement
             return scenes.TryGetValue(handle, out SceneInfo i) ? i : null;
         }
 
-        public static int sceneCount => scenes.Values.Count(s => s.loaded);
         public static Scene GetActiveScene() => new Scene(activeHandle);
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!scene.isLoaded) return false;
-            Scene old = GetActiveScene();
-            activeHandle = scene.handle;
-            if (old != scene) activeSceneChanged?.Invoke(old, scene);
-            return true;
-        }
         public static Scene GetSceneByName(string name) => new Scene(scenes.FirstOrDefault(s => s.Value.loaded && s.Value.name == name).Key);
 
         // Like Unity, the load happens at the start of the next frame.
@@ -103,7 +92,6 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single)
             {
                 activeHandle = handle;
-                Time.levelLoadTime = Time.timeField;
             }
             sceneLoaded?.Invoke(scene, mode);
             if (mode == LoadSceneMode.Single) activeSceneChanged?.Invoke(old, scene);
