@@ -37,6 +37,19 @@ namespace NorvaBex.Tests
         }
 
         [Fact]
+        public void UpdateManagerTakesRemovalsAtOnceAndAdditionsFromTheNextTick()
+        {
+            var owner = new GameObject("o");
+            int b = 0, c = 0;
+            Action hb = () => b++, hc = () => c++;
+            UpdateManager.Get().AddHandler(() => { UpdateManager.Get().RemoveHandler(hb); UpdateManager.Get().AddHandler(hc, owner); }, owner);
+            UpdateManager.Get().AddHandler(hb, owner);
+            UpdateManager.Get().Update();
+            UpdateManager.Get().Update();
+            Assert.Equal(new[] { 0, 1 }, new[] { b, c });
+        }
+
+        [Fact]
         public void FrameTimerFiresOnItsFrameAndRepeatsByLoop()
         {
             Make<UpdateTicker>();
@@ -46,6 +59,22 @@ namespace NorvaBex.Tests
             timer.DoStart();
             EngineLoop.Run(12);
             Assert.Equal(new[] { 3, 6 }, frames);
+            Assert.False(timer.IsRunning());
+        }
+
+        [Fact]
+        public void UpdateTimerFiresEachIntervalAndStopsAfterItsLoops()
+        {
+            Make<UpdateTicker>();
+            var timer = Make<MB_UpdateTimer>();
+            var times = new List<float>();
+            int updates = 0;
+            timer.Init(() => times.Add(Time.time), 0.5f, 2, true, () => updates++);
+            timer.DoStart();
+            EngineLoop.FrameTime = 0.25f;
+            EngineLoop.Run(8);
+            Assert.Equal(new[] { 0.5f, 1f }, times);
+            Assert.Equal(4, updates);
             Assert.False(timer.IsRunning());
         }
 
