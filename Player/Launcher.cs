@@ -19,7 +19,8 @@ namespace NorvaBex.Player
     ///   --lua-patch FILE                   copy FILE to the persistent folder's lua_patch first
     ///   --persistent DIR                   persistent data folder [./PersistentData]
     ///   --version X.Y.Z                    the app's version [engine default]
-    ///   --click N:PATH                     click the button at object path PATH at frame N
+    ///   --click N:PATH                     click the button at object path PATH once it is
+    ///                                      shown, at frame N or later
     ///   --meta KEY=VALUE                   a package meta-data entry of the channel SDK
     ///                                      (e.g. GAME_CDN_URL=lan picks the "lan" CDN)
     ///   --build-bundles VERSION            instead of starting, build the resource server's
@@ -38,7 +39,7 @@ namespace NorvaBex.Player
             int frames = 300;
             int escapeAt = -1;
             string luaPatch = null;
-            var clicks = new Dictionary<int, string>();
+            var clicks = new List<KeyValuePair<int, string>>();
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 string value = args[i + 1];
@@ -53,7 +54,7 @@ namespace NorvaBex.Player
                     case "--version": Application.version = value; break;
                     case "--click":
                         int colon = value.IndexOf(':');
-                        clicks[int.Parse(value.Substring(0, colon))] = value.Substring(colon + 1);
+                        clicks.Add(new KeyValuePair<int, string>(int.Parse(value.Substring(0, colon)), value.Substring(colon + 1)));
                         break;
                     case "--build-bundles":
                         BundleBuilder.Write("stubs/GameServer/www/download/android", value,
@@ -87,24 +88,28 @@ namespace NorvaBex.Player
                 {
                     EngineLoop.PressKey(KeyCode.Escape);
                 }
-                string click;
-                if (clicks.TryGetValue(frame, out click))
-                {
-                    Debug.Log("Player: click " + click);
-                    GameObject.Find(click).GetComponent<Button>().onClick.Invoke();
-                }
                 EngineLoop.Tick();
                 if (frame == escapeAt)
                 {
                     EngineLoop.ReleaseKey(KeyCode.Escape);
                 }
-                // The screen: an alert dialog is shown in the log when it opens.
+                // An alert dialog that opens is shown in the log.
                 GameObject dialog = GameObject.Find(AlertDialogPath);
                 if (dialog != shownDialog && dialog != null)
                 {
                     Debug.Log("Player: alert dialog: " + dialog.transform.Find("Bg/InfoText").GetComponent<Text>().text);
                 }
                 shownDialog = dialog;
+                foreach (var click in clicks.ToArray())
+                {
+                    GameObject button = frame >= click.Key ? GameObject.Find(click.Value) : null;
+                    if (button != null)
+                    {
+                        Debug.Log("Player: click " + click.Value);
+                        clicks.Remove(click);
+                        button.GetComponent<Button>().onClick.Invoke();
+                    }
+                }
                 System.Threading.Thread.Sleep((int)(EngineLoop.FrameTime * 1000));
             }
             Debug.Log("Player: stopped after " + Time.frameCount + " frames");
