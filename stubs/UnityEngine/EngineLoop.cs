@@ -83,6 +83,7 @@ namespace UnityEngine
                 Safe(a);
             }
             if (pendingSceneLoad != null) { Action l = pendingSceneLoad; pendingSceneLoad = null; l(); }
+            SceneManagement.SceneManager.RaiseFirstSceneLoaded();
             AsyncOperation[] ops;
             lock (operations) ops = operations.ToArray();
             foreach (AsyncOperation op in ops)

@@ -109,6 +109,15 @@ namespace UnityEngine.SceneManagement
             if (mode == LoadSceneMode.Single) activeSceneChanged?.Invoke(old, scene);
         }
 
+        // Unity raises sceneLoaded for the first scene after its objects' Awake, before Start.
+        static bool firstSceneRaised;
+        internal static void RaiseFirstSceneLoaded()
+        {
+            if (firstSceneRaised) return;
+            firstSceneRaised = true;
+            if (scenes[1].loaded) sceneLoaded?.Invoke(new Scene(1), LoadSceneMode.Single);
+        }
+
         static void Unload(int handle)
         {
             foreach (GameObject g in new Scene(handle).GetRootGameObjects()) g.DestroyNow();
@@ -123,6 +132,7 @@ namespace UnityEngine.SceneManagement
             sceneUnloaded = null;
             activeSceneChanged = null;
             nextHandle = 1;
+            firstSceneRaised = false;
             activeHandle = 1;
             scenes[1] = new SceneInfo { name = buildScenes.Count > 0 ? buildScenes[0] : "Main", buildIndex = 0, loaded = true };
         }
