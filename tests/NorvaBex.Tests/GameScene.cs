@@ -130,6 +130,11 @@ namespace NorvaBex.Tests
                 cannon.SetActive(false);
             }
             Context.Game.Loader.LoadAsset<GameObject>("Assets/Art/Effect/Particles/VFX_DaoJu_SuoDing.prefab").AddComponent<SpriteRenderer>();
+            // The tinder (火种) button of the game panel, which every seat finds when it wakes.
+            string tinder = "CanvasGS/BottomUIRoot/BottomUI/PanelGame(Clone)/UpUI/GunFire";
+            New(tinder + "/mask"); New(tinder + "/GunFireBtn/img"); New(tinder + "/GunFireBtn/img2");
+            New(tinder + "/GunFireBtn").AddComponent<Animator>();
+            New(tinder + "/GunFireBtn").AddComponent<Button>();
             var gunRoot = New("Guns");
             for (int i = 1; i <= 4; i++) Seat(i);
             Guns = gunRoot.AddComponent<GunMgr>();

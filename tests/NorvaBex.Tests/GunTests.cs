@@ -314,5 +314,26 @@ namespace NorvaBex.Tests
             Assert.False(g.Guns.bIsFiringPeriod);
             Assert.False(mine.skillCannon.gameObject.activeSelf);
         }
+            [Fact]
+        public void TinderButtonRageAndStopAllAttack()
+        {
+            var g = new GameScene(3);
+            GunBehaviour mine = g.Gun(0);
+            mine.ShowHuoZhong(2);
+            Assert.True(mine.huoZhongObj.activeSelf);
+            g.Fish.FishTideCome();
+            Assert.False(mine.huoZhongObj.activeSelf);
+            g.Server(0, new OutFish { Count = 0 });
+            Assert.True(mine.huoZhongObj.activeSelf);
+            mine.huoZhongbtn.onClick.Invoke();
+            Assert.False(mine.huoZhongObj.activeSelf);
+            Assert.Contains(g.Sent(), m => m.Key == GunMgr.MSG_USE_HUOZHONG && JsonMessage.Parser.ParseFrom(m.Value).Value == "2");
+            g.Guns.SetCrazy(true);
+            Assert.True(mine.bIsEnergy && mine.kuangbaoVFX.gameObject.activeSelf);
+            g.Guns.OnAutoValueChange();
+            Assert.True(g.Guns.isAuto);
+            mine.StopAllAttack();
+            Assert.False(mine.bIsEnergy || mine.kuangbaoVFX.gameObject.activeSelf || g.Guns.isAuto || g.Guns.isCrazy);
+        }
     }
 }
