@@ -101,6 +101,15 @@ namespace NorvaBex.Tests
             Assert.Equal("[10]", hit["fishIds"].ToString().Replace(" ", ""));
             g.Run(0.6f);
             Assert.Equal(0, GameScene.Live("FishNet"));
+            // A robot seat's shot, relayed by the server, is reported by the robot's owner (us).
+            var robot = GameScene.Obj(4, "SeatID", (short)1, "Uid", 9, "Overtaker", 1L, "BulletValue", 10, "BatteryInUse", 1, "Name", "bot");
+            NetObjMgr.Instance.CallAddObj(robot);
+            Vector3 d = fish.transform.position - g.Gun(1).firePosition.transform.position;
+            g.Server(3, new Fire { Seatid = 1, Bulletid = 77, Angle = -Mathf.Atan2(d.x, d.y) * Mathf.Rad2Deg });
+            g.Run(1);
+            hit = GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH));
+            Assert.Equal(77, System.Convert.ToInt32(hit["bulletId"]));
+            Assert.Equal(4L, System.Convert.ToInt64(hit["owner"]));
         }
 
         [Fact]
@@ -117,6 +126,11 @@ namespace NorvaBex.Tests
             g.Run(0.1f);
             Assert.Same(big, g.Gun(0).lockFish);
             Assert.True(chain.activeSelf);
+            // A shot while locked homes on the locked fish, wherever the touch is.
+            g.Guns.OnPointerDown(new PointerEventData(null) { position = new Vector2(0, 0) });
+            g.Run(1.5f);
+            var hit = GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH));
+            Assert.Equal("[11]", hit["fishIds"].ToString().Replace(" ", ""));
             GameScene.Change(g.Me, "LockEnd", 0L);
             Assert.Null(g.Gun(0).lockFish);
             Assert.False(chain.activeSelf);
