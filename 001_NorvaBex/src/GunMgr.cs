@@ -63,14 +63,15 @@ public class GunMgr : MonoBehaviour, IPointerDownHandler, IDragHandler
     void Start()
     {
         BindSeats();
-        NetObjMgr.Instance.RegAddObj(OnObjChanged);
-        NetObjMgr.Instance.RegDelObj(OnObjChanged);
+        NetObjMgr.Instance.RegAddObj(OnObjAdded);
+        NetObjMgr.Instance.RegDelObj(OnObjDeleted);
         NetManager.Get().RegMsg(MSG_SYNC_FIRE, SyncFire);
     }
 
     void OnDestroy()
     {
-        NetObjMgr.Instance.UnReg(OnObjChanged);
+        NetObjMgr.Instance.UnReg(OnObjAdded);
+        NetObjMgr.Instance.UnReg(OnObjDeleted);
         if (NetManager.Get() != null)
         {
             NetManager.Get().UnRegMsg(MSG_SYNC_FIRE);
@@ -81,9 +82,21 @@ public class GunMgr : MonoBehaviour, IPointerDownHandler, IDragHandler
         }
     }
 
-    private void OnObjChanged(NetObject obj)
+    private void OnObjAdded(NetObject obj)
     {
         BindSeats();
+    }
+
+    // A player leaving the desk (called before the object is removed) empties its seat.
+    private void OnObjDeleted(NetObject obj)
+    {
+        for (int seat = 0; seat < 4; seat++)
+        {
+            if (panelGunList[seat] != null && panelGunList[seat].uidObj == obj)
+            {
+                panelGunList[seat].Set(0, null);
+            }
+        }
     }
 
     /// <summary>

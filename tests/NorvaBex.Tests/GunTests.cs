@@ -53,6 +53,8 @@ namespace NorvaBex.Tests
             Assert.Same(g.Guns.transform.Find("Gun3").GetComponent<GunBehaviour>(), g.Gun(2));
             Assert.True(g.Gun(2).gameObject.activeSelf);
             Assert.Equal("bob", g.Gun(2).transform.Find("UserInfo/Name").GetComponent<Text>().text);
+            NetObjMgr.Instance.CallDelObj(bob);
+            Assert.False(g.Gun(2).gameObject.activeSelf);
         }
 
         [Fact]
