@@ -53,6 +53,8 @@ namespace NorvaBex.Tests
             Assert.Same(g.Guns.transform.Find("Gun3").GetComponent<GunBehaviour>(), g.Gun(2));
             Assert.True(g.Gun(2).gameObject.activeSelf);
             Assert.Equal("bob", g.Gun(2).transform.Find("UserInfo/Name").GetComponent<Text>().text);
+            NetObjMgr.Instance.CallDelObj(bob);
+            Assert.False(g.Gun(2).gameObject.activeSelf);
         }
 
         [Fact]
@@ -101,6 +103,15 @@ namespace NorvaBex.Tests
             Assert.Equal("[10]", hit["fishIds"].ToString().Replace(" ", ""));
             g.Run(0.6f);
             Assert.Equal(0, GameScene.Live("FishNet"));
+            // A robot seat's shot, relayed by the server, is reported by the robot's owner (us).
+            var robot = GameScene.Obj(4, "SeatID", (short)1, "Uid", 9, "Overtaker", 1L, "BulletValue", 10, "BatteryInUse", 1, "Name", "bot");
+            NetObjMgr.Instance.CallAddObj(robot);
+            Vector3 d = fish.transform.position - g.Gun(1).firePosition.transform.position;
+            g.Server(3, new Fire { Seatid = 1, Bulletid = 77, Angle = -Mathf.Atan2(d.x, d.y) * Mathf.Rad2Deg });
+            g.Run(1);
+            hit = GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH));
+            Assert.Equal(77, System.Convert.ToInt32(hit["bulletId"]));
+            Assert.Equal(4L, System.Convert.ToInt64(hit["owner"]));
         }
 
         [Fact]
@@ -117,6 +128,11 @@ namespace NorvaBex.Tests
             g.Run(0.1f);
             Assert.Same(big, g.Gun(0).lockFish);
             Assert.True(chain.activeSelf);
+            // A shot while locked homes on the locked fish, wherever the touch is.
+            g.Guns.OnPointerDown(new PointerEventData(null) { position = new Vector2(0, 0) });
+            g.Run(1.5f);
+            var hit = GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH));
+            Assert.Equal("[11]", hit["fishIds"].ToString().Replace(" ", ""));
             GameScene.Change(g.Me, "LockEnd", 0L);
             Assert.Null(g.Gun(0).lockFish);
             Assert.False(chain.activeSelf);
@@ -313,6 +329,27 @@ namespace NorvaBex.Tests
             g.Run(4.5f);
             Assert.False(g.Guns.bIsFiringPeriod);
             Assert.False(mine.skillCannon.gameObject.activeSelf);
+        }
+            [Fact]
+        public void TinderButtonRageAndStopAllAttack()
+        {
+            var g = new GameScene(3);
+            GunBehaviour mine = g.Gun(0);
+            mine.ShowHuoZhong(2);
+            Assert.True(mine.huoZhongObj.activeSelf);
+            g.Fish.FishTideCome();
+            Assert.False(mine.huoZhongObj.activeSelf);
+            g.Server(0, new OutFish { Count = 0 });
+            Assert.True(mine.huoZhongObj.activeSelf);
+            mine.huoZhongbtn.onClick.Invoke();
+            Assert.False(mine.huoZhongObj.activeSelf);
+            Assert.Contains(g.Sent(), m => m.Key == GunMgr.MSG_USE_HUOZHONG && JsonMessage.Parser.ParseFrom(m.Value).Value == "2");
+            g.Guns.SetCrazy(true);
+            Assert.True(mine.bIsEnergy && mine.kuangbaoVFX.gameObject.activeSelf);
+            g.Guns.OnAutoValueChange();
+            Assert.True(g.Guns.isAuto);
+            mine.StopAllAttack();
+            Assert.False(mine.bIsEnergy || mine.kuangbaoVFX.gameObject.activeSelf || g.Guns.isAuto || g.Guns.isCrazy);
         }
     }
 }
