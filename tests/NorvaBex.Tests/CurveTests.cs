@@ -1,4 +1,3 @@
-using System.IO;
 using BansheeGz.BGSpline.Components;
 using BansheeGz.BGSpline.Curve;
 using UnityEngine;
@@ -14,7 +13,6 @@ namespace NorvaBex.Tests
         public void LuaBuildsAPathAndReadsItsMathCursorAndRotationThroughTheWraps()
         {
             EngineLoop.Reset();
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "norvabex-curve-tests");
             var path = new GameObject("path");
             path.AddComponent<BGCurve>();
             path.AddComponent<BGCcMath>();
