@@ -1,4 +1,4 @@
-// Makes KeraLua's native liblua54.so loadable under Mono when the test runner shadow-copies assemblies.
+// Part of the xLua stand-in: makes KeraLua's native liblua54.so loadable under Mono when the test runner shadow-copies assemblies.
 using System;
 using System.IO;
 using System.Reflection;
