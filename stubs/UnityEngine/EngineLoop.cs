@@ -2,7 +2,7 @@
 //
 //   EngineLoop.FrameTime = 1/30f   seconds one Tick advances Time by (unless RealTime)
 //   EngineLoop.RealTime = false     true: Tick advances by the real time elapsed since the last Tick
-//   EngineLoop.Tick()               one frame: scene loads, Start, FixedUpdate(s), Update, Invoke, coroutines,
+//   EngineLoop.Tick()               one frame: first-scene event, Start, FixedUpdate(s), Update, Invoke, coroutines,
 //                                   LateUpdate, end-of-frame coroutines, then pending Destroy calls
 //   EngineLoop.Run(frames)          ticks until that many frames ran or Application.Quit was called
 //   EngineLoop.QuitRequested        set by Application.Quit
@@ -38,7 +38,6 @@ namespace UnityEngine
         internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly Queue<Action> posted = new Queue<Action>();
-        internal static Action pendingSceneLoad;
         internal static int mainThread = Thread.CurrentThread.ManagedThreadId;
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static double lastTick;
@@ -82,7 +81,6 @@ namespace UnityEngine
                 lock (posted) { if (posted.Count == 0) break; a = posted.Dequeue(); }
                 Safe(a);
             }
-            if (pendingSceneLoad != null) { Action l = pendingSceneLoad; pendingSceneLoad = null; l(); }
             SceneManagement.SceneManager.RaiseFirstSceneLoaded();
             AsyncOperation[] ops;
             lock (operations) ops = operations.ToArray();
@@ -174,7 +172,6 @@ namespace UnityEngine
             lock (operations) operations.Clear();
             destroys.Clear();
             lock (posted) posted.Clear();
-            pendingSceneLoad = null;
             QuitRequested = false;
             quitSent = false;
             RealTime = false;

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -14,9 +13,7 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal bool activeSelfField = true;
         [NonSerialized] internal bool activeState;          // last applied activeInHierarchy
-        [NonSerialized] internal bool dontDestroy;
         [NonSerialized] internal bool isAsset;
-        [NonSerialized] internal int sceneHandle;
         Transform _transform;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
@@ -33,7 +30,6 @@ namespace UnityEngine
             _transform = rect ? new RectTransform() : new Transform();
             _transform.gameObjectField = this;
             this.components.Add(_transform);
-            sceneHandle = SceneManager.activeHandle;
             EngineLoop.objects.Add(this);
             activeState = !inactive;
         }
@@ -42,7 +38,6 @@ namespace UnityEngine
         public Transform transform => _transform;
         public bool activeSelf => activeSelfField;
         public bool activeInHierarchy => activeSelfField && !destroyed && !isAsset && (_transform.parentField == null || _transform.parentField.gameObject.activeInHierarchy);
-        public Scene scene => new Scene(dontDestroy || _transform.root.gameObject.dontDestroy ? SceneManager.DontDestroyHandle : _transform.root.gameObject.sceneHandle);
 
         public void SetActive(bool value)
         {

@@ -49,11 +49,8 @@ namespace UnityEngine
         }
         internal virtual void DestroyNow() { destroyed = true; }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.dontDestroy = true;
-        }
+        // Only loading another scene destroys objects, and nothing loads one here.
+        public static void DontDestroyOnLoad(Object target) { }
 
         // ---- finding ----
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
