@@ -6,13 +6,12 @@ using UnityEngine.Networking;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         readonly UnityWebRequest request;
 
         public WWW(string url) : this(url, null, null) { }
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
@@ -24,10 +23,7 @@ namespace UnityEngine
         }
 
         public string url { get; }
-        public bool isDone => request.isDone;
         public override bool keepWaiting => !request.isDone;
-        public float progress => request.isDone ? 1 : Math.Max(0, request.downloadProgress);
-        public float uploadProgress => request.uploadProgress;
         // null when the request succeeded; an HTTP status of 400 or more counts as an error, as in Unity
         public string error
         {
@@ -39,10 +35,7 @@ namespace UnityEngine
             }
         }
         static string StatusText(long code) => code == 404 ? "Not Found" : code == 403 ? "Forbidden" : code == 500 ? "Internal Server Error" : code == 400 ? "Bad Request" : "Error";
-        public byte[] bytes => request.isDone && !request.isNetworkError ? request.downloadHandler.data : new byte[0];
         public string text => request.isDone && !request.isNetworkError ? request.downloadHandler.text : "";
-        public Dictionary<string, string> responseHeaders => request.GetResponseHeaders() ?? new Dictionary<string, string>();
-        public void Dispose() { request.Dispose(); }
     }
 
     // form fields sent url-encoded (application/x-www-form-urlencoded)

@@ -29,7 +29,6 @@ namespace UnityEngine.Networking
     public class UploadHandler : IDisposable
     {
         public byte[] data { get; protected set; }
-        public string contentType { get; set; }
         public void Dispose() { }
     }
     public sealed class UploadHandlerRaw : UploadHandler
@@ -39,7 +38,6 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        public UnityWebRequest webRequest { get; internal set; }
     }
 
     public class UnityWebRequest : IDisposable
@@ -48,7 +46,6 @@ namespace UnityEngine.Networking
         public const string kHttpVerbGET = "GET", kHttpVerbPOST = "POST";
 
         readonly Dictionary<string, string> requestHeaders = new Dictionary<string, string>();
-        Dictionary<string, string> responseHeaders;
         volatile bool done, started, aborted;
         long received;
         HttpWebRequest http;
@@ -56,9 +53,6 @@ namespace UnityEngine.Networking
         public string url { get; set; }
         public string method { get; set; } = kHttpVerbGET;
         public int timeout { get; set; }
-        public int redirectLimit { get; set; } = 32;
-        public bool disposeDownloadHandlerOnDispose { get; set; } = true;
-        public bool disposeUploadHandlerOnDispose { get; set; } = true;
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public long responseCode { get; private set; }
@@ -68,7 +62,6 @@ namespace UnityEngine.Networking
         public bool isDone => done;
         public ulong downloadedBytes => (ulong)Interlocked.Read(ref received);
         public float downloadProgress { get; private set; } = -1;
-        public float uploadProgress => done ? 1 : 0;
 
         static UnityWebRequest()
         {
@@ -83,36 +76,21 @@ namespace UnityEngine.Networking
             WebRequest.DefaultWebProxy = string.IsNullOrEmpty(p) ? null : new WebProxy(p.Contains("://") ? p : "http://" + p);
         }
 
-        public UnityWebRequest() { }
-        public UnityWebRequest(string url) { this.url = url; }
-        public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
         public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler)
         {
             this.url = url; this.method = method; this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler;
         }
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-        public static UnityWebRequest Post(string uri, WWWForm form)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(form.data) { contentType = form.headers["Content-Type"] });
-            return r;
-        }
-        // a string body is sent form-url-encoded, as Unity does
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            byte[] body = string.IsNullOrEmpty(postData) ? null : Encoding.UTF8.GetBytes(WWWTranscoder.URLEncode(postData));
-            return new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), body == null ? null : new UploadHandlerRaw(body) { contentType = "application/x-www-form-urlencoded" });
-        }
 
         public void SetRequestHeader(string name, string value) { requestHeaders[name] = value; }
         public string GetRequestHeader(string name) => requestHeaders.TryGetValue(name, out string v) ? v : null;
-        public Dictionary<string, string> GetResponseHeaders() => responseHeaders;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             if (started) throw new InvalidOperationException("UnityWebRequest has already been sent");
             started = true;
-            var op = new UnityWebRequestAsyncOperation { webRequest = this, doneCheck = () => done, progressCheck = () => Math.Max(0, downloadProgress) };
+            var op = new UnityWebRequestAsyncOperation { doneCheck = () => done, progressCheck = () => Math.Max(0, downloadProgress) };
             EngineLoop.Track(op);
             ThreadPool.QueueUserWorkItem(_ => Run());
             return op;
@@ -159,7 +137,6 @@ namespace UnityEngine.Networking
             downloadHandler?.Receive(b, b.Length);
             Interlocked.Exchange(ref received, b.Length);
             responseCode = 200;
-            responseHeaders = new Dictionary<string, string> { { "Content-Length", b.Length.ToString() } };
             result = Result.Success;
         }
 
@@ -167,8 +144,6 @@ namespace UnityEngine.Networking
         {
             http = (HttpWebRequest)WebRequest.Create(url);
             http.Method = method;
-            http.AllowAutoRedirect = redirectLimit > 0;
-            if (redirectLimit > 0) http.MaximumAutomaticRedirections = redirectLimit;
             if (timeout > 0) http.Timeout = http.ReadWriteTimeout = timeout * 1000;
             foreach (var h in requestHeaders)
             {
@@ -183,7 +158,7 @@ namespace UnityEngine.Networking
             byte[] body = uploadHandler?.data;
             if (body != null)
             {
-                if (http.ContentType == null) http.ContentType = uploadHandler.contentType ?? "application/octet-stream";
+                if (http.ContentType == null) http.ContentType = "application/octet-stream";
                 http.ContentLength = body.Length;
                 using (Stream s = http.GetRequestStream()) s.Write(body, 0, body.Length);
             }
@@ -200,7 +175,6 @@ namespace UnityEngine.Networking
             using (resp)
             {
                 responseCode = (long)resp.StatusCode;
-                responseHeaders = resp.Headers.AllKeys.ToDictionary(k => k, k => resp.Headers[k]);
                 long total = resp.ContentLength;
                 using (Stream s = resp.GetResponseStream())
                 {
@@ -226,8 +200,8 @@ namespace UnityEngine.Networking
 
         public void Dispose()
         {
-            if (disposeDownloadHandlerOnDispose) downloadHandler?.Dispose();
-            if (disposeUploadHandlerOnDispose) uploadHandler?.Dispose();
+            downloadHandler?.Dispose();
+            uploadHandler?.Dispose();
             if (!done) Abort();
         }
     }
