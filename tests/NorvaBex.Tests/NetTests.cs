@@ -89,9 +89,11 @@ namespace NorvaBex.Tests
             }
         }
 
+        const string DialogPath = "CanvasTopRoot/TopUIRoot/AlertRoot/AlertDialog/Bg/";
+
         static string Dialog()
         {
-            return GameObject.Find("CanvasTopRoot/TopUIRoot/AlertRoot/AlertDialog/Bg/InfoText").GetComponent<Text>().text;
+            return GameObject.Find(DialogPath + "InfoText").GetComponent<Text>().text;
         }
 
         NetObject LoginAs(string name, string pwd)
@@ -149,6 +151,8 @@ namespace NorvaBex.Tests
             Until(() => NetObjMgr.Instance.GetMainRole() != null);
             Assert.StartsWith("ch", SDKManager.Instance().ChannelUserId);
 
+            SDKManager.Instance().LoginResult("{\"code\":2000}");
+            Assert.Equal("", Dialog());
             SDKManager.Instance().LoginResult("{\"code\":1004}");
             Assert.Equal("登录已过期，请重新登录。", Dialog());
             SDKManager.Instance().LoginResult("{\"code\":1254}");
@@ -199,10 +203,16 @@ namespace NorvaBex.Tests
             net.onDisconnect = net.Reconnect;
             server.Admin("silent", new Dictionary<string, string> { { "on", "1" } });
             Until(() => Dialog() == "您的网络不是很稳定，请选择？");
+            Assert.Matches("重连（(30|29)S）", GameObject.Find(DialogPath + "btnSure/Text").GetComponent<Text>().text);
             server.Silent = false;
             DateTime before = net.LastServeTime;
-            GameObject.Find("CanvasTopRoot/TopUIRoot/AlertRoot/AlertDialog/Bg/btnSure").GetComponent<Button>().onClick.Invoke();
+            GameObject.Find(DialogPath + "btnSure").GetComponent<Button>().onClick.Invoke();
             Until(() => net.LastServeTime > before && net.netStatus == NetStatus.ConnectSuccess);
+            // A dropped connection asks again; the other button goes back to login.
+            server.Drop();
+            Until(() => GameObject.Find(DialogPath + "btnCancel") != null);
+            GameObject.Find(DialogPath + "btnCancel").GetComponent<Button>().onClick.Invoke();
+            Assert.True(Logged("GoBackLogin"));
         }
 
         [Fact]
