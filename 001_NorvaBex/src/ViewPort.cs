@@ -5,13 +5,10 @@ using System.Collections.Generic;
 /// </summary>
 public class ViewPort : NetObject
 {
-    private int m_viewid;
-
     private Dictionary<int, NetObject> m_items = new Dictionary<int, NetObject>();
 
     public ViewPort(int viewid, long objid, byte[] data) : base(objid, data)
     {
-        m_viewid = viewid;
     }
 
     // 添加物品
