@@ -114,6 +114,10 @@ namespace NorvaBex.Tests
             Until(() => NetObjMgr.Instance.GetDesk() != null);
             Assert.Contains(ChannelSDK.Events, e => e.StartsWith("CREATE|"));
             Until(() => net.LastServeTime != default(DateTime));
+            // The same role again is no longer new.
+            NetObjMgr.Instance.Reset();
+            LoginAs("acc1", "pw1");
+            Assert.Contains(ChannelSDK.Events, e => e.StartsWith("LOGIN|"));
         }
 
         [Fact]
