@@ -143,6 +143,12 @@ namespace NorvaBex.Tests
             File.WriteAllText(Path.Combine(www, "download/config/switch.json"), "{\"mustUpdate\": true}");
             StartUpdate();
             Until(() => DialogText().text.StartsWith("您的游戏版本过低"));
+            Click("btnSure");
+            Assert.Contains("Application.OpenURL: http://127.0.0.1:" + server.HttpPort + "/download/android/NorvaBex.apk", log);
+            Assert.True(EngineLoop.QuitRequested);
+
+            StartUpdate();
+            Until(() => DialogText().text.StartsWith("您的游戏版本过低"));
             Click("btnCancel");
             Assert.True(EngineLoop.QuitRequested);
             Assert.DoesNotContain(log, l => l.StartsWith("Application.OpenURL"));
