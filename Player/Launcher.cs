@@ -82,6 +82,8 @@ namespace NorvaBex.Player
             StartSceneSetup.Build(env, source);
             EngineLoop.RealTime = true;
             GameObject shownDialog = null;
+            Text loadingText = GameObject.Find("CommonLoadingPanel/Text").GetComponent<Text>();
+            string shownLoading = loadingText.text;
             for (int frame = 0; frame < frames && !EngineLoop.QuitRequested; frame++)
             {
                 if (frame == escapeAt)
@@ -100,6 +102,12 @@ namespace NorvaBex.Player
                     Debug.Log("Player: alert dialog: " + dialog.transform.Find("Bg/InfoText").GetComponent<Text>().text);
                 }
                 shownDialog = dialog;
+                // So are the loading panel's messages.
+                if (loadingText.text != shownLoading)
+                {
+                    shownLoading = loadingText.text;
+                    Debug.Log("Player: loading panel: " + shownLoading);
+                }
                 foreach (var click in clicks.ToArray())
                 {
                     GameObject button = frame >= click.Key ? GameObject.Find(click.Value) : null;
