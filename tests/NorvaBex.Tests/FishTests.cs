@@ -29,7 +29,9 @@ namespace NorvaBex.Tests
         {
             var g = new GameScene();
             GameScene.New("Summon").SetActive(false);
-            Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/ZZPrefabs/Skills/SummonBuff.prefab").AddComponent<SkillEffect>();
+            var summon = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/ZZPrefabs/Skills/SummonBuff.prefab");
+            summon.AddComponent<RectTransform>();
+            summon.AddComponent<SkillEffect>();
             g.Server(0, Out(0, 1, 10, 1, 51, 100, 0, 999, 12, 1));
             FishBehaviour fish = g.Fish.GetFishById(10);
             Assert.Equal("小刺豚", fish.fishName);
@@ -44,8 +46,12 @@ namespace NorvaBex.Tests
             g.Server(0, Out(6, 15, 20, 2));
             FishBehaviour summoned = g.Fish.GetFishById(20);
             Assert.True(summoned.transform.localScale.x < 0.5f);
-            Assert.NotNull(GameObject.Find("CanvasGS/EffectRoot").transform.GetChild(0).GetComponent<SkillEffect>());
+            // The summon mark is placed on the canvas over the fish and removes itself after 4 s.
+            Transform effectRoot = GameObject.Find("CanvasGS/EffectRoot").transform;
+            float canvasX = Camera.main.WorldToScreenPoint(summoned.transform.position).x * ResolutionMgr.Get().canvasHeight / Screen.height;
+            Assert.InRange(effectRoot.GetChild(0).GetComponent<RectTransform>().anchoredPosition.x - canvasX, -20, 20);
             g.Run(16);
+            Assert.Equal(0, effectRoot.childCount);
             Assert.Null(g.Fish.GetFishById(10));
             Assert.False(fish.gameObject.activeSelf);
         }
@@ -83,7 +89,8 @@ namespace NorvaBex.Tests
                 Assert.Equal(0f, boss.fishMovement.cursor.Distance, 2);
             }
         }
-            [Fact]
+
+        [Fact]
         public void FishDeadKillsDropsAndShowsScoreDiskAndAward()
         {
             var g = new GameScene();
@@ -105,8 +112,18 @@ namespace NorvaBex.Tests
             g.Run(1.3f);
             Assert.Null(g.Fish.GetFishById(10));
             Assert.Equal(0, GameScene.Live("FishScore"));
+            // A boss with a big score on the local seat: gold rain, and its disk waits behind the first.
+            g.Fish.CreateSingleFish(22, 12, 1, 10);
+            g.Server(1, GameScene.Dead(0, 20000, new DieFishInfo { Fishindex = 12, Bet = 200, Score = 20000, Drop = { new DropInfo { Itemid = "item_skill_frozen", Count = 1 } } }));
+            g.Run(0.1f);
+            Assert.Equal(1, GameScene.Live("RedPagePool", "RedPage"));
+            Assert.True(seat.luckyDiskDes[1].activeSelf);
+            g.Run(1);
+            Assert.True(seat.luckyDiskDes[0].activeSelf);
+            Assert.Equal("20000", seat.luckyDiskScore.text);
             g.Run(2.5f);
             Assert.False(seat.luckyDisk.activeSelf);
+            Assert.Equal(0, GameScene.Live("RedPagePool", "RedPage"));
         }
 
         [Fact]
