@@ -42,7 +42,6 @@ public class GunMgr : MonoBehaviour, IPointerDownHandler, IDragHandler
     public bool bUseSkill;
     public bool bRatateBySkill;
     public bool isAuto;
-    public bool isCrazy;
     public bool bCanuseFuncFishSkill;
     public bool bIsEquipFuncCannon;
     public bool bIsFiringPeriod;
@@ -236,7 +235,6 @@ public class GunMgr : MonoBehaviour, IPointerDownHandler, IDragHandler
     // Frenzy (狂暴): faster bullets on the local seat.
     public void SetCrazy(bool crazy)
     {
-        isCrazy = crazy;
         if (myGun != 0 && panelGunList[myGun - 1] != null)
         {
             panelGunList[myGun - 1].SetBisEnergy(crazy);

@@ -242,7 +242,8 @@ namespace NorvaBex.Tests
                 Assert.Equal(-6.0, env.Global.Get<double>("sy"), 3);
             }
         }
-            [Fact]
+
+        [Fact]
         public void FunctionCannonArrivesAutoFiresAndEndsGivingAutoBack()
         {
             var g = new GameScene();
@@ -267,7 +268,8 @@ namespace NorvaBex.Tests
             Assert.True(g.Guns.isAuto);
             Assert.Contains("\"end\":true", FishSkillInitData.Parser.ParseFrom(g.LastSent(95)).JsonData.Replace(" ", ""));
         }
-            [Fact]
+
+        [Fact]
         public void TongbaoCannonBallFliesHitsBouncesAndEnds()
         {
             var g = new GameScene();
@@ -297,7 +299,8 @@ namespace NorvaBex.Tests
             Assert.False(g.Guns.bIsFiringPeriod);
             Assert.Contains("\"end\":true", FishSkillInitData.Parser.ParseFrom(g.LastSent(95)).JsonData.Replace(" ", ""));
         }
-            [Fact]
+
+        [Fact]
         public void VoidEyeCannonBeamHitsAlongItsLineDrainsPowerAndLeaves()
         {
             var g = new GameScene();
@@ -330,7 +333,8 @@ namespace NorvaBex.Tests
             Assert.False(g.Guns.bIsFiringPeriod);
             Assert.False(mine.skillCannon.gameObject.activeSelf);
         }
-            [Fact]
+
+        [Fact]
         public void TinderButtonRageAndStopAllAttack()
         {
             var g = new GameScene(3);
@@ -344,12 +348,20 @@ namespace NorvaBex.Tests
             mine.huoZhongbtn.onClick.Invoke();
             Assert.False(mine.huoZhongObj.activeSelf);
             Assert.Contains(g.Sent(), m => m.Key == GunMgr.MSG_USE_HUOZHONG && JsonMessage.Parser.ParseFrom(m.Value).Value == "2");
-            g.Guns.SetCrazy(true);
+            // Rage and energy come from Lua: two bullets 10 degrees apart, each paying the bet.
+            using (var env = new XLua.LuaEnv())
+            {
+                env.DoString("local gun = CS.GunMgr.Get().panelGunList:GetValue(0) gun:SetRageState(2) gun:SetBisEnergy(true)");
+            }
             Assert.True(mine.bIsEnergy && mine.kuangbaoVFX.gameObject.activeSelf);
+            g.Guns.OnPointerDown(new PointerEventData(null) { position = Camera.main.WorldToScreenPoint(mine.gunObj.transform.position + Vector3.up) });
+            var shots = BulletMgr.Get().bulletMapByPlayer[0];
+            Assert.Equal(2, shots.Count);
+            Assert.Equal("99980", mine.transform.Find("UserInfo/Gold").GetComponent<Text>().text);
             g.Guns.OnAutoValueChange();
             Assert.True(g.Guns.isAuto);
             mine.StopAllAttack();
-            Assert.False(mine.bIsEnergy || mine.kuangbaoVFX.gameObject.activeSelf || g.Guns.isAuto || g.Guns.isCrazy);
+            Assert.False(mine.bIsEnergy || mine.kuangbaoVFX.gameObject.activeSelf || g.Guns.isAuto);
         }
     }
 }
