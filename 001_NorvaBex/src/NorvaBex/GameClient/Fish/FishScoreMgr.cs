@@ -1,5 +1,4 @@
 using System.Collections;
-using PathologicalGames;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,21 +8,12 @@ namespace NorvaBex.GameClient.Fish
     /// Canvas-side fish UI from the "FishScore" pool: the floating score of a caught fish, the
     /// speech bubble of a talking fish and the status panel of a farm fish.
     /// </summary>
-    public class FishScoreMgr : MB_Singleton<FishScoreMgr>
+    public class FishScoreMgr : PoolSpawnMgr<FishScoreMgr>
     {
         // A floating score rises for this long, then goes back to the pool.
         public float scoreLifeTime = 1.2f;
-        private SpawnPool scorePool;
 
-        void Awake()
-        {
-            SetInstance(this);
-        }
-
-        void Start()
-        {
-            scorePool = PoolManager.Pools["FishScore"];
-        }
+        protected override string PoolName { get { return "FishScore"; } }
 
         /// <summary>
         /// Shows "+score" at a canvas position; the local seat uses its own prefab, and a tinder
@@ -32,7 +22,7 @@ namespace NorvaBex.GameClient.Fish
         public void CreateFishScore(int seatId, Vector3 canvasPos, long score, bool hasHuoZhong = false)
         {
             bool mine = NetObjMgr.Instance.GetMainRole() != null && seatId == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0);
-            Transform tf = scorePool.Spawn(scorePool.prefabs[mine ? "MyFishScore" : "FishScore"], scorePool.transform);
+            Transform tf = Spawn(mine ? "MyFishScore" : "FishScore");
             tf.localPosition = canvasPos;
             tf.GetComponentInChildren<Text>().text = "+" + score;
             Utilss.SetActive(tf.Find("HuoZhong"), hasHuoZhong);
@@ -54,19 +44,19 @@ namespace NorvaBex.GameClient.Fish
 
         public Transform CreateFishSpeak()
         {
-            return scorePool.Spawn(scorePool.prefabs["FishSpeak"], scorePool.transform);
+            return Spawn("FishSpeak");
         }
 
         public Transform CreatefarmFishStatus()
         {
-            return scorePool.Spawn(scorePool.prefabs["FarmFishStatus"], scorePool.transform);
+            return Spawn("FarmFishStatus");
         }
 
         public void DespawnPrefab(Transform tf)
         {
             if (tf != null && tf.gameObject.activeSelf)
             {
-                scorePool.Despawn(tf);
+                pool.Despawn(tf);
             }
         }
     }

@@ -1,5 +1,3 @@
-using System.Collections;
-using PathologicalGames;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -9,33 +7,18 @@ namespace NorvaBex.GameClient.Fish
     /// Drop rewards on the canvas from the "RedPagePool": the DropAwardPanel for valuable items of
     /// the local seat, and the gold rain for big pool wins.
     /// </summary>
-    public class RedPageMgr : MonoBehaviour
+    public class RedPageMgr : PoolSpawnMgr<RedPageMgr>
     {
-        private static RedPageMgr instance;
-        private SpawnPool redPagePool;
         public float rainTime = 2f;
 
-        public static RedPageMgr Get()
-        {
-            return instance;
-        }
-
-        void Awake()
-        {
-            instance = this;
-        }
-
-        void Start()
-        {
-            redPagePool = PoolManager.Pools["RedPagePool"];
-        }
+        protected override string PoolName { get { return "RedPagePool"; } }
 
         /// <summary>
         /// The panel shows the items, flies them to the seat and despawns itself.
         /// </summary>
         public void SpawnDropAwardPanel(int count, string itemName, int seatId)
         {
-            Transform panel = redPagePool.Spawn(redPagePool.prefabs["DropAwardPanel"], redPagePool.transform);
+            Transform panel = Spawn("DropAwardPanel");
             panel.localPosition = Vector3.zero;
             panel.GetComponent<DropAwardPanel>().InitView(count, itemName, seatId);
         }
@@ -49,7 +32,7 @@ namespace NorvaBex.GameClient.Fish
             {
                 for (int c = 0; c < columns; c++)
                 {
-                    Transform page = redPagePool.Spawn(redPagePool.prefabs["RedPage"], redPagePool.transform);
+                    Transform page = Spawn("RedPage");
                     page.localPosition = new Vector3((c - (columns - 1) * 0.5f) * 200, (r - (rows - 1) * 0.5f) * 200, 0);
                     Image icon = page.GetComponentInChildren<Image>();
                     if (icon != null)
@@ -61,15 +44,9 @@ namespace NorvaBex.GameClient.Fish
                     {
                         text.text = gold.ToString();
                     }
-                    StartCoroutine(DespawnLater(page));
+                    DespawnAfter(page, rainTime);
                 }
             }
-        }
-
-        IEnumerator DespawnLater(Transform tf)
-        {
-            yield return new WaitForSeconds(rainTime);
-            redPagePool.Despawn(tf);
         }
     }
 }
