@@ -87,6 +87,9 @@ namespace NorvaBex.Tests
                 env.DoString("CS.NorvaBex.GameClient.Fish.FishMgr.Get():RestCirculatePath(boss)");
                 Assert.NotSame(before, boss.fishMovement);
                 Assert.Equal(0f, boss.fishMovement.cursor.Distance, 2);
+                before = boss.fishMovement;
+                env.DoString("CS.NorvaBex.GameClient.Fish.FishMgr.Get():RestBossAttackPath(boss)");
+                Assert.NotSame(before, boss.fishMovement);
             }
         }
 
@@ -154,6 +157,11 @@ namespace NorvaBex.Tests
             g.Fish.FishDieByBomb(bomb, 11);
             Assert.True(g.Fish.GetFishById(14).isDying);
             Assert.Equal(1, GameScene.Live("Effect", "HuoZhongDieFish"));
+            // The torpedo fish (belongType 15) blows up where it dies.
+            g.Fish.CreateSingleFish(139, 15, 1, 10);
+            g.Server(1, GameScene.Dead(0, 80, new DieFishInfo { Fishindex = 15, Bet = 10, Score = 80 }));
+            Assert.Equal(1, GameScene.Live("Effect", "VFX_yulei_boom"));
+            Assert.Null(g.Fish.GetFishById(15));
         }
 
         [Fact]

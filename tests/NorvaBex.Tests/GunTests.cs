@@ -152,6 +152,8 @@ namespace NorvaBex.Tests
             mine.AddValue();
             mine.SubValue();
             Assert.Equal(new[] { 5, 6 }, g.Sent().Select(m => m.Key).ToArray());
+            mine.transform.Find("OverGunUI/ButtonIncrease/Icon").GetComponent<Button>().onClick.Invoke();
+            Assert.True(g.Logged("CLOpenUIAsyncOfS"));
             Assert.True(mine.ChangeCurGunValue(120, "10_50_100_500"));
             Assert.Equal("100", GunValue(mine).text);
             mine.SetRageState(2);
