@@ -101,7 +101,7 @@ public class GunMgr : MonoBehaviour, IPointerDownHandler, IDragHandler
     /// <summary>
     /// Binds every seat to the player sitting there (or hides it).
     /// </summary>
-    public void BindSeats()
+    private void BindSeats()
     {
         NetObject me = NetObjMgr.Instance.GetMainRole();
         if (me == null)
@@ -268,16 +268,10 @@ public class GunMgr : MonoBehaviour, IPointerDownHandler, IDragHandler
         }
     }
 
-    /// <summary>
-    /// The lock prop's end time: while it runs, the fish worth locking show their marker.
-    /// </summary>
+    // The lock prop's end time (FishMgr auto-locks after a skill while it is positive).
     public void SuoDingTimer(long lockEnd)
     {
         serverTime = lockEnd;
-        if (lockEnd > 0 && lockFish == null && FishMgr.Get() != null)
-        {
-            FishMgr.Get().SetSuoDing(true);
-        }
     }
     #endregion
 
