@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static int frameCount => frameField;
         public static float smoothDeltaTime => smoothField;
-        public static float realtimeSinceStartup => EngineLoop.RealTime ? (float)EngineLoop.RealSeconds : unscaledField;
 
         internal static void Advance(float dt)
         {

@@ -221,10 +221,6 @@ namespace BansheeGz.BGSpline.Components
             get { return GetComponent<BGCcMath>(); }
         }
 
-        public Vector3 CalculatePosition()
-        {
-            return Math.CalcPositionByDistance(Distance);
-        }
 
         public Vector3 CalculateTangent()
         {
