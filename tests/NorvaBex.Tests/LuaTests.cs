@@ -24,7 +24,8 @@ namespace NorvaBex.Tests
         static LuaEnv NewEnv()
         {
             EngineLoop.Reset();
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "norvabex-lua-tests");
+            // A folder of this run only: other test runs on the machine keep their own PlayerPrefs.
+            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "norvabex-lua-" + Guid.NewGuid().ToString("N"));
             return new LuaEnv();
         }
 
