@@ -48,6 +48,8 @@ namespace NorvaBex.Tests
             // The start scene's objects without running the start-up: only the network jobs.
             root = StartSceneSetup.Build(PublishEnv.LAN, AssetSourceType.EditorAssets);
             root.SetActive(false);
+            // The start's own set-up of the alert dialog (StartScene.Init hides it).
+            root.GetComponent<StartScene>().Init();
             App app = root.GetComponent<App>();
             MB_Singleton<App>.SetInstance(app, true);
             app.resUrl = "http://127.0.0.1:" + server.HttpPort + "/download/";
@@ -91,9 +93,11 @@ namespace NorvaBex.Tests
 
         const string DialogPath = "CanvasTopRoot/TopUIRoot/AlertRoot/AlertDialog/Bg/";
 
+        // The shown dialog's text; null while it is hidden.
         static string Dialog()
         {
-            return GameObject.Find(DialogPath + "InfoText").GetComponent<Text>().text;
+            GameObject info = GameObject.Find(DialogPath + "InfoText");
+            return info == null ? null : info.GetComponent<Text>().text;
         }
 
         NetObject LoginAs(string name, string pwd)
@@ -156,7 +160,7 @@ namespace NorvaBex.Tests
             Assert.StartsWith("ch", SDKManager.Instance().ChannelUserId);
 
             SDKManager.Instance().LoginResult("{\"code\":2000}");
-            Assert.Equal("", Dialog());
+            Assert.Null(Dialog());
             SDKManager.Instance().LoginResult("{\"code\":1004}");
             Assert.Equal("登录已过期，请重新登录。", Dialog());
             SDKManager.Instance().LoginResult("{\"code\":1254}");
@@ -204,6 +208,8 @@ namespace NorvaBex.Tests
             server.Admin("clock", new Dictionary<string, string> { { "at", (midnight - 700).ToString() } });
             Until(() => Logged("CSharpMessageSend"));
             Assert.Equal(0, net.LastServeTime.Hour);
+            // SLTime: seconds the server's UTC+8 clock is ahead of local time.
+            Assert.InRange(net.SLTime - (server.ClockOffsetMs / 1000 + 8 * 3600 - (long)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalSeconds), -2, 2);
             net.onDisconnect = net.Reconnect;
             server.Admin("silent", new Dictionary<string, string> { { "on", "1" } });
             Until(() => Dialog() == "您的网络不是很稳定，请选择？");
