@@ -8,8 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class GunUserBehaviour : MonoBehaviour
 {
-    [HideInInspector]
-    public NetObject player;
+    private NetObject player;
     private long showGold;
 
     public void Set(NetObject obj)
