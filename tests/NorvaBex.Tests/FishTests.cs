@@ -257,13 +257,17 @@ namespace NorvaBex.Tests
         {
             var g = new GameScene();
             EffectMgr.Get().CreateEffect(Vector3.zero, EffectType.EFFECT_YULEI_BOOM);
-            EffectMgr.Get().ShowTinder(new OnStartTinder { Seatid = 0, Skill = "skill_tinder4" });
+            // Lua hands these to EffectMgr.
+            var lua = new XLua.LuaEnv();
+            lua.Global.Set("tinder", new OnStartTinder { Seatid = 0, Skill = "skill_tinder4" });
+            lua.DoString("CS.NorvaBex.GameClient.Fish.EffectMgr.Get():ShowTinder(tinder)");
             Assert.Equal(4, GameScene.Live("Effect", "VFX_HuoZhong_Boom_1"));
             g.Run(2.1f);
             Assert.Equal(0, GameScene.Live("Effect"));
             g.Fish.CreateSingleFish(1, 10, 1, 10);
             g.Fish.SetFrozen(true);
-            EffectMgr.Get().CreatRobbitBombs("[{\"x\":0,\"y\":0,\"z\":0}]", 0);
+            lua.DoString("CS.NorvaBex.GameClient.Fish.EffectMgr.Get():CreatRobbitBombs('[{\"x\":0,\"y\":0,\"z\":0}]', 0)");
+            lua.Dispose();
             Assert.Equal(3, FishSkillInitData.Parser.ParseFrom(g.LastSent(95)).Type);
             g.Run(3.1f);
             Assert.Equal(1, GameScene.Live("Effect", "RobbitBomb"));

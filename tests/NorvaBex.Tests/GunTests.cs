@@ -195,7 +195,10 @@ namespace NorvaBex.Tests
             var bomb = new OnUseBomb { Seatid = 0, Skill = "skill_missile", Score = 4000 };
             bomb.Fishindex.Add(10);
             GameObject cooldown = GameObject.Find("Props/Bomb/prop/conent/Bomb1/Icon/CoolDownImg");
-            PropMgr.Get().UseBombHandler2(bomb);
+            // The server's bomb and tinder messages reach PropMgr from Lua.
+            var lua = new XLua.LuaEnv();
+            lua.Global.Set("bomb", bomb);
+            lua.DoString("CS.PropMgr.Get():UseBombHandler2(bomb)");
             Assert.True(cooldown.activeSelf);
             g.Run(2.1f);
             Assert.True(g.Fish.GetFishById(10).isDying);
@@ -210,7 +213,9 @@ namespace NorvaBex.Tests
             g.Fish.CreateSingleFish(2, 11, 1, 10);
             var tinder = new OnUseBomb { Seatid = 0, Skill = "skill_tinder1", Score = 60 };
             tinder.Fishindex.Add(11);
-            PropMgr.Get().UseHuoZHongHandler(tinder);
+            lua.Global.Set("tinder", tinder);
+            lua.DoString("CS.PropMgr.Get():UseHuoZHongHandler(tinder)");
+            lua.Dispose();
             Assert.True(g.Fish.GetFishById(11).isDying);
             Assert.Equal(1, GameScene.Live("Effect", "HuoZhongDieFish"));
             g.Run(1.3f);
