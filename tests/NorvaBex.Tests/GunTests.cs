@@ -73,6 +73,8 @@ namespace NorvaBex.Tests
             Assert.Equal("99990", mine.transform.Find("UserInfo/Gold").GetComponent<Text>().text);
             g.Run(4);
             Assert.Equal(13, GameScene.Live("Bullet"));
+            // 4 s of flight is far more than the screen: the bullets bounce off its edges.
+            Assert.All(BulletMgr.Get().bulletMapByPlayer[0], b => Assert.True(Mathf.Abs(b.transform.position.x) < 7 && Mathf.Abs(b.transform.position.y) < 5));
             var ids = g.Sent().Where(m => m.Key == 3).Select(m => Fire.Parser.ParseFrom(m.Value).Bulletid).ToList();
             Assert.Equal(13, ids.Count);
             Assert.Equal(13, ids.Distinct().Count());
