@@ -24,7 +24,7 @@ namespace NorvaBex.GameClient.Fish
         }
 
         /// <summary>
-        /// Gold rain: rows x columns red pages with the icon, the middle one shows the gold.
+        /// Gold rain: rows x columns red pages, each with the icon and the gold, gone after rainTime.
         /// </summary>
         public void SpawnRedPage(long gold, string iconName, int rows, int columns)
         {
