@@ -2,7 +2,7 @@
 //
 //   EngineLoop.FrameTime = 1/30f   seconds one Tick advances Time by (unless RealTime)
 //   EngineLoop.RealTime = false     true: Tick advances by the real time elapsed since the last Tick
-//   EngineLoop.Tick()               one frame: scene loads, Start, FixedUpdate(s), Update, Invoke, coroutines,
+//   EngineLoop.Tick()               one frame: first-scene event, Start, FixedUpdate(s), Update, Invoke, coroutines,
 //                                   LateUpdate, end-of-frame coroutines, then pending Destroy calls
 //   EngineLoop.Run(frames)          ticks until that many frames ran or Application.Quit was called
 //   EngineLoop.QuitRequested        set by Application.Quit
@@ -11,8 +11,8 @@
 //                                   of each test that uses the engine
 //   EngineLoop.Resetting            event raised by Reset (modules clear their own static state)
 //   Input feeding: EngineLoop.PressKey/ReleaseKey(KeyCode), PressMouse/ReleaseMouse(int),
-//                  SetMousePosition(Vector3), SetTouches(params Touch[]); a press shows in GetKeyDown/GetMouseButtonDown
-//                  during the next Tick only, and in GetKey until released.
+//                  SetMousePosition(Vector3); a press shows in GetKeyDown during the next Tick only, and in
+//                  GetMouseButton until released.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -38,7 +38,6 @@ namespace UnityEngine
         internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly Queue<Action> posted = new Queue<Action>();
-        internal static Action pendingSceneLoad;
         internal static int mainThread = Thread.CurrentThread.ManagedThreadId;
         static readonly Stopwatch clock = Stopwatch.StartNew();
         static double lastTick;
@@ -82,7 +81,6 @@ namespace UnityEngine
                 lock (posted) { if (posted.Count == 0) break; a = posted.Dequeue(); }
                 Safe(a);
             }
-            if (pendingSceneLoad != null) { Action l = pendingSceneLoad; pendingSceneLoad = null; l(); }
             SceneManagement.SceneManager.RaiseFirstSceneLoaded();
             AsyncOperation[] ops;
             lock (operations) ops = operations.ToArray();
@@ -174,7 +172,6 @@ namespace UnityEngine
             lock (operations) operations.Clear();
             destroys.Clear();
             lock (posted) posted.Clear();
-            pendingSceneLoad = null;
             QuitRequested = false;
             quitSent = false;
             RealTime = false;
@@ -199,7 +196,5 @@ namespace UnityEngine
         public static void PressMouse(int button) { Input.Press(KeyCode.Mouse0 + button); }
         public static void ReleaseMouse(int button) { Input.Release(KeyCode.Mouse0 + button); }
         public static void SetMousePosition(Vector3 position) { Input.mousePositionField = position; }
-        public static void SetTouches(params Touch[] touches) { Input.touchesField = touches ?? new Touch[0]; }
-        public static void SetAxis(string axis, float value) { Input.axes[axis] = value; }
     }
 }

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -14,9 +13,7 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal bool activeSelfField = true;
         [NonSerialized] internal bool activeState;          // last applied activeInHierarchy
-        [NonSerialized] internal bool dontDestroy;
         [NonSerialized] internal bool isAsset;
-        [NonSerialized] internal int sceneHandle;
         Transform _transform;
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
@@ -33,7 +30,6 @@ namespace UnityEngine
             _transform = rect ? new RectTransform() : new Transform();
             _transform.gameObjectField = this;
             this.components.Add(_transform);
-            sceneHandle = SceneManager.activeHandle;
             EngineLoop.objects.Add(this);
             activeState = !inactive;
         }
@@ -42,7 +38,6 @@ namespace UnityEngine
         public Transform transform => _transform;
         public bool activeSelf => activeSelfField;
         public bool activeInHierarchy => activeSelfField && !destroyed && !isAsset && (_transform.parentField == null || _transform.parentField.gameObject.activeInHierarchy);
-        public Scene scene => new Scene(dontDestroy || _transform.root.gameObject.dontDestroy ? SceneManager.DontDestroyHandle : _transform.root.gameObject.sceneHandle);
 
         public void SetActive(bool value)
         {
@@ -112,7 +107,6 @@ namespace UnityEngine
             foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c;
             return null;
         }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() => GetComponents(typeof(T)).Cast<T>().ToArray();
         public Component[] GetComponents(Type type) => components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
 
@@ -188,8 +182,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-        public static GameObject[] FindGameObjectsWithTag(string tag) => EngineLoop.objects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
 
         // a loaded asset (prefab): outside every scene until instantiated
         internal static GameObject CreateAsset(string name)
