@@ -144,6 +144,13 @@ namespace NorvaBex.Tests
             Assert.Same(big, g.Gun(1).lockFish);
             GameScene.Change(robot, "LockEnd", 0L);
             Assert.Null(g.Gun(1).lockFish);
+            // Another player's lock ending hides the marker on the fish that seat locked.
+            var bob = GameScene.Obj(5, "SeatID", (short)2, "Uid", 8, "LockEnd", 500L, "BulletValue", 10, "BatteryInUse", 1, "Name", "bob");
+            NetObjMgr.Instance.CallAddObj(bob);
+            g.Gun(2).LockFish(small);
+            small.suodingObj.SetActive(true);
+            GameScene.Change(bob, "LockEnd", 0L);
+            Assert.False(small.suodingObj.activeSelf);
         }
 
         [Fact]
