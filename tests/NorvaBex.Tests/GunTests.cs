@@ -73,6 +73,8 @@ namespace NorvaBex.Tests
             Assert.Equal("99990", mine.transform.Find("UserInfo/Gold").GetComponent<Text>().text);
             g.Run(4);
             Assert.Equal(13, GameScene.Live("Bullet"));
+            // 4 s of flight is far more than the screen: the bullets bounce off its edges.
+            Assert.All(BulletMgr.Get().bulletMapByPlayer[0], b => Assert.True(Mathf.Abs(b.transform.position.x) < 7 && Mathf.Abs(b.transform.position.y) < 5));
             var ids = g.Sent().Where(m => m.Key == 3).Select(m => Fire.Parser.ParseFrom(m.Value).Bulletid).ToList();
             Assert.Equal(13, ids.Count);
             Assert.Equal(13, ids.Distinct().Count());
@@ -142,6 +144,13 @@ namespace NorvaBex.Tests
             Assert.Same(big, g.Gun(1).lockFish);
             GameScene.Change(robot, "LockEnd", 0L);
             Assert.Null(g.Gun(1).lockFish);
+            // Another player's lock ending hides the marker on the fish that seat locked.
+            var bob = GameScene.Obj(5, "SeatID", (short)2, "Uid", 8, "LockEnd", 500L, "BulletValue", 10, "BatteryInUse", 1, "Name", "bob");
+            NetObjMgr.Instance.CallAddObj(bob);
+            g.Gun(2).LockFish(small);
+            small.suodingObj.SetActive(true);
+            GameScene.Change(bob, "LockEnd", 0L);
+            Assert.False(small.suodingObj.activeSelf);
         }
 
         [Fact]
@@ -195,7 +204,10 @@ namespace NorvaBex.Tests
             var bomb = new OnUseBomb { Seatid = 0, Skill = "skill_missile", Score = 4000 };
             bomb.Fishindex.Add(10);
             GameObject cooldown = GameObject.Find("Props/Bomb/prop/conent/Bomb1/Icon/CoolDownImg");
-            PropMgr.Get().UseBombHandler2(bomb);
+            // The server's bomb and tinder messages reach PropMgr from Lua.
+            var lua = new XLua.LuaEnv();
+            lua.Global.Set("bomb", bomb);
+            lua.DoString("CS.PropMgr.Get():UseBombHandler2(bomb)");
             Assert.True(cooldown.activeSelf);
             g.Run(2.1f);
             Assert.True(g.Fish.GetFishById(10).isDying);
@@ -210,7 +222,9 @@ namespace NorvaBex.Tests
             g.Fish.CreateSingleFish(2, 11, 1, 10);
             var tinder = new OnUseBomb { Seatid = 0, Skill = "skill_tinder1", Score = 60 };
             tinder.Fishindex.Add(11);
-            PropMgr.Get().UseHuoZHongHandler(tinder);
+            lua.Global.Set("tinder", tinder);
+            lua.DoString("CS.PropMgr.Get():UseHuoZHongHandler(tinder)");
+            lua.Dispose();
             Assert.True(g.Fish.GetFishById(11).isDying);
             Assert.Equal(1, GameScene.Live("Effect", "HuoZhongDieFish"));
             g.Run(1.3f);
