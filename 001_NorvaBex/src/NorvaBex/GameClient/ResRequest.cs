@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using SimpleJson;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -6,7 +8,8 @@ namespace NorvaBex.GameClient
 {
     /// <summary>
     /// A start-up read of one file of the resource server, polled each frame: true once the text
-    /// is handed on or the file is found missing (logged under the owner's name).
+    /// is handed on or the file is found missing (logged under the owner's name). LoadJson reads
+    /// a JSON object in the caller's coroutine instead.
     /// </summary>
     public class ResRequest
     {
@@ -51,6 +54,30 @@ namespace NorvaBex.GameClient
                 request.Dispose();
             }
             return done;
+        }
+
+        // Hands the JSON object at url to cb, or null when it cannot be read.
+        public static IEnumerator LoadJson(string owner, string url, Action<JsonObject> cb)
+        {
+            WWW www = new WWW(url);
+            yield return www;
+            JsonObject data = null;
+            if (www.error != null)
+            {
+                Debug.LogError(owner + ": " + url + " " + www.error);
+            }
+            else
+            {
+                try
+                {
+                    data = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(www.text);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(owner + ": bad data " + e.Message);
+                }
+            }
+            cb(data);
         }
     }
 }

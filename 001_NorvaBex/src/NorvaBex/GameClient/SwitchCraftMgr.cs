@@ -1,7 +1,4 @@
-using System;
-using System.Collections;
 using SimpleJson;
-using UnityEngine;
 
 namespace NorvaBex.GameClient
 {
@@ -22,29 +19,14 @@ namespace NorvaBex.GameClient
         public void Init()
         {
             loaded = false;
-            StartCoroutine(IE_Load(MB_Singleton<App>.Get().resUrl + "config/switch.json"));
-        }
-
-        IEnumerator IE_Load(string url)
-        {
-            WWW www = new WWW(url);
-            yield return www;
-            if (www.error != null)
+            StartCoroutine(ResRequest.LoadJson("SwitchCraftMgr", MB_Singleton<App>.Get().resUrl + "config/switch.json", data =>
             {
-                Debug.LogError("SwitchCraftMgr: " + url + " " + www.error);
-            }
-            else
-            {
-                try
+                if (data != null)
                 {
-                    switches = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(www.text);
+                    switches = data;
                 }
-                catch (Exception e)
-                {
-                    Debug.LogError("SwitchCraftMgr: bad switch data " + e.Message);
-                }
-            }
-            loaded = true;
+                loaded = true;
+            }));
         }
 
         public bool allOk()

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using SimpleJson;
 using UnityEngine;
 
@@ -22,31 +21,11 @@ namespace NorvaBex.GameClient.Network
         /// </summary>
         public void LoadCDNData(Action<JsonObject> cb)
         {
-            MB_Singleton<NetManager>.Get().StartCoroutine(IE_LoadCDNData(CDNMgr.Get().CdnUrl + "config/serverlist.json", cb));
-        }
-
-        IEnumerator IE_LoadCDNData(string url, Action<JsonObject> cb)
-        {
-            WWW www = new WWW(url);
-            yield return www;
-            JsonObject data = null;
-            if (www.error != null)
+            MB_Singleton<NetManager>.Get().StartCoroutine(ResRequest.LoadJson("URLManager", CDNMgr.Get().CdnUrl + "config/serverlist.json", data =>
             {
-                Debug.LogError("URLManager: " + url + " " + www.error);
-            }
-            else
-            {
-                try
-                {
-                    data = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(www.text);
-                }
-                catch (Exception e)
-                {
-                    Debug.LogError("URLManager: bad server list " + e.Message);
-                }
-            }
-            cdnData = data;
-            cb(data);
+                cdnData = data;
+                cb(data);
+            }));
         }
 
         private JsonObject Channel
