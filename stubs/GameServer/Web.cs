@@ -9,6 +9,9 @@ namespace GameServer
 {
     public partial class Server
     {
+        /// <summary>The types of the operation statistics received, in order.</summary>
+        public readonly List<string> Notifications = new List<string>();
+
         private static readonly string[] TextTypes = { ".json", ".txt", ".ftxt", ".js", ".html", ".xml", ".lua", ".csv" };
 
         private HttpResponse HandleHttp(HttpRequest req)
@@ -39,6 +42,18 @@ namespace GameServer
                 if (path.EndsWith(Options.ChannelLoginPath, StringComparison.Ordinal))
                 {
                     return ChannelLogin(req);
+                }
+                if (path.EndsWith("/statistics/operation", StringComparison.Ordinal))
+                {
+                    // The operation statistics the client posts along its login steps.
+                    Dictionary<string, string> form = req.Form();
+                    string type;
+                    form.TryGetValue("type", out type);
+                    lock (Notifications)
+                    {
+                        Notifications.Add(type);
+                    }
+                    return HttpResponse.Text("ok");
                 }
             }
             return StaticFile(req);

@@ -53,6 +53,7 @@ namespace NorvaBex.Tests
             App app = root.GetComponent<App>();
             MB_Singleton<App>.SetInstance(app, true);
             app.resUrl = "http://127.0.0.1:" + server.HttpPort + "/download/";
+            app.NotifyServerUrl = "http://127.0.0.1:" + server.HttpPort + "/statistics/operation";
             net = NetManager.Get();
             JsonLoaded();
         }
@@ -118,6 +119,8 @@ namespace NorvaBex.Tests
             Until(() => NetObjMgr.Instance.GetDesk() != null);
             Assert.Contains(ChannelSDK.Events, e => e.StartsWith("CREATE|"));
             Until(() => net.LastServeTime != default(DateTime));
+            // Each login step is posted to the operation statistics.
+            Until(() => { lock (server.Notifications) return server.Notifications.Contains(NotifyType.APP_LOGIN_START.ToString()); });
             // The same role again is no longer new.
             NetObjMgr.Instance.Reset();
             LoginAs("acc1", "pw1");

@@ -454,6 +454,10 @@ namespace NorvaBex.GameClient.Network
         }
         public void PostNotifyToServer(string InType, string InDesc, string InFlag)
         {
+            WWWForm form = new WWWForm();
+            form.AddField("type", InType);
+            form.AddField("desc", InDesc);
+            StartCoroutine(AsyncNotifyServer(form, InFlag));
         }
 
         public void StartLogin(bool isquick, bool isBind)
