@@ -30,23 +30,35 @@ public static class Utilss
 
     public static int GetInt(JsonObject json, string key, int def)
     {
-        object value;
-        if (json == null || !json.TryGetValue(key, out value) || value == null)
-        {
-            return def;
-        }
-        try
-        {
-            return Convert.ToInt32(value);
-        }
-        catch (Exception)
-        {
-            return def;
-        }
+        return Read(json, key, def, Convert.ToInt32);
     }
 
     public static float GetFloat(JsonObject json, string key, float def)
     {
+        return Read(json, key, def, Convert.ToSingle);
+    }
+
+    public static bool GetBool(JsonObject json, string key, bool def)
+    {
+        return Read(json, key, def, value =>
+        {
+            if (value is bool)
+            {
+                return (bool)value;
+            }
+            bool parsed;
+            return bool.TryParse(value.ToString(), out parsed) ? parsed : def;
+        });
+    }
+
+    public static string GetString(JsonObject json, string key, string def)
+    {
+        return Read(json, key, def, value => value.ToString());
+    }
+
+    // The non-null value under key made into a T, or def when there is none or it doesn't convert.
+    private static T Read<T>(JsonObject json, string key, T def, Func<object, T> convert)
+    {
         object value;
         if (json == null || !json.TryGetValue(key, out value) || value == null)
         {
@@ -54,37 +66,12 @@ public static class Utilss
         }
         try
         {
-            return Convert.ToSingle(value);
+            return convert(value);
         }
         catch (Exception)
         {
             return def;
         }
-    }
-
-    public static bool GetBool(JsonObject json, string key, bool def)
-    {
-        object value;
-        if (json == null || !json.TryGetValue(key, out value) || value == null)
-        {
-            return def;
-        }
-        if (value is bool)
-        {
-            return (bool)value;
-        }
-        bool parsed;
-        return bool.TryParse(value.ToString(), out parsed) ? parsed : def;
-    }
-
-    public static string GetString(JsonObject json, string key, string def)
-    {
-        object value;
-        if (json == null || !json.TryGetValue(key, out value) || value == null)
-        {
-            return def;
-        }
-        return value.ToString();
     }
 
     /// <summary>The array under key, or an empty one.</summary>
