@@ -7,9 +7,6 @@ public static class ComponentExtension
 {
     public static void SetActive(this Component component, bool active)
     {
-        if (component != null)
-        {
-            component.gameObject.SetActive(active);
-        }
+        Utilss.SetActive(component, active);
     }
 }

@@ -18,8 +18,6 @@ public class GunMgr : MonoBehaviour, IPointerDownHandler, IDragHandler
     public const int MSG_HIT_FISH = 2;
     public const int MSG_LOCK_FISH = 7;
     public const int MSG_USE_HUOZHONG = 8;
-    // The server's copy of another seat's shot (NetManager.S2CMsgDef.S2C_SYNC_FIRE).
-    public const int MSG_SYNC_FIRE = 3;
 
     private static GunMgr instance;
 
@@ -64,7 +62,7 @@ public class GunMgr : MonoBehaviour, IPointerDownHandler, IDragHandler
         BindSeats();
         NetObjMgr.Instance.RegAddObj(OnObjAdded);
         NetObjMgr.Instance.RegDelObj(OnObjDeleted);
-        NetManager.Get().RegMsg(MSG_SYNC_FIRE, SyncFire);
+        NetManager.Get().RegMsg((int)NetManager.S2CMsgDef.S2C_SYNC_FIRE, SyncFire);
     }
 
     void OnDestroy()
@@ -73,7 +71,7 @@ public class GunMgr : MonoBehaviour, IPointerDownHandler, IDragHandler
         NetObjMgr.Instance.UnReg(OnObjDeleted);
         if (NetManager.Get() != null)
         {
-            NetManager.Get().UnRegMsg(MSG_SYNC_FIRE);
+            NetManager.Get().UnRegMsg((int)NetManager.S2CMsgDef.S2C_SYNC_FIRE);
         }
         if (instance == this)
         {
