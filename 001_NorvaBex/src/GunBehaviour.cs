@@ -315,6 +315,7 @@ public class GunBehaviour : MonoBehaviour
     {
         NetObjMgr.Instance.RegProChanged("BulletValue", FreshGunValue);
         NetObjMgr.Instance.RegProChanged("BatteryInUse", FreshBatteryInUse);
+        NetObjMgr.Instance.RegProChanged("BatterySkill", FreshBatterySkill);
     }
 
     void OnEnable()
@@ -330,6 +331,7 @@ public class GunBehaviour : MonoBehaviour
         }
         NetObjMgr.Instance.UnReg("BulletValue", FreshGunValue);
         NetObjMgr.Instance.UnReg("BatteryInUse", FreshBatteryInUse);
+        NetObjMgr.Instance.UnReg("BatterySkill", FreshBatterySkill);
         CloseLuckyDisk();
     }
 
@@ -337,6 +339,7 @@ public class GunBehaviour : MonoBehaviour
     {
         NetObjMgr.Instance.UnReg("BulletValue", FreshGunValue);
         NetObjMgr.Instance.UnReg("BatteryInUse", FreshBatteryInUse);
+        NetObjMgr.Instance.UnReg("BatterySkill", FreshBatterySkill);
     }
     public void InstantiateRobbitCannon(int type, Vector3 targetPos)
     {

@@ -428,6 +428,7 @@ public class LineMgr : MonoBehaviour
 
         if (b)
         {
+            chainObj.SetActive(true);
             // Sorting one above the target fish draws the chain over it.
             chainObj.GetComponentInChildren<SpriteRenderer>().sortingOrder = fishOrder + 1;
 

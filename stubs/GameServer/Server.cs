@@ -337,6 +337,8 @@ namespace GameServer
                 P("Level", 2, 1),
                 P("BulletValue", 2, 1),
                 P("BatteryInUse", 2, 1),
+                P("BatterySkill", 4, false),
+                P("LockEnd", 3, 0L),
             };
             var records = new List<NetRecord> { new NetRecord("Items", 7, 2) };
             s.Send((int)InnerMsgDef.MT_LOADOBJECT, new LoadObject

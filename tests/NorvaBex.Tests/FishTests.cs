@@ -80,9 +80,10 @@ namespace NorvaBex.Tests
                 Assert.False(boss.gameObject.activeSelf);
                 g.Run(1.1f);
                 Assert.True(boss.gameObject.activeSelf);
-                // Formation 2 resumed 1.3 s in: its first subs have two of their 0.6 s fish out.
+                // Formation 2 resumed 1.3 s in: its first subs resume at their fourth 0.6 s fish
+                // (ids 3 and 11), the two that waited 1 s at their second (17 and 25).
                 Assert.Null(g.Fish.GetFishById(0));
-                Assert.NotNull(g.Fish.GetFishById(3));
+                Assert.Equal(new[] { 3, 4, 11, 12, 17, 18, 25, 26 }, Enumerable.Range(0, 32).Where(i => i != boss.fishIndex && g.Fish.GetFishById(i) != null).ToArray());
                 var before = boss.fishMovement;
                 env.DoString("CS.NorvaBex.GameClient.Fish.FishMgr.Get():RestCirculatePath(boss)");
                 Assert.NotSame(before, boss.fishMovement);
@@ -90,6 +91,11 @@ namespace NorvaBex.Tests
                 before = boss.fishMovement;
                 env.DoString("CS.NorvaBex.GameClient.Fish.FishMgr.Get():RestBossAttackPath(boss)");
                 Assert.NotSame(before, boss.fishMovement);
+                // 4.5 s in, after its first subs are done: the last two keep their ids (16-23, 24-31).
+                typeof(FishPathMgr).GetField("pathInfo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+                env.DoString("local mgr = CS.NorvaBex.GameClient.Fish.FishMgr.Get() mgr:DespawnAllFish() mgr:RecoveryFromation(2, 4.5)");
+                g.Run(0.1f);
+                Assert.Equal(new[] { 22, 30 }, Enumerable.Range(0, 32).Where(i => g.Fish.GetFishById(i) != null).ToArray());
             }
         }
 
@@ -216,7 +222,8 @@ namespace NorvaBex.Tests
             EngineLoop.SetMousePosition(Camera.main.WorldToScreenPoint(other.transform.position));
             NorvaBex.GameClient.UI.UGUIClickListener.Get(bg).OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
             Assert.True(g.Logged("CLOpenUIAsyncOfS"));
-            g.Server(66, GameScene.Json("[{\"id\":30}]"));
+            // An unknown id (33) in the batch is skipped; the rest still die.
+            g.Server(66, GameScene.Json("[{\"id\":33},{\"id\":30}]"));
             Assert.Null(g.Fish.GetFishById(30));
             g.Server(68, GameScene.Json(""));
             Assert.Null(g.Fish.GetFishById(32));

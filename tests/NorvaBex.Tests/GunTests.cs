@@ -55,6 +55,14 @@ namespace NorvaBex.Tests
             Assert.Equal("bob", g.Gun(2).transform.Find("UserInfo/Name").GetComponent<Text>().text);
             NetObjMgr.Instance.CallDelObj(bob);
             Assert.False(g.Gun(2).gameObject.activeSelf);
+            // The combined skill: 2 s wait, the 3-2-1 countdown, then GunMgr.UseSkill reports the fish in its area.
+            foreach (string v in new[] { "", "1", "3" }) GameScene.Child(mine.gunObj, "Cannon_2/State_1/VFX_cannon_jiNeng" + v).AddComponent<ParticleSystem>();
+            GameScene.Change(g.Me, "BatterySkill", true);
+            g.Run(2.1f);
+            Assert.True(mine.SurTime.gameObject.activeSelf && g.Guns.bUseSkill);
+            g.Run(4.1f);
+            Assert.True(g.Guns.banTouch.activeSelf && g.Guns.bRatateBySkill);
+            Assert.Equal(-1L, System.Convert.ToInt64(GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH))["bulletId"]));
         }
 
         [Fact]
@@ -126,7 +134,8 @@ namespace NorvaBex.Tests
             GameScene.Change(g.Me, "LockEnd", 99999L);
             Assert.Equal(99999L, g.Guns.serverTime);
             GameObject chain = GameObject.Find("Lines/GunPos1/Bullet_LockChain");
-            g.Guns.SelfOnLockFish(big);
+            // As after a skill: the best fish is locked and the server told.
+            g.Fish.ResetAutoAndSuoDing();
             g.Run(0.1f);
             Assert.Same(big, g.Gun(0).lockFish);
             Assert.True(chain.activeSelf);
@@ -138,6 +147,12 @@ namespace NorvaBex.Tests
             GameScene.Change(g.Me, "LockEnd", 0L);
             Assert.Null(g.Gun(0).lockFish);
             Assert.False(chain.activeSelf);
+            // Locking another fish shows the chain again.
+            g.Guns.SelfOnLockFish(small);
+            g.Guns.LockFishToService(small.fishIndex);
+            Assert.True(chain.activeSelf);
+            Assert.Equal(new[] { "11", "10" }, g.Sent().Where(m => m.Key == GunMgr.MSG_LOCK_FISH).Select(m => JsonMessage.Parser.ParseFrom(m.Value).Value).ToArray());
+            g.Guns.SelfUnLockFish();
             var robot = GameScene.Obj(4, "SeatID", (short)1, "Uid", 9, "Overtaker", 1L, "LockEnd", 0L, "BulletValue", 10, "BatteryInUse", 1, "Name", "bot");
             NetObjMgr.Instance.CallAddObj(robot);
             GameScene.Change(robot, "LockEnd", 500L);

@@ -298,8 +298,7 @@ namespace NorvaBex.GameClient.Fish
                 if (fish == null)
                 {
                     Debug.LogError("鱼池没有此id：" + fishId);
-                    // An unknown id stops the rest of the batch, not just this entry.
-                    return;
+                    continue;
                 }
                 fish.Die();
             }
@@ -473,17 +472,15 @@ namespace NorvaBex.GameClient.Fish
 				if (pastTime <= subs[i].delay) {
 					subs[i].delay -= pastTime;
 				} else {
-					subs[i].delay = 0;
-
-					// A non-positive interval would make the division above infinite or NaN, so it
+					// A non-positive interval would make the division below infinite or NaN, so it
 					// falls back to 0.75 seconds.
 					if(subs[i].interval <= 0)
                         subs[i].interval = 0.75f;
                     
-					// delay was zeroed just above, so this is ceil(pastTime / interval), the fish
-					// already spawned in the elapsed time. Example: pastTime 2.0 and interval 0.75
-					// give ceil(2.67) = 3.
+					// The fish already spawned in the time since the sub's delay ended. Example:
+					// pastTime 2.0, delay 0 and interval 0.75 give ceil(2.67) = 3.
 					subs[i].pastFishCount = (int)Mathf.Ceil((pastTime - subs[i].delay) /  subs[i].interval);
+					subs[i].delay = 0;
 
 					// Clamped so a sub whose fish have all passed spawns nothing on recovery.
 					if (subs[i].pastFishCount > subs[i].fishCount) {
@@ -494,12 +491,11 @@ namespace NorvaBex.GameClient.Fish
 
 			int startIndex = 0;
 			for (int i = 0; i < subs.Length; ++i) {
-				// Only subs with fish left are resumed, and startIndex advances only for those, so
-				// ids follow the resumed subs alone.
+				// Only subs with fish left are resumed; ids run on across all subs as in CreateFormation.
 				if (subs[i].pastFishCount >= 0 && subs[i].pastFishCount < subs[i].fishCount) {
 					StartCoroutine(RecoverySub(subs[i], startIndex));
-					startIndex += subs[i].fishCount;
 				}
+				startIndex += subs[i].fishCount;
 			}
 		}
 		
