@@ -68,6 +68,9 @@ namespace GameServer
                 case "silent":
                     Silent = q["on"] == "1" || q["on"] == "true";
                     return Silent.ToString();
+                case "maintenance":
+                    Maintenance = q["on"] == "1" || q["on"] == "true" ? (q.ContainsKey("text") ? q["text"] : "") : null;
+                    return (Maintenance != null).ToString();
                 case "drop":
                     Drop(uid);
                     return "ok";

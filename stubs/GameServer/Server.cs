@@ -58,6 +58,8 @@ namespace GameServer
         public long ClockOffsetMs;
         /// <summary>While set, heartbeats are not answered.</summary>
         public volatile bool Silent;
+        /// <summary>While set, logins answer result 10 (maintenance) with this text as mainInfo, if it is not empty.</summary>
+        public volatile string Maintenance;
 
         private HttpServer _http;
         private TcpListener _entry;

@@ -130,6 +130,11 @@ namespace GameServer
             {
                 return Json(new JObject { ["result"] = -1 });
             }
+            string maintenance = Maintenance;
+            if (maintenance != null)
+            {
+                return Json(maintenance.Length == 0 ? new JObject { ["result"] = 10 } : new JObject { ["result"] = 10, ["mainInfo"] = maintenance });
+            }
             Account account;
             int result = Accounts.Login((string)data["UN"], (string)data["PW"], out account);
             JObject res = new JObject { ["result"] = result };

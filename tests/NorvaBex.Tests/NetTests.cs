@@ -40,6 +40,7 @@ namespace NorvaBex.Tests
                 server.Start();
             }
             server.Silent = false;
+            server.Maintenance = null;
             server.ClockOffsetMs = 0;
             // Straight to the stand-in's 127.0.0.1 addresses, whatever proxy an earlier test set.
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(UnityEngine.Networking.UnityWebRequest).TypeHandle);
@@ -133,6 +134,13 @@ namespace NorvaBex.Tests
             server.Admin("account", new Dictionary<string, string> { { "name", "acc2" }, { "pwd", "right" } });
             net.Login("acc2", "wrong");
             Until(() => Dialog() == "账号密码不匹配");
+            // Maintenance: the server's text, else the default one.
+            server.Admin("maintenance", new Dictionary<string, string> { { "on", "1" }, { "text", "维护到十点" } });
+            net.Login("acc2", "right");
+            Until(() => Dialog() == "维护到十点");
+            server.Admin("maintenance", new Dictionary<string, string> { { "on", "1" } });
+            net.Login("acc2", "right");
+            Until(() => Dialog() == "服务器处于维护状态");
             Dictionary<string, object> entry = (Dictionary<string, object>)typeof(URLManager).GetField("cdnData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(URLManager.Get());
             TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
             closed.Start();

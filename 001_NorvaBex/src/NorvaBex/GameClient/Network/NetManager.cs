@@ -1809,7 +1809,7 @@ namespace NorvaBex.GameClient.Network
                     lblContent = "玩家不在白名单中，拒绝登陆";
                     break;
                 case (int)LoginAccountResult.LoginAccountResult_Maintenance:
-                    lblContent = (Utilss.GetString(json, "main1Info", "").Equals("")) ? "服务器处于维护状态" : json["mainInfo"].ToString();
+                    lblContent = (Utilss.GetString(json, "mainInfo", "").Equals("")) ? "服务器处于维护状态" : json["mainInfo"].ToString();
                     break;
                 case (int)LoginAccountResult.LoginAccountResult_deviceLimit:
                     lblContent = "设备限制";
