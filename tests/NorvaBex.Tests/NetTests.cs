@@ -248,6 +248,10 @@ namespace NorvaBex.Tests
             server.Admin("sync", q("uid=" + uid + "&props=Gold:long:777"));
             Until(() => role.GetLong("Gold") == 777);
             Assert.Contains("Gold=777", changes);
+            Action<NetObject, string> onDesk = (o, k) => changes.Add("desk " + k + "=" + o.GetInt(k));
+            NetObjMgr.Instance.RegDeskProChanged("Type", onDesk);
+            server.Admin("sync", q("uid=" + uid + "&obj=desk&props=Type:int:3"));
+            Until(() => changes.Contains("desk Type=3"));
 
             server.Admin("load", q("uid=" + uid + "&obj=50&props=Name:string:box&records=Bag:int,string"));
             Until(() => NetObjMgr.Instance.GetNetObj(50L) != null);

@@ -1315,6 +1315,7 @@ namespace NorvaBex.GameClient.Network
                 // Handle_Disconnect inspects.
                 if (msg.Type == (int)InnerMsgDef.NETOBJTYPE_DESK)
                 {
+                    netObj.SetDesk(true);
                     NetObjMgr.Instance.SetDesk((long)msg.ObjectId);
                 }
             }
