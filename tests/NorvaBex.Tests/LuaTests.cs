@@ -102,6 +102,8 @@ namespace NorvaBex.Tests
             str("hp"); i16(2); w.Write(IPAddress.HostToNetworkOrder(100));
             str("name"); i16(7); str("Ann");
             i16(1);
+            // BuildRecord reads the records block after its count.
+            int at = (int)blob.Position;
             str("items"); i16(2); i16(1); i16(7);
             i16(2);
             i16(5); str("a");
@@ -109,6 +111,7 @@ namespace NorvaBex.Tests
             using (var env = NewEnv())
             {
                 env.Global.Set("blob", blob.ToArray());
+                env.Global.Set("at", at);
                 env.DoString(@"
                     local U = CS.NorvaBex.GameClient.NetObjectUtil
                     U.TableCreator = function() return {} end
@@ -120,6 +123,8 @@ namespace NorvaBex.Tests
                 Assert.Equal("Ann", env.DoString("return obj.name")[0]);
                 Assert.Equal("items 2 6 b", env.DoString(
                     "local r = obj.records.items return r.name .. ' ' .. #r.rows .. ' ' .. r.rows[2][1] .. ' ' .. r.rows[2][2]")[0]);
+                Assert.Equal("items 2 6 b", env.DoString("local r = CS.NorvaBex.GameClient.NetObjectUtil.BuildRecord({ records = {} }, 1, blob:sub(at + 1)).records.items "
+                    + "return r.name .. ' ' .. #r.rows .. ' ' .. r.rows[2][1] .. ' ' .. r.rows[2][2]")[0]);
             }
         }
 

@@ -44,6 +44,8 @@ namespace NorvaBex.GameClient
 			MemoryStream stream = new MemoryStream (data);
 			BinaryReader reader = new BinaryReader (stream);
 
+			ParseRecord (stream, reader, lua, count);
+
 			return lua;
 		}
 
@@ -100,10 +102,15 @@ namespace NorvaBex.GameClient
 
 		static LuaTable ParseRecord (MemoryStream stream, BinaryReader reader, LuaTable lua)
 		{
-			LuaTable luaRecords = lua.Get<LuaTable> ("records");
-
 			//record length
 			short rc = IPAddress.HostToNetworkOrder (reader.ReadInt16 ());
+			return ParseRecord (stream, reader, lua, rc);
+		}
+
+		static LuaTable ParseRecord (MemoryStream stream, BinaryReader reader, LuaTable lua, int rc)
+		{
+			LuaTable luaRecords = lua.Get<LuaTable> ("records");
+
 			for (int i = 0; i < rc; i++) {
 				short rLength = IPAddress.HostToNetworkOrder (reader.ReadInt16 ());
 				byte[] bRName = reader.ReadBytes (rLength);
