@@ -24,8 +24,8 @@ namespace XLua.CSObjectWrap
 			
 			
 			
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "TryToCalculateRotation", _m_TryToCalculateRotation);
-			Utils.RegisterFunc(L, Utils.OBJ_META_IDX, "ChangedObjectRotation", _e_ChangedObjectRotation);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "TryToCalculateRotation", _m_TryToCalculateRotation);
+			Utils.RegisterFunc(L, Utils.METHOD_IDX, "ChangedObjectRotation", _e_ChangedObjectRotation);
             
 			Utils.RegisterFunc(L, Utils.GETTER_IDX, "RotationInterpolation", _g_get_RotationInterpolation);
             Utils.RegisterFunc(L, Utils.GETTER_IDX, "LerpSpeed", _g_get_LerpSpeed);
