@@ -106,9 +106,10 @@ namespace XLua
 
         /// <summary>
         /// With meta, methods, getters and setters on the stack top, fills meta's index handlers
-        /// (registered members first, then reflection) and leaves only meta on the stack.
+        /// (registered members first, then those of the nearest of baseType and its bases that has a
+        /// wrap or a metatable already, else reflection) and leaves only meta on the stack.
         /// </summary>
-        internal void FinishObjectMeta(IntPtr L, LuaCSFunction csIndexer, LuaCSFunction csNewIndexer)
+        internal void FinishObjectMeta(IntPtr L, LuaCSFunction csIndexer, LuaCSFunction csNewIndexer, Type baseType = null)
         {
             KLua s = State(L);
             int setters = s.GetTop();
@@ -119,8 +120,23 @@ namespace XLua
             s.PushCopy(setters);
             PushFunctionOrNil(s, csIndexer);
             PushFunctionOrNil(s, csNewIndexer);
-            s.RawGetInteger(RegistryIndex, reflGetRef);
-            s.RawGetInteger(RegistryIndex, reflSetRef);
+            while (baseType != null && !delayWrap.ContainsKey(baseType) && !metaRefs.ContainsKey(baseType))
+            {
+                baseType = baseType.BaseType;
+            }
+            if (baseType != null)
+            {
+                // The base type's own index handlers, which end in reflection.
+                PushTypeMeta(s, baseType);
+                s.GetField(-1, "__index");
+                s.GetField(-2, "__newindex");
+                s.Remove(-3);
+            }
+            else
+            {
+                s.RawGetInteger(RegistryIndex, reflGetRef);
+                s.RawGetInteger(RegistryIndex, reflSetRef);
+            }
             s.RawGetInteger(RegistryIndex, commonMetaRef);
             CallChecked(s, 9, 0);
             s.Pop(3);

@@ -28,12 +28,15 @@ namespace XLua
             s.CreateTable(0, setter_count);
         }
 
-        /// <summary>Closes the instance registration: userdata of the type now use these members.</summary>
+        /// <summary>
+        /// Closes the instance registration: userdata of the type now use these members, then, as in
+        /// xLua, those of its base type's wrap (type.BaseType; base_type only when type is null).
+        /// </summary>
         public static void EndObjectRegister(Type type, IntPtr L, ObjectTranslator translator, LuaCSFunction csIndexer,
             LuaCSFunction csNewIndexer, Type base_type, LuaCSFunction arrayIndexer, LuaCSFunction arrayNewIndexer)
         {
             KLua s = translator.State(L);
-            translator.FinishObjectMeta(L, csIndexer, csNewIndexer);
+            translator.FinishObjectMeta(L, csIndexer, csNewIndexer, type == null ? base_type : type.BaseType);
             translator.SetMetaRef(type, s.Ref(LuaRegistry.Index));
         }
 
