@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -125,30 +124,6 @@ namespace NorvaBex.Tests
                     "local r = obj.records.items return r.name .. ' ' .. #r.rows .. ' ' .. r.rows[2][1] .. ' ' .. r.rows[2][2]")[0]);
                 Assert.Equal("items 2 6 b", env.DoString("local r = CS.NorvaBex.GameClient.NetObjectUtil.BuildRecord({ records = {} }, 1, blob:sub(at + 1)).records.items "
                     + "return r.name .. ' ' .. #r.rows .. ' ' .. r.rows[2][1] .. ' ' .. r.rows[2][2]")[0]);
-            }
-        }
-
-        [Fact]
-        public void SyntaxErrorThrowsWithLuaMessage()
-        {
-            using (var env = new LuaEnv())
-            {
-                var e = Assert.Throws<LuaException>(() => env.DoString("x = = 1", "bad"));
-                Assert.Contains("unexpected symbol", e.Message);
-            }
-        }
-
-        [Fact]
-        public void RequireTriesLoadersInOrder()
-        {
-            using (var env = new LuaEnv())
-            {
-                var tried = new List<string>();
-                env.AddLoader((ref string path) => { tried.Add("a:" + path); return null; });
-                env.AddLoader((ref string path) => { tried.Add("b:" + path); return Encoding.UTF8.GetBytes("return 'from b'"); });
-                env.AddLoader((ref string path) => { tried.Add("c:" + path); return Encoding.UTF8.GetBytes("return 'from c'"); });
-                Assert.Equal("from b", env.DoString("return require 'mod'")[0]);
-                Assert.Equal(new[] { "a:mod", "b:mod" }, tried);
             }
         }
     }

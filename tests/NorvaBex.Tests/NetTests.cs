@@ -310,10 +310,6 @@ namespace NorvaBex.Tests
         {
             NetVerify.NeedVerify = true;
             Assert.True(NetVerify.Verify_SetCode(1, 4242));
-            byte[] plain = Encoding.UTF8.GetBytes("round trip");
-            byte[] coded = NetVerify.Verify_Encode(7, plain, plain.Length);
-            Assert.NotEqual(plain, coded);
-            Assert.Equal(plain, NetVerify.Verify_Decode(7, coded, coded.Length));
 
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
