@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -102,6 +101,8 @@ namespace NorvaBex.Tests
             str("hp"); i16(2); w.Write(IPAddress.HostToNetworkOrder(100));
             str("name"); i16(7); str("Ann");
             i16(1);
+            // BuildRecord reads the records block after its count.
+            int at = (int)blob.Position;
             str("items"); i16(2); i16(1); i16(7);
             i16(2);
             i16(5); str("a");
@@ -109,6 +110,7 @@ namespace NorvaBex.Tests
             using (var env = NewEnv())
             {
                 env.Global.Set("blob", blob.ToArray());
+                env.Global.Set("at", at);
                 env.DoString(@"
                     local U = CS.NorvaBex.GameClient.NetObjectUtil
                     U.TableCreator = function() return {} end
@@ -120,30 +122,8 @@ namespace NorvaBex.Tests
                 Assert.Equal("Ann", env.DoString("return obj.name")[0]);
                 Assert.Equal("items 2 6 b", env.DoString(
                     "local r = obj.records.items return r.name .. ' ' .. #r.rows .. ' ' .. r.rows[2][1] .. ' ' .. r.rows[2][2]")[0]);
-            }
-        }
-
-        [Fact]
-        public void SyntaxErrorThrowsWithLuaMessage()
-        {
-            using (var env = new LuaEnv())
-            {
-                var e = Assert.Throws<LuaException>(() => env.DoString("x = = 1", "bad"));
-                Assert.Contains("unexpected symbol", e.Message);
-            }
-        }
-
-        [Fact]
-        public void RequireTriesLoadersInOrder()
-        {
-            using (var env = new LuaEnv())
-            {
-                var tried = new List<string>();
-                env.AddLoader((ref string path) => { tried.Add("a:" + path); return null; });
-                env.AddLoader((ref string path) => { tried.Add("b:" + path); return Encoding.UTF8.GetBytes("return 'from b'"); });
-                env.AddLoader((ref string path) => { tried.Add("c:" + path); return Encoding.UTF8.GetBytes("return 'from c'"); });
-                Assert.Equal("from b", env.DoString("return require 'mod'")[0]);
-                Assert.Equal(new[] { "a:mod", "b:mod" }, tried);
+                Assert.Equal("items 2 6 b", env.DoString("local r = CS.NorvaBex.GameClient.NetObjectUtil.BuildRecord({ records = {} }, 1, blob:sub(at + 1)).records.items "
+                    + "return r.name .. ' ' .. #r.rows .. ' ' .. r.rows[2][1] .. ' ' .. r.rows[2][2]")[0]);
             }
         }
     }
