@@ -560,6 +560,12 @@ public class NetObjMgr
         }
     }
 
+    // A static method has no target and stays; a callback on a destroyed Unity object is dropped.
+    private static bool IsAlive(Delegate d)
+    {
+        return d != null && !(d.Target is UnityEngine.Object && (UnityEngine.Object)d.Target == null);
+    }
+
     // 调用属性改变回调
     public void CallProChanged(NetObject obj, string key, object v)
     {
@@ -573,14 +579,13 @@ public class NetObjMgr
             {
                 List<Action<NetObject, string>> list = m_dicProChanged[key];
 
-                // A delegate to a static method has a null Target, so it is removed here without
-                // ever being called. Target is typed object, so this is a plain reference test,
-                // and a destroyed Unity component still passes it. Callbacks registered during
-                // dispatch are reached in the same pass because Count is read on every step.
+                // Only a callback whose target is a destroyed Unity object is removed (see IsAlive).
+                // Callbacks registered during dispatch are reached in the same pass because Count
+                // is read on every step.
                 for (int i = 0; i < list.Count; i++)
                 {
                     // 检查回调是否仍然有效
-                    if (list[i] != null && list[i].Target != null)
+                    if (IsAlive(list[i]))
                     {
                         list[i](obj, key);
                     }
@@ -602,7 +607,7 @@ public class NetObjMgr
                 for (int i = 0; i < list.Count; i++)
                 {
                     // 检查回调是否仍然有效
-                    if (list[i] != null && list[i].Target != null)
+                    if (IsAlive(list[i]))
                     {
                         list[i](obj, key);
                     }
@@ -623,7 +628,7 @@ public class NetObjMgr
                 for (int i = 0; i < list.Count; i++)
                 {
                     // 检查回调是否仍然有效
-                    if (list[i] != null && list[i].Target != null)
+                    if (IsAlive(list[i]))
                     {
                         list[i](obj, key);
                     }
@@ -645,7 +650,7 @@ public class NetObjMgr
                 for (int i = 0; i < list.Count; i++)
                 {
                     // 检查回调是否仍然有效
-                    if (list[i] != null && list[i].Target != null)
+                    if (IsAlive(list[i]))
                     {
                         list[i](obj, key);
                     }
@@ -672,7 +677,7 @@ public class NetObjMgr
                     for (int i = 0; i < list.Count; i++)
                     {
                         // 检查回调是否仍然有效
-                        if (list[i] != null && list[i].Target != null)
+                        if (IsAlive(list[i]))
                         {
                             list[i](obj, key);
                         }
@@ -705,7 +710,7 @@ public class NetObjMgr
             for (int i = 0; i < list.Count; i++)
             {
                 // 检查回调是否仍然有效
-                if (list[i] != null && list[i].Target != null)
+                if (IsAlive(list[i]))
                 {
                     list[i](obj, rec);
                 }
@@ -725,7 +730,7 @@ public class NetObjMgr
         for (int i = 0; i < m_listAddObj.Count; i++)
         {
             // 检查回调是否仍然有效
-            if (m_listAddObj[i] != null && m_listAddObj[i].Target != null)
+            if (IsAlive(m_listAddObj[i]))
             {
                 m_listAddObj[i](obj);
             }
@@ -744,7 +749,7 @@ public class NetObjMgr
         for (int i = 0; i < m_listDelObj.Count; i++)
         {
             // 检查回调是否仍然有效
-            if (m_listDelObj[i] != null && m_listDelObj[i].Target != null)
+            if (IsAlive(m_listDelObj[i]))
             {
                 m_listDelObj[i](obj);
             }
@@ -763,7 +768,7 @@ public class NetObjMgr
         for (int i = 0; i < m_listAddItem.Count; i++)
         {
             // 检查回调是否仍然有效
-            if (m_listAddItem[i] != null && m_listAddItem[i].Target != null)
+            if (IsAlive(m_listAddItem[i]))
             {
                 m_listAddItem[i](obj);
             }
@@ -782,7 +787,7 @@ public class NetObjMgr
         for (int i = 0; i < m_listDelItem.Count; i++)
         {
             // 检查回调是否仍然有效
-            if (m_listDelItem[i] != null && m_listDelItem[i].Target != null)
+            if (IsAlive(m_listDelItem[i]))
             {
                 m_listDelItem[i](obj);
             }
