@@ -1211,8 +1211,7 @@ public class Property
     public void Set(string name, object v)
     {
         // Equality on boxed values depends on type, so a short 3 replacing an int 3 counts as a
-        // change. Setting an unchanged value resets the flag to false, which also drops a change
-        // that was not yet dispatched.
+        // change. Setting an unchanged value keeps a change that was not yet dispatched pending.
         object _v;
         bool isChange = false;
 
@@ -1228,11 +1227,14 @@ public class Property
         }
         else
         {
-            map.Add(name, v);
+            map[name] = v;
             isChange = true;
         }
         // 设置属性是否发生变化
-        changeMap[name] = isChange;
+        if (isChange)
+        {
+            changeMap[name] = true;
+        }
     }
 
     // 获取属性
