@@ -1439,7 +1439,7 @@ public class Record
         object val_ = m_values[row][col];
 
         //判断值变化
-        if (val_.Equals(val))
+        if (Equals(val_, val))
         {
             return;
         }
