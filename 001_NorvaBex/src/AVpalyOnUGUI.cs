@@ -10,6 +10,7 @@ public class AVpalyOnUGUI : MonoBehaviour {
     private Image image;
     private RawImage rawimage;
     private VideoPlayer player;
+    private Texture2D src_image;  // Image mode: made once with its sprite, refilled every frame
     public UIMode UI;
 
     void Start () {
@@ -39,14 +40,17 @@ public class AVpalyOnUGUI : MonoBehaviour {
             /// 创建一个Sprite，将图片贴图的大小设置为视频长宽
             int src_width = player.targetTexture.width;
             int src_height = player.targetTexture.height;
-            Texture2D src_image = new Texture2D(src_width, src_height, TextureFormat.RGBA32, false);
+            if (src_image == null)
+            {
+                src_image = new Texture2D(src_width, src_height, TextureFormat.RGBA32, false);
+                // The pivot (0.5, 0.5) centres the sprite on the image.
+                image.sprite = Sprite.Create(src_image, new Rect(0, 0, src_image.width, src_image.height), new Vector2(0.5f, 0.5f));
+            }
             // ReadPixels reads from the active RenderTexture, so this must be set first.
             RenderTexture.active = player.targetTexture;
             src_image.ReadPixels(new Rect(0, 0, src_width, src_height), 0, 0); //读取图片，将图片的大小设置为src_width, src_height。ReadPixels类似于截帧的感觉
-            // Uploads the read pixels to the GPU before the sprite uses them.
+            // Uploads the read pixels to the GPU, where the sprite shows them.
             src_image.Apply();
-            // The pivot (0.5, 0.5) centres the sprite on the image.
-            image.sprite = Sprite.Create(src_image, new Rect(0, 0, src_image.width, src_image.height), new Vector2(0.5f, 0.5f));
         }
         //使用RawImage显示图片
         if (UI == UIMode.RawImage)

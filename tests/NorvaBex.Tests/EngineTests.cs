@@ -4,6 +4,7 @@ using NorvaBex;
 using NorvaBex.GameClient;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.Video;
 using XLuaExtension.Timer;
 using Xunit;
 
@@ -189,6 +190,19 @@ namespace NorvaBex.Tests
             EngineLoop.Run(3);
             Assert.Equal(27f, cube.transform.localEulerAngles.y, 3);
             Assert.Equal(270f, self.transform.eulerAngles.z, 3);
+        }
+
+        [Fact]
+        public void VideoOnImageKeepsOneSpriteAcrossFrames()
+        {
+            var image = Make<Image>("video");
+            image.gameObject.AddComponent<VideoPlayer>();
+            image.gameObject.AddComponent<AVpalyOnUGUI>().UI = AVpalyOnUGUI.UIMode.Image;
+            EngineLoop.Run(2);
+            Sprite first = image.sprite;
+            EngineLoop.Run(3);
+            Assert.NotNull(first);
+            Assert.Same(first, image.sprite);
         }
 
         [Fact]
