@@ -27,10 +27,10 @@ namespace NorvaBex
 
         void DoUpdate()
         {
-            timeleft -= Time.deltaTime;
-            // Each frame adds its instantaneous rate, e.g. deltaTime 0.02 at timeScale 1 adds 50;
-            // the average is taken over about 0.5 s.
-            accum += (Time.timeScale / Time.deltaTime);
+            timeleft -= Time.unscaledDeltaTime;
+            // Each frame adds its instantaneous rate in real time, e.g. a 0.02 s frame adds 50,
+            // also while paused at timeScale 0; the average is taken over about 0.5 s.
+            accum += (1f / Time.unscaledDeltaTime);
             ++frames;
 
             if (timeleft <= 0.0)
