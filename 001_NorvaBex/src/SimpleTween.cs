@@ -48,7 +48,7 @@ public class SimpleTween : MonoBehaviour
         }
         else if (tweenType == UITweenType.LocalRotate)
         {
-            transform.eulerAngles = startParams.LocalRotation;
+            transform.localEulerAngles = startParams.LocalRotation;
             // FastBeyond360 lets end angles over 360 spin full turns. With no loop type set, each
             // repeat restarts from the start angle.
             transform.DOLocalRotate(endParams.LocalRotation, duration, RotateMode.FastBeyond360).SetLoops(loop ? -1 : 1).SetDelay(delay).SetEase(Ease.Linear);
