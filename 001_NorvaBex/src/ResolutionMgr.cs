@@ -23,6 +23,7 @@ public class ResolutionMgr : MonoBehaviour {
     public float curLimitX;     // 当前上下左右限制
 
     [SerializeField] RenderTexture m_RenderTexture;
+    private RenderTexture m_ScreenTexture;  // the copy made for the current screen size
 
     public static ResolutionMgr Get()
     {
@@ -70,10 +71,15 @@ public class ResolutionMgr : MonoBehaviour {
         // 按屏幕尺寸创建渲染纹理
         RenderTexture renderTexture = new RenderTexture(m_RenderTexture);
         // Each size change makes a new texture sized to the screen; both cameras are then pointed
-        // at it.
+        // at it, and the one made for the previous size is destroyed, freeing its GPU memory.
         renderTexture.width = Screen.width;
         renderTexture.height = Screen.height;
         renderTexture.Create();
+        if (m_ScreenTexture != null)
+        {
+            Destroy(m_ScreenTexture);
+        }
+        m_ScreenTexture = renderTexture;
 
         // 让UI摄像机渲染到纹理上
         CanvasGSRoot.Get().UICamera.targetTexture = renderTexture;
