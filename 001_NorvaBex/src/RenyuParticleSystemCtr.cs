@@ -12,10 +12,13 @@ public class RenyuParticleSystemCtr : MonoBehaviour {
 		if (particle != null) {
 			particles.Add(particle);
 		}
-		// false skips inactive children; the result also includes this object's own system.
+		// false skips inactive children; the result also includes this object's own system, which
+		// was added above and is skipped here.
 		ParticleSystem[] particlesTemp = GetComponentsInChildren<ParticleSystem>(false);
 		foreach (ParticleSystem p in particlesTemp) {
-			particles.Add(p);
+			if (p != particle) {
+				particles.Add(p);
+			}
 		}
 	}
 
