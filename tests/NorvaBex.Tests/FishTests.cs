@@ -133,6 +133,18 @@ namespace NorvaBex.Tests
             g.Run(2.5f);
             Assert.False(seat.luckyDisk.activeSelf);
             Assert.Equal(0, GameScene.Live("RedPagePool", "RedPage"));
+            // All drops have flown and gone back to the pool; a reused item plays its steps in turn
+            // again: the frozen card holds its spot 1 s after its 0.4 s scale, then flies and goes.
+            g.Run(3);
+            Assert.Equal(0, GameScene.Live("DropItem"));
+            g.Fish.CreateSingleFish(1, 13, 1, 10);
+            g.Server(1, GameScene.Dead(0, 20, new DieFishInfo { Fishindex = 13, Bet = 10, Score = 20, Drop = { new DropInfo { Itemid = "item_skill_frozen", Count = 1 } } }));
+            Transform card = PathologicalGames.PoolManager.Pools["DropItem"].transform.Cast<Transform>().Single(t => t.gameObject.activeSelf && !t.GetComponent<Animator>().enabled);
+            Vector3 spot = card.position;
+            g.Run(1);
+            Assert.Equal(spot, card.position);
+            g.Run(3);
+            Assert.Equal(0, GameScene.Live("DropItem"));
         }
 
         [Fact]

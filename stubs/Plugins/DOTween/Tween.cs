@@ -103,10 +103,12 @@ namespace DG.Tweening
         }
     }
 
-    // Plays its appended tweens one after another; it stays ready for more until killed.
+    // Plays its appended tweens one after another. As in DOTween, it takes tweens only before it
+    // starts (a refused tween plays on its own), and it is killed once it has played them all.
     public class Sequence : Tween
     {
         private readonly Queue<Tween> queue = new Queue<Tween>();
+        private bool started;
 
         internal Sequence()
         {
@@ -115,6 +117,10 @@ namespace DG.Tweening
 
         public Sequence Append(Tween t)
         {
+            if (started)
+            {
+                return this;
+            }
             t.nested = true;
             TweenDriver.Remove(t);
             queue.Enqueue(t);
@@ -123,6 +129,7 @@ namespace DG.Tweening
 
         internal override bool Advance(float dt)
         {
+            started = true;
             if (killed)
             {
                 foreach (var t in queue)
@@ -136,7 +143,8 @@ namespace DG.Tweening
                 queue.Dequeue();
                 dt = 0;
             }
-            return true;
+            killed = queue.Count == 0;
+            return !killed;
         }
     }
 

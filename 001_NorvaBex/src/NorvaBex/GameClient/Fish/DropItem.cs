@@ -89,9 +89,6 @@ public class DropItem : MonoBehaviour {
     void Awake(){
 		if (tweenList == null)
 			tweenList = new System.Collections.ArrayList();
-
-		// Made in Awake, so a drop spawned and played in the same frame already has it.
-		sequence = DOTween.Sequence ();//生成Sequence
 	}
 
 	/// <summary>
@@ -307,6 +304,8 @@ public class DropItem : MonoBehaviour {
 		
 		moveDistance = Vector3.Distance(begin, over);
 
+		// A new Sequence for each play: a finished one is killed and takes no more tweens.
+		sequence = DOTween.Sequence ();//生成Sequence
 		Tween tween;
 
 		if(itemType != 1){
