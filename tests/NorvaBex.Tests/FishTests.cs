@@ -145,6 +145,10 @@ namespace NorvaBex.Tests
             Assert.Equal(spot, card.position);
             g.Run(3);
             Assert.Equal(0, GameScene.Live("DropItem"));
+            // The rage skill item is known: three coins, its item and the frozen card after it.
+            g.Fish.CreateSingleFish(1, 14, 1, 10);
+            g.Server(1, GameScene.Dead(0, 20, new DieFishInfo { Fishindex = 14, Bet = 10, Score = 20, Drop = { new DropInfo { Itemid = "item_skill_rage", Count = 1 }, new DropInfo { Itemid = "item_skill_frozen", Count = 1 } } }));
+            Assert.Equal(5, GameScene.Live("DropItem"));
         }
 
         [Fact]

@@ -94,12 +94,10 @@ namespace NorvaBex.GameClient.Fish
             dropItemMap["item_skill_dice_4"] = new DropItemInfo("item_skill_dice_4", 104);
             dropItemMap["item_skill_dice_5"] = new DropItemInfo("item_skill_dice_5", 105);
             dropItemMap["item_skill_dice_6"] = new DropItemInfo("item_skill_dice_6", 106);
-            // These four lines all write the same key, so only the last one stays: "BombCoin" ends
-            // up as item_skill_double with type 42.
             dropItemMap["BombCoin"] = new DropItemInfo("item_skill_dice_6", 39);
-            dropItemMap["BombCoin"] = new DropItemInfo("item_skill_rage", 40);
-            dropItemMap["BombCoin"] = new DropItemInfo("item_skill_summon", 41);
-            dropItemMap["BombCoin"] = new DropItemInfo("item_skill_double", 42);
+            dropItemMap["item_skill_rage"] = new DropItemInfo("item_skill_rage", 40);
+            dropItemMap["item_skill_summon"] = new DropItemInfo("item_skill_summon", 41);
+            dropItemMap["item_skill_double"] = new DropItemInfo("item_skill_double", 42);
             dropItemMap["item_dragon_ball"] = new DropItemInfo("item_dragon_ball", 43);
 
             // dropOrders uses Add, so this method must run only once; a second call throws on the
