@@ -54,6 +54,18 @@ namespace NorvaBex.Tests
             Assert.Equal(0, effectRoot.childCount);
             Assert.Null(g.Fish.GetFishById(10));
             Assert.False(fish.gameObject.activeSelf);
+            // The thunder dragon is timed: at 125 s it counts as off screen. Killed then, the same
+            // pooled dragon comes back with a new life.
+            FishBehaviour dragon = g.Fish.CreateSingleFish(140, 30, 1, 0);
+            g.Run(124);
+            Assert.False(dragon.isOutScreen);
+            g.Run(2);
+            Assert.True(dragon.isOutScreen);
+            dragon.Die();
+            g.Run(1);
+            Assert.Same(dragon, g.Fish.CreateSingleFish(140, 31, 1, 0));
+            g.Run(1);
+            Assert.False(dragon.isOutScreen);
         }
 
         [Fact]

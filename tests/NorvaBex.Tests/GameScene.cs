@@ -75,6 +75,10 @@ namespace NorvaBex.Tests
             }
             fishPrefabs.Add(FishPrefab<FishDragonBehaviour>("章鱼博士"));
             fishPrefabs.Add(FishPrefab<FishDragonBehaviour>("能量鱼"));
+            var dragon = FishPrefab<FishDragonBehaviour>("雷龙");
+            dragon.AddComponent<Animator>();
+            Child(dragon, "SLCX_Long_joint1/" + string.Join("/", Enumerable.Range(2, 16).Select(i => "joint" + i)));
+            fishPrefabs.Add(dragon);
             // A farm fish shows one body per size (child i for size i+1).
             var farm = Prefab("养鱼池魔晶鱼1");
             for (int i = 1; i <= 3; i++) Child(farm, "fish" + i).AddComponent<BoxCollider2D>();

@@ -97,9 +97,11 @@ namespace NorvaBex.GameClient.Fish
 
 		public override void SetInfo(int fishType, int fishIndex, FishInfo _fishInfo, int pathId = -1)
 		{
+			this.isOutScreen = false;
 			this.isDying = false;
 			this.isDead = false;
 			this.hasShowed = false;
+			this.existenceTime = 0f;
 			this.fishInfo = _fishInfo;
 			this.fishType = fishType;
 			this.fishIndex = fishIndex;
