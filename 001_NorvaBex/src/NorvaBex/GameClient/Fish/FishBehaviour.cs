@@ -345,7 +345,7 @@ namespace NorvaBex.GameClient.Fish
             SetCollide(false);
             fishMovement.SetSpeed(0);
             fishMovement.rotate.ObjectToManipulate = null;
-            if (!string.IsNullOrEmpty(fishInfo.attackAudio))
+            if (!string.IsNullOrEmpty(fishInfo.dieAudio))
             {
                 MB_Singleton<GlobalCSharpCallLua>.Get().PlayLongFishAudio(fishInfo.dieAudio, 2);
             }
