@@ -187,9 +187,9 @@ namespace NorvaBex.GameClient.Fish
             }
             else
             {
-                // Bet / 10 is integer division, so Ceil has no effect here. For example, Bet 35
-                // gives 3*2+1 = 7 coins, Bet 5 gives 1, and Bet 95 gives 19.
-                int dropCount = (int)Mathf.Ceil(dieFishInfo.Bet / 10) * 2 + 1;
+                // Bet / 10 is rounded up. For example, Bet 35 gives 4*2+1 = 9 coins, Bet 5 gives 3,
+                // and Bet 95 gives 21, capped to 20.
+                int dropCount = (int)Mathf.Ceil(dieFishInfo.Bet / 10f) * 2 + 1;
 
                 if (dropCount >= 20)
                 {
