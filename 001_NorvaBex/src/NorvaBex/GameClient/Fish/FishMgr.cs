@@ -278,9 +278,9 @@ namespace NorvaBex.GameClient.Fish
                     fishPool.Despawn(pair.Value.transform);
                     FishPathMgr.Get().DespawnSingleMovement(pair.Value.fishMovement);
                     fishMapWithId.Remove(fish.fishIndex);
+                    fishMapWithObj.Remove(pair.Value.gameObject);
                 }
             }
-            fishMapWithObj.Clear();
         }
 
         private void FarmFishDie(byte[] data)
