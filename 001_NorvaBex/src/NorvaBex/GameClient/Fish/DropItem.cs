@@ -403,6 +403,7 @@ public class DropItem : MonoBehaviour {
 		for (int i = 0; i < tweenList.Count; i++) {
 			((Tween)tweenList[i]).Kill();
 		}
+		tweenList.Clear();
 	}
 }
 }
