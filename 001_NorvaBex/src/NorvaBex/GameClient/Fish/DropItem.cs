@@ -376,11 +376,11 @@ public class DropItem : MonoBehaviour {
 		MB_Singleton<DropItemMgr>.Get().DespawnDropItem(this);
 	}
 	
-	private int order = 10000;
+	private static int order = 10000;
 	/// <summary>
 	/// Each call moves the order up by 5, leaving room for the icon plus four digits at +1 to +4.
 	/// The first call returns 10005. Past 11000 it restarts at 10000 for coins or 10001 for other
-	/// items. The counter lives on this instance, so it keeps climbing across pool reuses.
+	/// items. The counter is shared by all drops, so items shown together get orders of their own.
 	/// </summary>
 	private int GetDropItemOrder(){
 		if (order < 11000) {
