@@ -170,8 +170,8 @@ public class DropItem : MonoBehaviour {
 	}
 
 	private void SetCountTxt(int count,SpriteRenderer iconSprite){
-		// A zero count shows no digits, and chenghao is left as it was.
-		if(count == 0) return;
+		// A zero count shows no digits and hides chenghao.
+		if(count == 0) { chenghao.SetActive (false); return; }
 
 		// These are the thousands, hundreds, tens and units digits. For 1234 they are 1, 2, 3 and
 		// 4. Anything from 1000 up is folded into the thousands digit, so 12345 gives 12, 3, 4 and
