@@ -54,6 +54,18 @@ namespace NorvaBex.Tests
             Assert.Equal(0, effectRoot.childCount);
             Assert.Null(g.Fish.GetFishById(10));
             Assert.False(fish.gameObject.activeSelf);
+            // The thunder dragon is timed: at 125 s it counts as off screen. Killed then, the same
+            // pooled dragon comes back with a new life.
+            FishBehaviour dragon = g.Fish.CreateSingleFish(140, 30, 1, 0);
+            g.Run(124);
+            Assert.False(dragon.isOutScreen);
+            g.Run(2);
+            Assert.True(dragon.isOutScreen);
+            dragon.Die();
+            g.Run(1);
+            Assert.Same(dragon, g.Fish.CreateSingleFish(140, 31, 1, 0));
+            g.Run(1);
+            Assert.False(dragon.isOutScreen);
         }
 
         [Fact]
@@ -133,6 +145,22 @@ namespace NorvaBex.Tests
             g.Run(2.5f);
             Assert.False(seat.luckyDisk.activeSelf);
             Assert.Equal(0, GameScene.Live("RedPagePool", "RedPage"));
+            // All drops have flown and gone back to the pool; a reused item plays its steps in turn
+            // again: the frozen card holds its spot 1 s after its 0.4 s scale, then flies and goes.
+            g.Run(3);
+            Assert.Equal(0, GameScene.Live("DropItem"));
+            g.Fish.CreateSingleFish(1, 13, 1, 10);
+            g.Server(1, GameScene.Dead(0, 20, new DieFishInfo { Fishindex = 13, Bet = 10, Score = 20, Drop = { new DropInfo { Itemid = "item_skill_frozen", Count = 1 } } }));
+            Transform card = PathologicalGames.PoolManager.Pools["DropItem"].transform.Cast<Transform>().Single(t => t.gameObject.activeSelf && !t.GetComponent<Animator>().enabled);
+            Vector3 spot = card.position;
+            g.Run(1);
+            Assert.Equal(spot, card.position);
+            g.Run(3);
+            Assert.Equal(0, GameScene.Live("DropItem"));
+            // The rage skill item is known: three coins, its item and the frozen card after it.
+            g.Fish.CreateSingleFish(1, 14, 1, 10);
+            g.Server(1, GameScene.Dead(0, 20, new DieFishInfo { Fishindex = 14, Bet = 10, Score = 20, Drop = { new DropInfo { Itemid = "item_skill_rage", Count = 1 }, new DropInfo { Itemid = "item_skill_frozen", Count = 1 } } }));
+            Assert.Equal(5, GameScene.Live("DropItem"));
         }
 
         [Fact]

@@ -89,9 +89,6 @@ public class DropItem : MonoBehaviour {
     void Awake(){
 		if (tweenList == null)
 			tweenList = new System.Collections.ArrayList();
-
-		// Made in Awake, so a drop spawned and played in the same frame already has it.
-		sequence = DOTween.Sequence ();//生成Sequence
 	}
 
 	/// <summary>
@@ -173,8 +170,8 @@ public class DropItem : MonoBehaviour {
 	}
 
 	private void SetCountTxt(int count,SpriteRenderer iconSprite){
-		// A zero count shows no digits, and chenghao is left as it was.
-		if(count == 0) return;
+		// A zero count shows no digits and hides chenghao.
+		if(count == 0) { chenghao.SetActive (false); return; }
 
 		// These are the thousands, hundreds, tens and units digits. For 1234 they are 1, 2, 3 and
 		// 4. Anything from 1000 up is folded into the thousands digit, so 12345 gives 12, 3, 4 and
@@ -307,6 +304,8 @@ public class DropItem : MonoBehaviour {
 		
 		moveDistance = Vector3.Distance(begin, over);
 
+		// A new Sequence for each play: a finished one is killed and takes no more tweens.
+		sequence = DOTween.Sequence ();//生成Sequence
 		Tween tween;
 
 		if(itemType != 1){
@@ -377,11 +376,11 @@ public class DropItem : MonoBehaviour {
 		MB_Singleton<DropItemMgr>.Get().DespawnDropItem(this);
 	}
 	
-	private int order = 10000;
+	private static int order = 10000;
 	/// <summary>
 	/// Each call moves the order up by 5, leaving room for the icon plus four digits at +1 to +4.
 	/// The first call returns 10005. Past 11000 it restarts at 10000 for coins or 10001 for other
-	/// items. The counter lives on this instance, so it keeps climbing across pool reuses.
+	/// items. The counter is shared by all drops, so items shown together get orders of their own.
 	/// </summary>
 	private int GetDropItemOrder(){
 		if (order < 11000) {
@@ -404,6 +403,7 @@ public class DropItem : MonoBehaviour {
 		for (int i = 0; i < tweenList.Count; i++) {
 			((Tween)tweenList[i]).Kill();
 		}
+		tweenList.Clear();
 	}
 }
 }
