@@ -102,7 +102,7 @@ public class PropMgr : MonoBehaviour
 
             Debug.Log("服务器通知锁定鱼!!!!!!!!" + overtimes);
             GunMgr.Get().SuoDingTimer(overtimes);
-            FishMgr.Get().SetSuoDing(false);
+            if (FishMgr.Get() != null) FishMgr.Get().SetSuoDing(true);
         }
         else
         {

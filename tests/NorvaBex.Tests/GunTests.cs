@@ -133,6 +133,8 @@ namespace NorvaBex.Tests
             g.Run(0.1f);
             GameScene.Change(g.Me, "LockEnd", 99999L);
             Assert.Equal(99999L, g.Guns.serverTime);
+            // The lock starts: fish of rate 60 or more show the lock marker.
+            Assert.True(big.suodingObj.activeSelf && !small.suodingObj.activeSelf);
             GameObject chain = GameObject.Find("Lines/GunPos1/Bullet_LockChain");
             // As after a skill: the best fish is locked and the server told.
             g.Fish.ResetAutoAndSuoDing();
