@@ -299,13 +299,15 @@ public class BulletBehaviour : MonoBehaviour {
                     Vector3 hitpos = fish.transform.position; 
                     FishNetMgr.Get().SpawnNet(new Vector3(hitpos.x, hitpos.y, hitpos.z -2), bulletType);
                     BulletHitFishByLock(transform.position, fish.transform.gameObject);
+                    return;
                 }
             }
 
             RaycastHit hitInfo;
-            // This second test finds 3D colliders on the same layer. It climbs the parent chain
-            // until it reaches the object that carries FishBehaviour.
-            Physics.SphereCast(transform.position, 0.35f, Vector3.forward, out hitInfo, LayerMask.GetMask("Layer8"));
+            // This second test, run only when the first found no hit, finds 3D colliders on the same
+            // layer. It climbs the parent chain until it reaches the object that carries
+            // FishBehaviour or the root.
+            Physics.SphereCast(transform.position, 0.35f, Vector3.forward, out hitInfo, float.PositiveInfinity, LayerMask.GetMask("Layer8"));
             if (hitInfo.transform != null)
             {
                 FishBehaviour fish = null;
@@ -313,7 +315,7 @@ public class BulletBehaviour : MonoBehaviour {
 
                 while(collisionFish.transform.GetComponent<FishBehaviour>() == null)
                 {
-                    if(collisionFish.transform.parent.transform.gameObject == null)
+                    if(collisionFish.transform.parent == null)
                     {
                         break;
                     }
@@ -322,7 +324,7 @@ public class BulletBehaviour : MonoBehaviour {
                 }
 
                 FishBehaviour tempFish1 = FishMgr.Get().GetFishByObj(collisionFish);
-                if (tempFish1.fishIndex == lockFish.fishIndex)
+                if (tempFish1 != null && tempFish1.fishIndex == lockFish.fishIndex)
                 {
                     fish = tempFish1;
                 }
@@ -352,10 +354,11 @@ public class BulletBehaviour : MonoBehaviour {
                 }
                 FishNetMgr.Get().SpawnNet(new Vector3(transform.position.x, transform.position.y, transform.position.z -2), bulletType);
                 BulletHitFish(transform.position, hit.transform.gameObject);
+                return;
             }
 
             RaycastHit hitInfo;
-            Physics.SphereCast(transform.position, 0.35f, Vector3.forward, out hitInfo, LayerMask.GetMask("Layer8"));
+            Physics.SphereCast(transform.position, 0.35f, Vector3.forward, out hitInfo, float.PositiveInfinity, LayerMask.GetMask("Layer8"));
             if (hitInfo.transform != null)
             {
                 if (gameObject.activeSelf)
@@ -404,14 +407,14 @@ public class BulletBehaviour : MonoBehaviour {
         }
 
         RaycastHit hitInfo;
-        Physics.SphereCast(transform.position, 0.95f, Vector3.forward, out hitInfo, LayerMask.GetMask("Layer8"));
+        Physics.SphereCast(transform.position, 0.95f, Vector3.forward, out hitInfo, float.PositiveInfinity, LayerMask.GetMask("Layer8"));
         if (hitInfo.transform != null)
         {
             GameObject gameObj = hitInfo.collider.gameObject;
 
             while (gameObj.transform.GetComponent<FishBehaviour>() == null)
             {
-                if (gameObj.transform.parent.transform.gameObject == null)
+                if (gameObj.transform.parent == null)
                 {
                     break;
                 }

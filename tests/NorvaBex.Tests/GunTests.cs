@@ -99,8 +99,19 @@ namespace NorvaBex.Tests
         {
             var g = new GameScene();
             FishBehaviour fish = g.Fish.CreateSingleFish(15, 10, 1, 10);
+            FishBehaviour other = g.Fish.CreateSingleFish(1, 11, 3, 10);
             g.Fish.SetFrozen(true);
             g.Run(0.1f);
+            // 3D colliders: the fish's own body on the fish layer, a screen-wide one of another fish
+            // on the default layer (not the fish layer), and a fish-layer root near the fish's middle.
+            var body = GameScene.Child(fish.gameObject, "Body");
+            body.layer = 8;
+            body.AddComponent<BoxCollider>().center = new Vector3(0, 0, 1);
+            GameScene.Child(other.gameObject, "Glow").AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+            other.transform.Find("Glow").position = new Vector3(0, 0, 5);
+            var root = new GameObject("Rock") { layer = 8 };
+            root.AddComponent<SphereCollider>().radius = 0.05f;
+            root.transform.position = new Vector3(-0.3f, -0.4f, 8);
             GunBehaviour mine = g.Gun(0);
             g.Guns.OnPointerDown(new PointerEventData(null) { position = Camera.main.WorldToScreenPoint(fish.transform.position) });
             int id = Fire.Parser.ParseFrom(g.LastSent(3)).Bulletid;
@@ -108,6 +119,7 @@ namespace NorvaBex.Tests
             Assert.Equal(0, GameScene.Live("Bullet"));
             Assert.Equal(1, GameScene.Live("FishNet", "FishNet_1"));
             Assert.True(fish.damageStart);
+            Assert.Single(g.Sent(), m => m.Key == GunMgr.MSG_HIT_FISH);
             var hit = GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH));
             Assert.Equal(id, System.Convert.ToInt32(hit["bulletId"]));
             Assert.Equal("[10]", hit["fishIds"].ToString().Replace(" ", ""));
@@ -141,9 +153,24 @@ namespace NorvaBex.Tests
             g.Run(0.1f);
             Assert.Same(big, g.Gun(0).lockFish);
             Assert.True(chain.activeSelf);
+            // 3D colliders: the locked fish's body and a screen-wide one of it on the default layer,
+            // and a fish-layer root on the shot's way.
+            var body = GameScene.Child(big.gameObject, "Body");
+            body.layer = 8;
+            body.AddComponent<SphereCollider>().radius = 0.3f;
+            body.transform.localPosition = new Vector3(0, 0, 1);
+            GameScene.Child(big.gameObject, "Glow").AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+            big.transform.Find("Glow").localPosition = new Vector3(0, 0, 5);
+            var root = new GameObject("Rock") { layer = 8 };
+            root.AddComponent<SphereCollider>().radius = 0.05f;
+            root.transform.position = big.transform.position + (g.Gun(0).gunObj.transform.position - big.transform.position).normalized * 1.2f + new Vector3(0, 0, 2);
             // A shot while locked homes on the locked fish, wherever the touch is.
             g.Guns.OnPointerDown(new PointerEventData(null) { position = new Vector2(0, 0) });
+            EngineLoop.Tick();
+            Assert.Equal(1, GameScene.Live("Bullet"));
             g.Run(1.5f);
+            Assert.Single(g.Sent(), m => m.Key == GunMgr.MSG_HIT_FISH);
+            Assert.False(g.Logged("NullReferenceException"));
             var hit = GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH));
             Assert.Equal("[11]", hit["fishIds"].ToString().Replace(" ", ""));
             GameScene.Change(g.Me, "LockEnd", 0L);
