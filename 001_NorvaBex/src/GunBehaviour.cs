@@ -1189,8 +1189,10 @@ public class GunBehaviour : MonoBehaviour
         if (uidObj == null)
             return;
 
-        // The indexer throws if the skin id is unmapped, unlike the TryGetValue used in Set.
-        gunPiFuIndex = SkinIndexMgr.Get().GunIndexBySkinId[uidObj.GetInt("BatteryInUse")] + 1;
+        // Unknown skin ids fall back to 0, which gives skin index 1, as in Set.
+        int _pifu = 0;
+        SkinIndexMgr.Get().GunIndexBySkinId.TryGetValue(uidObj.GetInt("BatteryInUse"), out _pifu);
+        gunPiFuIndex = _pifu + 1;
         if (gunPiFuIndex < 0)
             return;
         InstantiateCannon(gunPiFuIndex);

@@ -48,6 +48,12 @@ namespace NorvaBex.Tests
             GameScene.Change(g.Me, "BatteryInUse", 2);
             EngineLoop.Tick();
             Assert.NotNull(mine.gunObj.transform.Find("Cannon_2"));
+            // A skin id the mall does not list gives the first skin, as when the seat is taken.
+            GameScene.Change(g.Me, "BatteryInUse", 999);
+            EngineLoop.Tick();
+            Assert.NotNull(mine.gunObj.transform.Find("Cannon_1"));
+            GameScene.Change(g.Me, "BatteryInUse", 2);
+            EngineLoop.Tick();
             var bob = GameScene.Obj(3, "SeatID", (short)2, "Uid", 8, "Gold", 500L, "BulletValue", 20, "BatteryInUse", 1, "Name", "bob");
             NetObjMgr.Instance.CallAddObj(bob);
             Assert.Same(g.Guns.transform.Find("Gun3").GetComponent<GunBehaviour>(), g.Gun(2));
