@@ -941,10 +941,10 @@ public class GunBehaviour : MonoBehaviour
     public void FreshBatterySkill(NetObject player, string cb)
     {
 
-        if (index == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0) + 1)
+        if (index == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0) + 1 && player == uidObj)
         {
             // Only one skill wait runs at a time, so a repeated notification restarts the 2-second
-            // delay.
+            // delay; another player's notification leaves it alone.
             if (waitSkillIE != null)
             {
                 StopCoroutine(waitSkillIE);
@@ -959,13 +959,12 @@ public class GunBehaviour : MonoBehaviour
     {
         yield return new WaitForSeconds(2);//自己使用技能后可以再次使用技能要2秒后
 
-        // A bare yield return null only waits one frame and does not stop the coroutine, so
-        // execution continues to the seat check below.
+        // The seat's player may have changed during the wait.
         if (uidObj == null)
-            yield return null;
+            yield break;
 
         if (player != uidObj)
-            yield return null;
+            yield break;
 
         if (index == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0) + 1)
         {

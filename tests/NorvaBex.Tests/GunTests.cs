@@ -63,12 +63,21 @@ namespace NorvaBex.Tests
             Assert.False(g.Gun(2).gameObject.activeSelf);
             // The combined skill: 2 s wait, the 3-2-1 countdown, then GunMgr.UseSkill reports the fish in its area.
             foreach (string v in new[] { "", "1", "3" }) GameScene.Child(mine.gunObj, "Cannon_2/State_1/VFX_cannon_jiNeng" + v).AddComponent<ParticleSystem>();
+            var carl = GameScene.Obj(4, "SeatID", (short)3, "Uid", 9, "BulletValue", 20, "BatteryInUse", 1, "BatterySkill", false, "Name", "carl");
+            NetObjMgr.Instance.CallAddObj(carl);
             GameScene.Change(g.Me, "BatterySkill", true);
-            g.Run(2.1f);
+            // Another player's skill notification neither restarts nor starts ours.
+            g.Run(0.5f);
+            GameScene.Change(carl, "BatterySkill", true);
+            g.Run(1.6f);
             Assert.True(mine.SurTime.gameObject.activeSelf && g.Guns.bUseSkill);
             g.Run(4.1f);
             Assert.True(g.Guns.banTouch.activeSelf && g.Guns.bRatateBySkill);
             Assert.Equal(-1L, System.Convert.ToInt64(GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH))["bulletId"]));
+            g.Run(4.6f);
+            GameScene.Change(carl, "BatterySkill", false);
+            g.Run(2.1f);
+            Assert.False(mine.SurTime.gameObject.activeSelf || g.Guns.bUseSkill);
         }
 
         [Fact]
