@@ -144,6 +144,7 @@ public class XKBullentBehaviour : MonoBehaviour
 
     public void ClosePart()
     {
+        PowerChange = false;
         _CannonParent.SetPowerShow(0);
         PlayEffect(3);
     }
