@@ -387,7 +387,7 @@ public class GunBehaviour : MonoBehaviour
                 }
                 else
                 {
-                    GameObject instantiateObj2 = Context.Game.Loader.LoadAsset<GameObject>("SkillCannon1Bg.prefab", false);
+                    GameObject instantiateObj2 = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/SkillCannon1Bg.prefab", false);
                     instantiateObj2 = GameObject.Instantiate(instantiateObj2, transform);
                     instantiateObj2.SetActive(true);
 
@@ -1032,10 +1032,10 @@ public class GunBehaviour : MonoBehaviour
 
     public void PlaySkillVFX()//合击特效
     {
-        // The local player in seat 3 or 4 maps to 1 or 2, so rage > 2 applies only to another
-        // player's seat on the upper row. For the upper row, the skin-2 and skin-6 effects use the
-        // mirrored path.
-        int rage = index;
+        // rage > 2 marks a seat on the other row from the local player (PanDuanStatus), which is
+        // the upper row on screen wherever the local player sits. For the upper row, the skin-2
+        // and skin-6 effects use the mirrored path.
+        int rage = PanDuanStatus() ? 3 : 1;
 
         if (index == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0) + 1)
         {
@@ -1751,12 +1751,13 @@ public class GunBehaviour : MonoBehaviour
     public void CloseLuckyDisk()
     {
         // Clearing the queue and hiding the wheel also cancels any wheel that is partway through
-        // showing.
+        // showing, so the wheel no longer counts as showing.
         if (showLuckDskIE != null)
             StopCoroutine(showLuckDskIE);
 
         luckyDiskInfos.Clear();
         luckyDisk.SetActive(false);
+        isShowingLuckyDisk = false;
     }
 
     IEnumerator ShowLuckDskIE()
