@@ -387,7 +387,7 @@ public class GunBehaviour : MonoBehaviour
                 }
                 else
                 {
-                    GameObject instantiateObj2 = Context.Game.Loader.LoadAsset<GameObject>("SkillCannon1Bg.prefab", false);
+                    GameObject instantiateObj2 = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/SkillCannon1Bg.prefab", false);
                     instantiateObj2 = GameObject.Instantiate(instantiateObj2, transform);
                     instantiateObj2.SetActive(true);
 
@@ -941,10 +941,10 @@ public class GunBehaviour : MonoBehaviour
     public void FreshBatterySkill(NetObject player, string cb)
     {
 
-        if (index == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0) + 1)
+        if (index == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0) + 1 && player == uidObj)
         {
             // Only one skill wait runs at a time, so a repeated notification restarts the 2-second
-            // delay.
+            // delay; another player's notification leaves it alone.
             if (waitSkillIE != null)
             {
                 StopCoroutine(waitSkillIE);
@@ -959,13 +959,12 @@ public class GunBehaviour : MonoBehaviour
     {
         yield return new WaitForSeconds(2);//自己使用技能后可以再次使用技能要2秒后
 
-        // A bare yield return null only waits one frame and does not stop the coroutine, so
-        // execution continues to the seat check below.
+        // The seat's player may have changed during the wait.
         if (uidObj == null)
-            yield return null;
+            yield break;
 
         if (player != uidObj)
-            yield return null;
+            yield break;
 
         if (index == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0) + 1)
         {
@@ -1033,10 +1032,10 @@ public class GunBehaviour : MonoBehaviour
 
     public void PlaySkillVFX()//合击特效
     {
-        // The local player in seat 3 or 4 maps to 1 or 2, so rage > 2 applies only to another
-        // player's seat on the upper row. For the upper row, the skin-2 and skin-6 effects use the
-        // mirrored path.
-        int rage = index;
+        // rage > 2 marks a seat on the other row from the local player (PanDuanStatus), which is
+        // the upper row on screen wherever the local player sits. For the upper row, the skin-2
+        // and skin-6 effects use the mirrored path.
+        int rage = PanDuanStatus() ? 3 : 1;
 
         if (index == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0) + 1)
         {
@@ -1189,8 +1188,10 @@ public class GunBehaviour : MonoBehaviour
         if (uidObj == null)
             return;
 
-        // The indexer throws if the skin id is unmapped, unlike the TryGetValue used in Set.
-        gunPiFuIndex = SkinIndexMgr.Get().GunIndexBySkinId[uidObj.GetInt("BatteryInUse")] + 1;
+        // Unknown skin ids fall back to 0, which gives skin index 1, as in Set.
+        int _pifu = 0;
+        SkinIndexMgr.Get().GunIndexBySkinId.TryGetValue(uidObj.GetInt("BatteryInUse"), out _pifu);
+        gunPiFuIndex = _pifu + 1;
         if (gunPiFuIndex < 0)
             return;
         InstantiateCannon(gunPiFuIndex);
@@ -1750,12 +1751,13 @@ public class GunBehaviour : MonoBehaviour
     public void CloseLuckyDisk()
     {
         // Clearing the queue and hiding the wheel also cancels any wheel that is partway through
-        // showing.
+        // showing, so the wheel no longer counts as showing.
         if (showLuckDskIE != null)
             StopCoroutine(showLuckDskIE);
 
         luckyDiskInfos.Clear();
         luckyDisk.SetActive(false);
+        isShowingLuckyDisk = false;
     }
 
     IEnumerator ShowLuckDskIE()

@@ -48,6 +48,12 @@ namespace NorvaBex.Tests
             GameScene.Change(g.Me, "BatteryInUse", 2);
             EngineLoop.Tick();
             Assert.NotNull(mine.gunObj.transform.Find("Cannon_2"));
+            // A skin id the mall does not list gives the first skin, as when the seat is taken.
+            GameScene.Change(g.Me, "BatteryInUse", 999);
+            EngineLoop.Tick();
+            Assert.NotNull(mine.gunObj.transform.Find("Cannon_1"));
+            GameScene.Change(g.Me, "BatteryInUse", 2);
+            EngineLoop.Tick();
             var bob = GameScene.Obj(3, "SeatID", (short)2, "Uid", 8, "Gold", 500L, "BulletValue", 20, "BatteryInUse", 1, "Name", "bob");
             NetObjMgr.Instance.CallAddObj(bob);
             Assert.Same(g.Guns.transform.Find("Gun3").GetComponent<GunBehaviour>(), g.Gun(2));
@@ -57,12 +63,21 @@ namespace NorvaBex.Tests
             Assert.False(g.Gun(2).gameObject.activeSelf);
             // The combined skill: 2 s wait, the 3-2-1 countdown, then GunMgr.UseSkill reports the fish in its area.
             foreach (string v in new[] { "", "1", "3" }) GameScene.Child(mine.gunObj, "Cannon_2/State_1/VFX_cannon_jiNeng" + v).AddComponent<ParticleSystem>();
+            var carl = GameScene.Obj(4, "SeatID", (short)3, "Uid", 9, "BulletValue", 20, "BatteryInUse", 1, "BatterySkill", false, "Name", "carl");
+            NetObjMgr.Instance.CallAddObj(carl);
             GameScene.Change(g.Me, "BatterySkill", true);
-            g.Run(2.1f);
+            // Another player's skill notification neither restarts nor starts ours.
+            g.Run(0.5f);
+            GameScene.Change(carl, "BatterySkill", true);
+            g.Run(1.6f);
             Assert.True(mine.SurTime.gameObject.activeSelf && g.Guns.bUseSkill);
             g.Run(4.1f);
             Assert.True(g.Guns.banTouch.activeSelf && g.Guns.bRatateBySkill);
             Assert.Equal(-1L, System.Convert.ToInt64(GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH))["bulletId"]));
+            g.Run(4.6f);
+            GameScene.Change(carl, "BatterySkill", false);
+            g.Run(2.1f);
+            Assert.False(mine.SurTime.gameObject.activeSelf || g.Guns.bUseSkill);
         }
 
         [Fact]
@@ -99,8 +114,19 @@ namespace NorvaBex.Tests
         {
             var g = new GameScene();
             FishBehaviour fish = g.Fish.CreateSingleFish(15, 10, 1, 10);
+            FishBehaviour other = g.Fish.CreateSingleFish(1, 11, 3, 10);
             g.Fish.SetFrozen(true);
             g.Run(0.1f);
+            // 3D colliders: the fish's own body on the fish layer, a screen-wide one of another fish
+            // on the default layer (not the fish layer), and a fish-layer root near the fish's middle.
+            var body = GameScene.Child(fish.gameObject, "Body");
+            body.layer = 8;
+            body.AddComponent<BoxCollider>().center = new Vector3(0, 0, 1);
+            GameScene.Child(other.gameObject, "Glow").AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+            other.transform.Find("Glow").position = new Vector3(0, 0, 5);
+            var root = new GameObject("Rock") { layer = 8 };
+            root.AddComponent<SphereCollider>().radius = 0.05f;
+            root.transform.position = new Vector3(-0.3f, -0.4f, 8);
             GunBehaviour mine = g.Gun(0);
             g.Guns.OnPointerDown(new PointerEventData(null) { position = Camera.main.WorldToScreenPoint(fish.transform.position) });
             int id = Fire.Parser.ParseFrom(g.LastSent(3)).Bulletid;
@@ -108,6 +134,7 @@ namespace NorvaBex.Tests
             Assert.Equal(0, GameScene.Live("Bullet"));
             Assert.Equal(1, GameScene.Live("FishNet", "FishNet_1"));
             Assert.True(fish.damageStart);
+            Assert.Single(g.Sent(), m => m.Key == GunMgr.MSG_HIT_FISH);
             var hit = GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH));
             Assert.Equal(id, System.Convert.ToInt32(hit["bulletId"]));
             Assert.Equal("[10]", hit["fishIds"].ToString().Replace(" ", ""));
@@ -133,15 +160,32 @@ namespace NorvaBex.Tests
             g.Run(0.1f);
             GameScene.Change(g.Me, "LockEnd", 99999L);
             Assert.Equal(99999L, g.Guns.serverTime);
+            // The lock starts: fish of rate 60 or more show the lock marker.
+            Assert.True(big.suodingObj.activeSelf && !small.suodingObj.activeSelf);
             GameObject chain = GameObject.Find("Lines/GunPos1/Bullet_LockChain");
             // As after a skill: the best fish is locked and the server told.
             g.Fish.ResetAutoAndSuoDing();
             g.Run(0.1f);
             Assert.Same(big, g.Gun(0).lockFish);
             Assert.True(chain.activeSelf);
+            // 3D colliders: the locked fish's body and a screen-wide one of it on the default layer,
+            // and a fish-layer root on the shot's way.
+            var body = GameScene.Child(big.gameObject, "Body");
+            body.layer = 8;
+            body.AddComponent<SphereCollider>().radius = 0.3f;
+            body.transform.localPosition = new Vector3(0, 0, 1);
+            GameScene.Child(big.gameObject, "Glow").AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+            big.transform.Find("Glow").localPosition = new Vector3(0, 0, 5);
+            var root = new GameObject("Rock") { layer = 8 };
+            root.AddComponent<SphereCollider>().radius = 0.05f;
+            root.transform.position = big.transform.position + (g.Gun(0).gunObj.transform.position - big.transform.position).normalized * 1.2f + new Vector3(0, 0, 2);
             // A shot while locked homes on the locked fish, wherever the touch is.
             g.Guns.OnPointerDown(new PointerEventData(null) { position = new Vector2(0, 0) });
+            EngineLoop.Tick();
+            Assert.Equal(1, GameScene.Live("Bullet"));
             g.Run(1.5f);
+            Assert.Single(g.Sent(), m => m.Key == GunMgr.MSG_HIT_FISH);
+            Assert.False(g.Logged("NullReferenceException"));
             var hit = GameScene.SentJson(g.LastSent(GunMgr.MSG_HIT_FISH));
             Assert.Equal("[11]", hit["fishIds"].ToString().Replace(" ", ""));
             GameScene.Change(g.Me, "LockEnd", 0L);
