@@ -229,9 +229,11 @@ namespace NorvaBex.Tests
             DateTime before = net.LastServeTime;
             GameObject.Find(DialogPath + "btnSure").GetComponent<Button>().onClick.Invoke();
             Until(() => net.LastServeTime > before && net.netStatus == NetStatus.ConnectSuccess);
-            // A dropped connection asks again; the other button goes back to login.
+            // A dropped connection asks again, reported by the socket itself; the other button goes
+            // back to login.
             server.Drop();
             Until(() => GameObject.Find(DialogPath + "btnCancel") != null);
+            Assert.True(Logged("Handle_Disconnect : End ReceiveData"));
             GameObject.Find(DialogPath + "btnCancel").GetComponent<Button>().onClick.Invoke();
             Assert.True(Logged("GoBackLogin"));
         }
@@ -327,6 +329,15 @@ namespace NorvaBex.Tests
                 Thread.Sleep(200);
                 stream.Write(third, 5, third.Length - 5);
                 Until(() => { lock (got) return got.Count == 3; });
+                // A reset connection ends both the reader and, at the next send, the writer; each
+                // reports it.
+                var errors = new List<string>();
+                socket.onException = e => { lock (errors) errors.Add(e.Message); };
+                peer.Client.LingerState = new LingerOption(true, 0);
+                peer.Close();
+                Thread.Sleep(100);
+                socket.Send(13, null);
+                Until(() => { lock (errors) return errors.Contains("End ReceiveData") && errors.Contains("End WriteData"); });
                 socket.Close();
             }
             listener.Stop();

@@ -187,11 +187,12 @@ namespace NorvaBex.GameClient.Network
             }
         }
         /// <summary>
-        /// Aborted threads end in their HandleException calls, so onException can fire during
-        /// Close.
+        /// onException is dropped first, so a reader or writer that the close wakes does not
+        /// report it as a broken connection.
         /// </summary>
         public void Close()
         {
+            this.onException = null;
             if (this.tcpClient != null)
             {
                 this.tcpClient.Dispose();
@@ -278,8 +279,7 @@ namespace NorvaBex.GameClient.Network
 
         /// <summary>
         /// Every 1 ms, drains the whole queue while holding the lock, so Send blocks during a
-        /// write. A write error leaves the queue as it was, and the next pass resends it from the
-        /// start.
+        /// write. A write error ends the loop and reports the broken connection.
         /// </summary>
         private void BeginWrite()
         {
@@ -304,14 +304,17 @@ namespace NorvaBex.GameClient.Network
                 catch (Exception e)
                 {
                     //发送异常
-                    //尽量保留连接
+                    break;
                 }
             }
+            // The loop ended by itself; the report below closes the socket, and Close must not
+            // abort this thread before the report is done.
+            this.writeThread = null;
             this.HandleException(new Exception("End WriteData"));
         }
         /// <summary>
-        /// A zero-byte read, meaning the peer closed, does not end the loop; the thread keeps
-        /// reading.
+        /// A zero-byte read, meaning the peer closed, or a read error ends the loop and reports the
+        /// broken connection.
         /// </summary>
         private void BeginReceive()
         {
@@ -333,13 +336,19 @@ namespace NorvaBex.GameClient.Network
                         this.ProcessRecvData(bytesRead, this.receiveBuffer);
                         Array.Clear(this.receiveBuffer, 0, this.receiveBuffer.Length);
                     }
+                    else
+                    {
+                        break;
+                    }
                 }
                 catch (Exception e)
                 {
                     //接收异常
-                    //尽量保持连接
+                    break;
                 }
             }
+            // As in BeginWrite: Close, called by the report, must not abort this thread.
+            this.recvThread = null;
             this.HandleException(new Exception("End ReceiveData"));
         }
         /// <summary>
@@ -364,9 +373,11 @@ namespace NorvaBex.GameClient.Network
         }
         private void HandleException(Exception ex)
         {
-            if (this.onException != null)
+            // Read once: Close may drop it on another thread.
+            Action<Exception> handler = this.onException;
+            if (handler != null)
             {
-                this.onException(ex);
+                handler(ex);
             }
         }
         /// <summary>
