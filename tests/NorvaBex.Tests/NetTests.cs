@@ -344,5 +344,25 @@ namespace NorvaBex.Tests
             NetVerify.NeedVerify = false;
             Assert.Equal(new[] { "10:a", "11:bb", "12:ccc" }, got);
         }
+
+        [Fact]
+        public void ClientSocketReportsAConnectTimeoutAfterTenSeconds()
+        {
+            // A full backlog leaves further connection attempts unanswered.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start(1);
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var waiting = Enumerable.Range(0, 3).Select(i => new TcpClient()).ToList();
+            waiting.ForEach(c => c.BeginConnect("127.0.0.1", port, null, null));
+            Thread.Sleep(200);
+            bool? result = null;
+            ClientSocket socket = new ClientSocket { logCtrl = new LogControl(), onConnect = ok => result = ok };
+            socket.Connect("127.0.0.1", port);
+            Until(() => result != null, 12);
+            Assert.False(result.Value);
+            socket.Close();
+            waiting.ForEach(c => c.Close());
+            listener.Stop();
+        }
     }
 }

@@ -72,12 +72,13 @@ namespace NorvaBex.GameClient.Network
                         {
                             break;
                         }
-                        this.tcpClient.EndConnect(this.connectResult);
                         if (this.onConnect != null)
                         {
                             this.onConnect(false);
                         }
                         this.onConnect = null;
+                        // Waits for the attempt to finish, so the failure is reported first.
+                        this.tcpClient.EndConnect(this.connectResult);
                         break;
                     }
                     Thread.Sleep(100);
