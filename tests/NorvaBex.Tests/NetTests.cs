@@ -146,6 +146,12 @@ namespace NorvaBex.Tests
             closed.Start();
             int port = ((IPEndPoint)closed.LocalEndpoint).Port;
             closed.Stop();
+            // An entry host that does not resolve fails the connection.
+            server.Admin("maintenance", new Dictionary<string, string> { { "on", "0" } });
+            ((Dictionary<string, object>)entry[URLManager.Get().ChannelName])["entryAddr"] = "no-such-host.invalid";
+            ((Dictionary<string, object>)entry[URLManager.Get().ChannelName])["entryPort"] = port;
+            net.Login("acc2", "right");
+            Until(() => Dialog() == "连接服务器失败");
             ((Dictionary<string, object>)entry[URLManager.Get().ChannelName])["loginUrl"] = "http://127.0.0.1:" + port;
             net.Login("acc2", "right");
             Until(() => Dialog() == "连接登录服务器失败");

@@ -113,10 +113,16 @@ namespace NorvaBex.GameClient.Network
                 string address = "";
                 // Blocking DNS lookup. It returns the first resolved address, or an empty string
                 // when nothing resolves.
-                IPHostEntry hostInfo = Dns.GetHostEntry(str);
-                if (hostInfo.AddressList.Length >= 1)
+                try
                 {
-                    address = hostInfo.AddressList[0].ToString();
+                    IPHostEntry hostInfo = Dns.GetHostEntry(str);
+                    if (hostInfo.AddressList.Length >= 1)
+                    {
+                        address = hostInfo.AddressList[0].ToString();
+                    }
+                }
+                catch (SocketException)
+                {
                 }
 
                 return address;
