@@ -86,6 +86,8 @@ public static class AlertDialog
     //带确认按键倒计时
     public static void ShowQuestionTimeOut(string content, string sureText, string cancleText, Action<bool> onQuestion, int timeOut = 0)
     {
+        if (inst == null)
+            Init();
         if (MB_Singleton<CanvasTopRoot>.Get().TopUIRoot.rectTransform.Find("AlertRoot") != null)
         {
             inst.parent = MB_Singleton<CanvasTopRoot>.Get().TopUIRoot.rectTransform.Find("AlertRoot");

@@ -228,6 +228,8 @@ namespace NorvaBex.Tests
             // SLTime: seconds the server's UTC+8 clock is ahead of local time.
             Assert.InRange(net.SLTime - (server.ClockOffsetMs / 1000 + 8 * 3600 - (long)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalSeconds), -2, 2);
             net.onDisconnect = net.Reconnect;
+            // The disconnect dialog as the session's first alert.
+            typeof(AlertDialog).GetField("inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             server.Admin("silent", new Dictionary<string, string> { { "on", "1" } });
             Until(() => Dialog() == "您的网络不是很稳定，请选择？");
             Assert.Matches("重连（(30|29)S）", GameObject.Find(DialogPath + "btnSure/Text").GetComponent<Text>().text);
