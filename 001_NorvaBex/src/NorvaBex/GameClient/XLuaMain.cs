@@ -192,17 +192,18 @@ namespace NorvaBex.GameClient
         }
 
         /// <summary>
-        /// _luaMainStart and _luaLoadAllAssets are left set; Start would still call the first after
-        /// the environment is disposed.
+        /// Drops every delegate into Lua before the environment is disposed.
         /// </summary>
         public void Destroy()
         {
             luaBoot = null;
             luaAssetPath = null;
             injections = null;
+            _luaMainStart = null;
             _luaUpdate = null;
             _luaFixedUpdate = null;
             _luaLateUpdate = null;
+            _luaLoadAllAssets = null;
             _luaSceneLoaded = null;
             _luaSceneUnloaded = null;
             _luaActiveSceneChanged = null;
