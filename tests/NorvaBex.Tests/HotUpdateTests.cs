@@ -190,9 +190,10 @@ namespace NorvaBex.Tests
             Until(() => log.Contains("[Lua] TryToChangeScene login"));
             AssetsUpdater updater = AssetsUpdater.Instance();
             bool need = false, done = false;
+            string error = null;
             updater.needSencodPackage(b => need = b);
             Assert.True(need);
-            updater.StratSencodPackage(false, () => done = true, (p, num, per) => { }, e => { });
+            updater.StratSencodPackage(false, () => done = true, (p, num, per) => { }, e => error = e);
             Until(() => log.Any(l => l.StartsWith("[Lua] OpenDownloadFrame 下载更多资源")));
 
             updater.couldContinue = false;
@@ -201,6 +202,12 @@ namespace NorvaBex.Tests
             Assert.False(File.Exists(second));
 
             updater.couldContinue = true;
+            // A failed download reaches the error action; the next try downloads.
+            string served = Directory.GetFiles(ServerFile("AB"), "fishscene_*.bundle").Single();
+            File.Move(served, served + ".away");
+            updater.DownloadSecond();
+            Until(() => error != null);
+            File.Move(served + ".away", served);
             updater.DownloadSecond();
             Until(() => done);
             Assert.True(File.Exists(second));

@@ -599,6 +599,7 @@ namespace NorvaBex.GameClient
             UpdateComplete = downloadOver;
             luaProgress = progressChange;
             luaError = errorAction;
+            OnError = (code, error) => { if (luaError != null) luaError(error); };
             this.inRoom = inRoom;
             StartCoroutine(Download(_config.fileListUrl, null, 0, 0, null, this.OnSenconFileListDone, this._OnError));
         }
