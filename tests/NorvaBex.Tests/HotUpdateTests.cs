@@ -163,6 +163,14 @@ namespace NorvaBex.Tests
             Until(() => DialogText().text == "网络异常");
             Click("btnComfirm");
             Assert.True(EngineLoop.QuitRequested);
+
+            // The same for the hot version.
+            File.WriteAllText(ServerFile("version.txt"), "1.0.1\n");
+            File.WriteAllText(ServerFile("hot_version.txt"), "<html>busy</html>\n");
+            StartUpdate();
+            Until(() => DialogText().text == "网络异常");
+            Click("btnComfirm");
+            Assert.True(EngineLoop.QuitRequested);
         }
 
         [Fact]

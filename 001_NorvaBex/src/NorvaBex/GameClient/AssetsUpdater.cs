@@ -105,6 +105,7 @@ namespace NorvaBex.GameClient
             else
             {
                 Debug.LogError("CheckHotVersion err. " + localVersion + " " + remoteVersion);
+                AlertDialog.ShowConfirm("网络异常", () => { Application.Quit(); });
             }
         }
 
