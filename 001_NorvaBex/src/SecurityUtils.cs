@@ -70,6 +70,7 @@ public class SecurityUtils : Singleton<SecurityUtils>
         }
         Stream.Close();
         fileOut.Close();
+        fileIn.Close();
     }
     private byte[] GetLegalKey()
     {
