@@ -29,7 +29,7 @@ namespace NorvaBex.GameClient
         {
             try
             {
-                System.IO.FileStream fs = new System.IO.FileStream(file, System.IO.FileMode.Open);
+                System.IO.FileStream fs = new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
                 byte[] hash = md5.ComputeHash(fs);
                 fs.Close();
