@@ -210,10 +210,12 @@ namespace NorvaBex.GameClient
             remoteInfo.Parse(text);
             if (!remoteInfo.success)
             {//检查远程资源列表一定成功才继续下一步
+                _OnError((int)ErrCode.StatusError, "file list error: " + _config.fileListUrl);
                 return;
             }
             if (!localInfo.success)
             {
+                _OnError((int)ErrCode.StatusError, "local file list error");
                 return;
             }
             string[] localSections = localInfo.appVersion.Split('.');
