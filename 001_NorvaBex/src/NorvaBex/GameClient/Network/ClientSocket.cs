@@ -242,7 +242,10 @@ namespace NorvaBex.GameClient.Network
                     this.recvThread.IsBackground = true;
                     this.recvFlag = true;
                     this.recvThread.Start();
-                    this.sendBuffer.Clear();
+                    lock (this.sendBuffer)
+                    {
+                        this.sendBuffer.Clear();
+                    }
                     this.writeThread = new Thread(this.BeginWrite);
                     this.writeThread.IsBackground = true;
                     this.writeFlag = true;
