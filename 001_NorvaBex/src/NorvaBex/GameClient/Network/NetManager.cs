@@ -264,12 +264,16 @@ namespace NorvaBex.GameClient.Network
         }
 
         /// <summary>
-        /// Every Connect builds a new socket and rebinds its callbacks to this manager. The old
-        /// socket's callbacks still point here.
+        /// Every Connect closes the old socket, builds a new one and binds its callbacks to this
+        /// manager.
         /// </summary>
         private void InitNet()
         {
             StopHeartBeat();
+            if (tcpClient != null)
+            {
+                tcpClient.Close();
+            }
             tcpClient = new ClientSocket();
             tcpClient.logCtrl = this.logCtrl;
             tcpClient.onConnect = HandleConnect;
