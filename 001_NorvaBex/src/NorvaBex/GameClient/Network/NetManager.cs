@@ -219,7 +219,7 @@ namespace NorvaBex.GameClient.Network
         {
             RequestMsg msg = new RequestMsg();
             // Each request gets the next id, and the reply's Reqid selects the stored callback.
-            // Entries stay in the map after they are used.
+            // An entry is removed once its reply has been handled.
             msg.Reqid = reqId++;
             msg.Msgid = msgid;
 
@@ -1659,6 +1659,7 @@ namespace NorvaBex.GameClient.Network
             if (requestMsgHanlderMap.ContainsKey(reqid))
             {
                 requestMsgHanlderMap[reqid](msg.Data.ToByteArray());
+                requestMsgHanlderMap.Remove(reqid);
             }
         }
 
