@@ -1525,6 +1525,8 @@ namespace NorvaBex.GameClient.Network
 
         Coroutine netMsgCoroutine = null;
         private System.Timers.Timer timer;
+        // The main thread and the timer's own thread both start and stop the timer.
+        private readonly object timerLock = new object();
         private DateTime lastTime;
         private int timeOut = 0;
 
@@ -1692,17 +1694,20 @@ namespace NorvaBex.GameClient.Network
         /// </summary>
         private void StartHeartBeat(string args = null)
         {
-            if (timer != null)
+            lock (timerLock)
             {
-                StopHeartBeat();
+                if (timer != null)
+                {
+                    StopHeartBeat();
+                }
+                lastTime = DateTime.Now;
+                timer = new System.Timers.Timer();
+                timer.Interval = heartBeatInterval;
+                timer.Elapsed += new System.Timers.ElapsedEventHandler(SendHeartBeat);
+                timer.Start();
+                timeOut = 0;
+                heartBeatTimeOutCount = 0;
             }
-            lastTime = DateTime.Now;
-            timer = new System.Timers.Timer();
-            timer.Interval = heartBeatInterval;
-            timer.Elapsed += new System.Timers.ElapsedEventHandler(SendHeartBeat);
-            timer.Start();
-            timeOut = 0;
-            heartBeatTimeOutCount = 0;
         }
 
         DateTime sendHeartBeatTime = DateTime.Now;
@@ -1778,11 +1783,14 @@ namespace NorvaBex.GameClient.Network
 
         public void StopHeartBeat(string args = null)
         {
-            if (timer != null)
+            lock (timerLock)
             {
-                timer.Stop();
-                timer.Dispose();
-                timer = null;
+                if (timer != null)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    timer = null;
+                }
             }
         }
 
