@@ -146,6 +146,12 @@ namespace NorvaBex.Tests
             closed.Start();
             int port = ((IPEndPoint)closed.LocalEndpoint).Port;
             closed.Stop();
+            // An entry host that does not resolve fails the connection.
+            server.Admin("maintenance", new Dictionary<string, string> { { "on", "0" } });
+            ((Dictionary<string, object>)entry[URLManager.Get().ChannelName])["entryAddr"] = "no-such-host.invalid";
+            ((Dictionary<string, object>)entry[URLManager.Get().ChannelName])["entryPort"] = port;
+            net.Login("acc2", "right");
+            Until(() => Dialog() == "连接服务器失败");
             ((Dictionary<string, object>)entry[URLManager.Get().ChannelName])["loginUrl"] = "http://127.0.0.1:" + port;
             net.Login("acc2", "right");
             Until(() => Dialog() == "连接登录服务器失败");
@@ -222,6 +228,8 @@ namespace NorvaBex.Tests
             // SLTime: seconds the server's UTC+8 clock is ahead of local time.
             Assert.InRange(net.SLTime - (server.ClockOffsetMs / 1000 + 8 * 3600 - (long)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalSeconds), -2, 2);
             net.onDisconnect = net.Reconnect;
+            // The disconnect dialog as the session's first alert.
+            typeof(AlertDialog).GetField("inst", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             server.Admin("silent", new Dictionary<string, string> { { "on", "1" } });
             Until(() => Dialog() == "您的网络不是很稳定，请选择？");
             Assert.Matches("重连（(30|29)S）", GameObject.Find(DialogPath + "btnSure/Text").GetComponent<Text>().text);
@@ -229,9 +237,11 @@ namespace NorvaBex.Tests
             DateTime before = net.LastServeTime;
             GameObject.Find(DialogPath + "btnSure").GetComponent<Button>().onClick.Invoke();
             Until(() => net.LastServeTime > before && net.netStatus == NetStatus.ConnectSuccess);
-            // A dropped connection asks again; the other button goes back to login.
+            // A dropped connection asks again, reported by the socket itself; the other button goes
+            // back to login.
             server.Drop();
             Until(() => GameObject.Find(DialogPath + "btnCancel") != null);
+            Assert.True(Logged("Handle_Disconnect : End ReceiveData"));
             GameObject.Find(DialogPath + "btnCancel").GetComponent<Button>().onClick.Invoke();
             Assert.True(Logged("GoBackLogin"));
         }
@@ -327,11 +337,40 @@ namespace NorvaBex.Tests
                 Thread.Sleep(200);
                 stream.Write(third, 5, third.Length - 5);
                 Until(() => { lock (got) return got.Count == 3; });
+                // A reset connection ends both the reader and, at the next send, the writer; each
+                // reports it.
+                var errors = new List<string>();
+                socket.onException = e => { lock (errors) errors.Add(e.Message); };
+                peer.Client.LingerState = new LingerOption(true, 0);
+                peer.Close();
+                Thread.Sleep(100);
+                socket.Send(13, null);
+                Until(() => { lock (errors) return errors.Contains("End ReceiveData") && errors.Contains("End WriteData"); });
                 socket.Close();
             }
             listener.Stop();
             NetVerify.NeedVerify = false;
             Assert.Equal(new[] { "10:a", "11:bb", "12:ccc" }, got);
+        }
+
+        [Fact]
+        public void ClientSocketReportsAConnectTimeoutAfterTenSeconds()
+        {
+            // A full backlog leaves further connection attempts unanswered.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start(1);
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var waiting = Enumerable.Range(0, 3).Select(i => new TcpClient()).ToList();
+            waiting.ForEach(c => c.BeginConnect("127.0.0.1", port, null, null));
+            Thread.Sleep(200);
+            bool? result = null;
+            ClientSocket socket = new ClientSocket { logCtrl = new LogControl(), onConnect = ok => result = ok };
+            socket.Connect("127.0.0.1", port);
+            Until(() => result != null, 12);
+            Assert.False(result.Value);
+            socket.Close();
+            waiting.ForEach(c => c.Close());
+            listener.Stop();
         }
     }
 }

@@ -105,6 +105,7 @@ namespace NorvaBex.GameClient
             else
             {
                 Debug.LogError("CheckHotVersion err. " + localVersion + " " + remoteVersion);
+                AlertDialog.ShowConfirm("网络异常", () => { Application.Quit(); });
             }
         }
 
@@ -209,10 +210,12 @@ namespace NorvaBex.GameClient
             remoteInfo.Parse(text);
             if (!remoteInfo.success)
             {//检查远程资源列表一定成功才继续下一步
+                _OnError((int)ErrCode.StatusError, "file list error: " + _config.fileListUrl);
                 return;
             }
             if (!localInfo.success)
             {
+                _OnError((int)ErrCode.StatusError, "local file list error");
                 return;
             }
             string[] localSections = localInfo.appVersion.Split('.');
@@ -599,6 +602,7 @@ namespace NorvaBex.GameClient
             UpdateComplete = downloadOver;
             luaProgress = progressChange;
             luaError = errorAction;
+            OnError = (code, error) => { if (luaError != null) luaError(error); };
             this.inRoom = inRoom;
             StartCoroutine(Download(_config.fileListUrl, null, 0, 0, null, this.OnSenconFileListDone, this._OnError));
         }

@@ -113,10 +113,16 @@ namespace NorvaBex.GameClient.Network
                 string address = "";
                 // Blocking DNS lookup. It returns the first resolved address, or an empty string
                 // when nothing resolves.
-                IPHostEntry hostInfo = Dns.GetHostEntry(str);
-                if (hostInfo.AddressList.Length >= 1)
+                try
                 {
-                    address = hostInfo.AddressList[0].ToString();
+                    IPHostEntry hostInfo = Dns.GetHostEntry(str);
+                    if (hostInfo.AddressList.Length >= 1)
+                    {
+                        address = hostInfo.AddressList[0].ToString();
+                    }
+                }
+                catch (SocketException)
+                {
                 }
 
                 return address;
@@ -213,7 +219,7 @@ namespace NorvaBex.GameClient.Network
         {
             RequestMsg msg = new RequestMsg();
             // Each request gets the next id, and the reply's Reqid selects the stored callback.
-            // Entries stay in the map after they are used.
+            // An entry is removed once its reply has been handled.
             msg.Reqid = reqId++;
             msg.Msgid = msgid;
 
@@ -258,12 +264,16 @@ namespace NorvaBex.GameClient.Network
         }
 
         /// <summary>
-        /// Every Connect builds a new socket and rebinds its callbacks to this manager. The old
-        /// socket's callbacks still point here.
+        /// Every Connect closes the old socket, builds a new one and binds its callbacks to this
+        /// manager.
         /// </summary>
         private void InitNet()
         {
             StopHeartBeat();
+            if (tcpClient != null)
+            {
+                tcpClient.Close();
+            }
             tcpClient = new ClientSocket();
             tcpClient.logCtrl = this.logCtrl;
             tcpClient.onConnect = HandleConnect;
@@ -1515,6 +1525,8 @@ namespace NorvaBex.GameClient.Network
 
         Coroutine netMsgCoroutine = null;
         private System.Timers.Timer timer;
+        // The main thread and the timer's own thread both start and stop the timer.
+        private readonly object timerLock = new object();
         private DateTime lastTime;
         private int timeOut = 0;
 
@@ -1649,6 +1661,7 @@ namespace NorvaBex.GameClient.Network
             if (requestMsgHanlderMap.ContainsKey(reqid))
             {
                 requestMsgHanlderMap[reqid](msg.Data.ToByteArray());
+                requestMsgHanlderMap.Remove(reqid);
             }
         }
 
@@ -1681,17 +1694,20 @@ namespace NorvaBex.GameClient.Network
         /// </summary>
         private void StartHeartBeat(string args = null)
         {
-            if (timer != null)
+            lock (timerLock)
             {
-                StopHeartBeat();
+                if (timer != null)
+                {
+                    StopHeartBeat();
+                }
+                lastTime = DateTime.Now;
+                timer = new System.Timers.Timer();
+                timer.Interval = heartBeatInterval;
+                timer.Elapsed += new System.Timers.ElapsedEventHandler(SendHeartBeat);
+                timer.Start();
+                timeOut = 0;
+                heartBeatTimeOutCount = 0;
             }
-            lastTime = DateTime.Now;
-            timer = new System.Timers.Timer();
-            timer.Interval = heartBeatInterval;
-            timer.Elapsed += new System.Timers.ElapsedEventHandler(SendHeartBeat);
-            timer.Start();
-            timeOut = 0;
-            heartBeatTimeOutCount = 0;
         }
 
         DateTime sendHeartBeatTime = DateTime.Now;
@@ -1767,11 +1783,14 @@ namespace NorvaBex.GameClient.Network
 
         public void StopHeartBeat(string args = null)
         {
-            if (timer != null)
+            lock (timerLock)
             {
-                timer.Stop();
-                timer.Dispose();
-                timer = null;
+                if (timer != null)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    timer = null;
+                }
             }
         }
 
