@@ -472,14 +472,14 @@ namespace NorvaBex.GameClient.Network
 
         public void StartLogin(bool isquick, bool isBind)
         {
-            NotifyType p1;
+            NotifyType notifyEvent;
             // Each PlayerPrefs "t_" flag makes its analytics step fire once per install, not once
             // per login.
             if (PlayerPrefs.GetInt("t_StartLogin", 0) == 0)
             {
                 GameAnalytics.GetInstance().Event("登录流程4-开始登陆流程");
-                p1 = NotifyType.APP_LOGIN_START;
-                PostNotifyToServer(p1.ToString(), "登录流程4-开始登陆流程", "NetManager.StartLogin");
+                notifyEvent = NotifyType.APP_LOGIN_START;
+                PostNotifyToServer(notifyEvent.ToString(), "登录流程4-开始登陆流程", "NetManager.StartLogin");
                 PlayerPrefs.SetInt("t_StartLogin", 1);
             }
             IsBind = isBind;
@@ -521,12 +521,12 @@ namespace NorvaBex.GameClient.Network
             IsBind = isBind;
             IsChannelQuickLoginA = false;
             //"登录流程4-开始登陆流程"
-            NotifyType p1;
+            NotifyType notifyEvent;
             if (PlayerPrefs.GetInt("t_StartLoginEx", 0) == 0)
             {
                 GameAnalytics.GetInstance().Event("登录流程4-开始登陆流程");
-                p1 = NotifyType.APP_LOGIN_START;
-                PostNotifyToServer(p1.ToString(), "登录流程4-开始登陆流程", "NetManager.StartLoginEx");
+                notifyEvent = NotifyType.APP_LOGIN_START;
+                PostNotifyToServer(notifyEvent.ToString(), "登录流程4-开始登陆流程", "NetManager.StartLoginEx");
                 PlayerPrefs.SetInt("t_StartLoginEx", 1);
             }
             if (tcpClient != null && !IsBind)
@@ -562,12 +562,12 @@ namespace NorvaBex.GameClient.Network
 
         public void Login(string account, string passwd)
         {
-            NotifyType p1;
+            NotifyType notifyEvent;
             if (PlayerPrefs.GetInt("t_Login", 0) == 0)
             {
                 GameAnalytics.GetInstance().Event("登录流程5-账号密码登录");
-                p1 = NotifyType.APP_LOGIN_START;
-                PostNotifyToServer(p1.ToString(), "登录流程5-账号密码登录", "NetManager.Login");
+                notifyEvent = NotifyType.APP_LOGIN_START;
+                PostNotifyToServer(notifyEvent.ToString(), "登录流程5-账号密码登录", "NetManager.Login");
                 PlayerPrefs.SetInt("t_Login", 1);
             }
             string postData = SimpleJson.SimpleJson.SerializeObject(new JsonObject
@@ -722,12 +722,12 @@ namespace NorvaBex.GameClient.Network
 
         public void ChannelQuickLogin()
         {
-            NotifyType p1;
+            NotifyType notifyEvent;
             if (PlayerPrefs.GetInt("t_ChannelQuickLogin", 0) == 0)
             {
                 GameAnalytics.GetInstance().Event("登录流程5-开始渠道快速登陆");
-                p1 = NotifyType.APP_LOGIN_START;
-                PostNotifyToServer(p1.ToString(), "登录流程5-开始渠道快速登陆", "NetManager.ChannelQuickLogin");
+                notifyEvent = NotifyType.APP_LOGIN_START;
+                PostNotifyToServer(notifyEvent.ToString(), "登录流程5-开始渠道快速登陆", "NetManager.ChannelQuickLogin");
                 PlayerPrefs.SetInt("t_ChannelQuickLogin", 1);
             }
             // DeviceId must be at least 9 characters long. Characters 1 to 8 (eight of them,
@@ -794,12 +794,12 @@ namespace NorvaBex.GameClient.Network
 
         public void QuickLogin()
         {
-            NotifyType p1;
+            NotifyType notifyEvent;
             if (PlayerPrefs.GetInt("t_QuickLogin", 0) == 0)
             {
                 GameAnalytics.GetInstance().Event("登录流程5-开始快速登陆");
-                p1 = NotifyType.APP_LOGIN_START;
-                PostNotifyToServer(p1.ToString(), "登录流程5-开始快速登陆", "NetManager.QuickLogin");
+                notifyEvent = NotifyType.APP_LOGIN_START;
+                PostNotifyToServer(notifyEvent.ToString(), "登录流程5-开始快速登陆", "NetManager.QuickLogin");
                 PlayerPrefs.SetInt("t_QuickLogin", 1);
             }
             // Same name rule as ChannelQuickLogin: eight characters of DeviceId starting at index
