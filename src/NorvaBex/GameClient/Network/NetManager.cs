@@ -583,16 +583,16 @@ namespace NorvaBex.GameClient.Network
 
         private WWWForm MakeWebForm(string args)
         {
-            WWWForm wormForm = new WWWForm();
+            WWWForm wwwForm = new WWWForm();
             // The tick count is the request timestamp. sign is sent empty.
-            wormForm.AddField("time", DateTime.Now.Ticks.ToString());
+            wwwForm.AddField("time", DateTime.Now.Ticks.ToString());
             //近期没有加密体现，考虑再加密也没意义
-            wormForm.AddField("sign", "");
+            wwwForm.AddField("sign", "");
             //deviceid字段
-            wormForm.AddField("deviceID", SDKManager.Instance().GetDeviceId());
-            wormForm.AddField("data", args);
+            wwwForm.AddField("deviceID", SDKManager.Instance().GetDeviceId());
+            wwwForm.AddField("data", args);
 
-            return wormForm;
+            return wwwForm;
         }
 
         private void ConnectToServer(JsonObject json)
@@ -611,10 +611,10 @@ namespace NorvaBex.GameClient.Network
             // The entry host may be a name or an IP. GetHostAddr resolves it synchronously on the
             // main thread.
             string ip = GetHostAddr(URLManager.Get().GetEntryAdd());
-            int host = URLManager.Get().GetEntryPort();
+            int port = URLManager.Get().GetEntryPort();
             NetVerify.NeedVerify = false;
-            Debug.Log("Connect entry addr = " + ip + " port = " + host);
-            Connect(ip, host, res =>
+            Debug.Log("Connect entry addr = " + ip + " port = " + port);
+            Connect(ip, port, res =>
             {
                 if (res)
                 {
@@ -732,8 +732,8 @@ namespace NorvaBex.GameClient.Network
             }
             // DeviceId must be at least 9 characters long. Characters 1 to 8 (eight of them,
             // skipping the first) form the account prefix.
-            string post = AppData.DeviceId.Substring(1, 8) + "_" + SDKManager.Instance().GAME_CDN_URL;
-            StartCoroutine(IE_ChannelQuickLogin(post));
+            string userName = AppData.DeviceId.Substring(1, 8) + "_" + SDKManager.Instance().GAME_CDN_URL;
+            StartCoroutine(IE_ChannelQuickLogin(userName));
         }
 
         public IEnumerator IE_ChannelQuickLogin(string userName)
@@ -804,8 +804,8 @@ namespace NorvaBex.GameClient.Network
             }
             // Same name rule as ChannelQuickLogin: eight characters of DeviceId starting at index
             // 1, then "_" and the CDN value.
-            string post = AppData.DeviceId.Substring(1, 8) + "_" + SDKManager.Instance().GAME_CDN_URL;
-            StartCoroutine(IE_QuickLogin(post));
+            string userName = AppData.DeviceId.Substring(1, 8) + "_" + SDKManager.Instance().GAME_CDN_URL;
+            StartCoroutine(IE_QuickLogin(userName));
         }
 
         public IEnumerator IE_QuickLogin(string userName)
@@ -926,12 +926,12 @@ namespace NorvaBex.GameClient.Network
                 { "checkInfo", info["extraInfo"] }
             };
 
-            JsonObject jsonObject = new JsonObject();
-            jsonObject["userId"] = Utilss.GetString(info, "userId", "");
-            jsonObject["appname"] = SDKManager.Instance().GAME_SERVER_ID;
-            jsonObject["channelId"] = SDKManager.Instance().GAME_SDK_TYPE;
-            jsonObject["version"] = UnityEngine.Application.version;
-            json["loginInfo"] = jsonObject;
+            JsonObject loginInfo = new JsonObject();
+            loginInfo["userId"] = Utilss.GetString(info, "userId", "");
+            loginInfo["appname"] = SDKManager.Instance().GAME_SERVER_ID;
+            loginInfo["channelId"] = SDKManager.Instance().GAME_SDK_TYPE;
+            loginInfo["version"] = UnityEngine.Application.version;
+            json["loginInfo"] = loginInfo;
 
             string postData = SimpleJson.SimpleJson.SerializeObject(json);
             // A bind passes the built payload to Lua instead of logging in over the web.
@@ -967,12 +967,12 @@ namespace NorvaBex.GameClient.Network
             }
             Dictionary<string, string> headers = MakeWebHeader();
 
-            string post = URLManager.Get().GetLoginUrl() + SDKManager.Instance().GAME_LOGIN_URL;
-            Debug.LogError(post);
+            string url = URLManager.Get().GetLoginUrl() + SDKManager.Instance().GAME_LOGIN_URL;
+            Debug.LogError(url);
 
             // Sends raw UTF-8 JSON with the headers from MakeWebHeader, not form fields like the
             // other login requests.
-            WWW wwwRequest = new WWW(post, postData, headers);
+            WWW wwwRequest = new WWW(url, postData, headers);
             yield return wwwRequest;
 
             if (wwwRequest.error == null)
@@ -984,10 +984,10 @@ namespace NorvaBex.GameClient.Network
                 // "extra" must be a JSON string. It is parsed before the "userId" check, so a
                 // non-JSON value throws even when no user id is present.
                 string extra = json["extra"].ToString();
-                JsonObject jsonEvent = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(extra);
+                JsonObject extraJson = (JsonObject)SimpleJson.SimpleJson.DeserializeObject(extra);
                 if (extra.Contains("userId"))
                 {
-                    SDKManager.Instance().ChannelUserId = jsonEvent["userId"].ToString();
+                    SDKManager.Instance().ChannelUserId = extraJson["userId"].ToString();
                 }
 
                 if (PlayerPrefs.GetInt("t_IE_ChannelLoginRes", 0) == 0)
