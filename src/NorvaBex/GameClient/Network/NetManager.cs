@@ -352,15 +352,15 @@ namespace NorvaBex.GameClient.Network
         {
             // Type 0 is info, 1 is error, 2 is warning. Any other type is dropped.
             NetLogMsg netLogMsg = SimpleJson.SimpleJson.DeserializeObject<NetLogMsg>(System.Text.Encoding.Default.GetString(data));
-            if (netLogMsg.type == 0)
+            if (netLogMsg.type == (int)NetLog.Type.Log)
             {
                 Debug.Log(netLogMsg.msg);
             }
-            else if (netLogMsg.type == 1)
+            else if (netLogMsg.type == (int)NetLog.Type.Error)
             {
                 Debug.LogError(netLogMsg.msg);
             }
-            else if (netLogMsg.type == 2)
+            else if (netLogMsg.type == (int)NetLog.Type.Warning)
             {
                 Debug.LogWarning(netLogMsg.msg);
             }
@@ -1814,7 +1814,7 @@ namespace NorvaBex.GameClient.Network
         {
             int result = int.Parse(json["result"].ToString());
             string lblContent = "";
-            switch ((int)result)
+            switch (result)
             {
                 case (int)LoginAccountResult.LoginAccountResult_Failed:
                     lblContent = "登陆失败";
