@@ -216,7 +216,7 @@ public class NetObjMgr
 
         // Dictionary.Add throws if the object id or view id is already present. This differs from
         // AddNetObj, which replaces.
-        netObjDic.Add(objid, (NetObject)vp);
+        netObjDic.Add(objid, vp);
 
         viewPortDic.Add(viewid, vp);
 
@@ -276,10 +276,10 @@ public class NetObjMgr
     {
         foreach (KeyValuePair<long, NetObject> item in netObjDic)
         {
-            object seatid_2 = item.Value.GetValue("SeatID");
+            object seatValue = item.Value.GetValue("SeatID");
             // object.Equals on a boxed short matches only a stored short. A SeatID sent as DBT_INT
             // never equals the short argument.
-            if (seatid_2 != null && seatid_2.Equals(seatid))
+            if (seatValue != null && seatValue.Equals(seatid))
             {
                 return item.Value;
             }
@@ -1212,14 +1212,14 @@ public class Property
     {
         // Equality on boxed values depends on type, so a short 3 replacing an int 3 counts as a
         // change. Setting an unchanged value keeps a change that was not yet dispatched pending.
-        object _v;
+        object oldValue;
         bool isChange = false;
 
         // 检查属性是否已存在
-        if (map.TryGetValue(name, out _v) && _v != null)
+        if (map.TryGetValue(name, out oldValue) && oldValue != null)
         {
             //判断值变化
-            if (!_v.Equals(v))
+            if (!oldValue.Equals(v))
             {
                 map[name] = v;
                 isChange = true;
@@ -1436,10 +1436,10 @@ public class Record
 
         // The comparison depends on the boxed type, as in Property.Set. A value of the same
         // magnitude but a different numeric type is stored and marks the record changed.
-        object val_ = m_values[row][col];
+        object oldVal = m_values[row][col];
 
         //判断值变化
-        if (Equals(val_, val))
+        if (Equals(oldVal, val))
         {
             return;
         }
