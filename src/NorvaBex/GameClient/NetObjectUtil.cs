@@ -125,10 +125,10 @@ namespace NorvaBex.GameClient
 				LuaTable luaRecord = RecordCreator (rName, types);
 
 				//row size
-				int rc1 = IPAddress.HostToNetworkOrder (reader.ReadInt16 ());
+				int rowCount = IPAddress.HostToNetworkOrder (reader.ReadInt16 ());
 				// AddRow is looked up once per record and called as AddRow(record, row).
 				AddRowDelegate funAddRow = luaRecord.Get<AddRowDelegate> ("AddRow");
-				for (int j = 0; j < rc1; j++) {
+				for (int j = 0; j < rowCount; j++) {
 					LuaTable luaRow = TableCreator ();
 					for (int k = 0; k < cc; k++) {
 						object value = ReadValue (reader, types [k]);
@@ -151,26 +151,26 @@ namespace NorvaBex.GameClient
 			switch (type) {
 			// Integer types are byte-swapped; float and double are read unswapped, in
 			// BinaryReader's little-endian order.
-			case 1: //int16
+			case (int)DBType.DBT_SHORT:
 				value = IPAddress.HostToNetworkOrder (reader.ReadInt16 ());
 				break;
-			case 2: //int32
+			case (int)DBType.DBT_INT:
 				value = IPAddress.HostToNetworkOrder (reader.ReadInt32 ());
 				break;
-			case 3: //int64
+			case (int)DBType.DBT_LONG:
 				value = IPAddress.HostToNetworkOrder (reader.ReadInt64 ());
 				break;
-			case 4: //bool
+			case (int)DBType.DBT_BOOL:
 				// True only for the byte '1'; a byte value of 1 reads as false.
 				value = reader.ReadByte () == '1' ? true : false;
 				break;
-			case 5: //float
+			case (int)DBType.DBT_FLOAT:
 				value = reader.ReadSingle ();
 				break;
-			case 6: //double
+			case (int)DBType.DBT_DOUBLE:
 				value = reader.ReadDouble ();
 				break;
-			case 7: //string
+			case (int)DBType.DBT_STRING:
 				short vLength = IPAddress.HostToNetworkOrder (reader.ReadInt16 ());
 				byte[] bValue = reader.ReadBytes (vLength);
 				value = Encoding.UTF8.GetString (bValue);
