@@ -5,8 +5,8 @@ public class PropertySynInfo
 
 
 /// <summary>
-/// Each value is the key used with NetObject getters. Renaming a constant is harmless, but changing
-/// its value changes the property it reads.
+/// Each value is the key used with NetObject getters. Lookups use the value, so changing a value
+/// changes the property it reads.
 /// </summary>
 public class PropertyNames
 {

@@ -303,7 +303,7 @@ namespace NorvaBex.GameClient.Network
 
         private void OnApplicationQuit()
         {
-            //: 关闭socket
+            // 关闭socket
             if (tcpClient != null)
             {
                 tcpClient.Close();
