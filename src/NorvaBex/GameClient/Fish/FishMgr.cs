@@ -55,9 +55,9 @@ namespace NorvaBex.GameClient.Fish
 		// 网络推送
 		private void RegisterNetMsg() {
 			// Each server message id is bound to its handler here and released in OnDestroy.
-			NetManager.Get().RegMsg(0, CreateFish);
-			NetManager.Get().RegMsg(4, CreateFormation);
-			NetManager.Get().RegMsg(1, FishDie);
+			NetManager.Get().RegMsg((int)NetManager.S2CMsgDef.S2C_OUT_FISH, CreateFish);
+			NetManager.Get().RegMsg((int)NetManager.S2CMsgDef.S2C_FORMATION, CreateFormation);
+			NetManager.Get().RegMsg((int)NetManager.S2CMsgDef.S2C_FISH_DEAD, FishDie);
 			NetManager.Get().RegMsg(29, FishDieBySkill);
 			NetManager.Get().RegMsg(62, EnterInSyncFish);
             NetManager.Get().RegMsg(63, FroenOver);
@@ -69,9 +69,9 @@ namespace NorvaBex.GameClient.Fish
 
         void OnDestroy()
         {
-			NetManager.Get().UnRegMsg(0);
-            NetManager.Get().UnRegMsg(4);
-            NetManager.Get().UnRegMsg(1);
+			NetManager.Get().UnRegMsg((int)NetManager.S2CMsgDef.S2C_OUT_FISH);
+            NetManager.Get().UnRegMsg((int)NetManager.S2CMsgDef.S2C_FORMATION);
+            NetManager.Get().UnRegMsg((int)NetManager.S2CMsgDef.S2C_FISH_DEAD);
             NetManager.Get().UnRegMsg(29);
             NetManager.Get().UnRegMsg(62);
             NetManager.Get().UnRegMsg(63);
