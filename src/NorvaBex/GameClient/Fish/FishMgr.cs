@@ -113,17 +113,17 @@ namespace NorvaBex.GameClient.Fish
         private void EnterInSyncFish(byte[] data)
         {
             // Type 1 asks this client to upload its fish, and type 2 carries fish to recreate.
-            var temp = SimpleJson.SimpleJson.DeserializeObject(JsonMessage.Parser.ParseFrom(data).Value);
-            int code = Utilss.GetInt((JsonObject)temp, "type", -1);
-            Debug.Log("EnterInSyncFish ==>> " + temp.ToString());
+            var syncInfo = SimpleJson.SimpleJson.DeserializeObject(JsonMessage.Parser.ParseFrom(data).Value);
+            int code = Utilss.GetInt((JsonObject)syncInfo, "type", -1);
+            Debug.Log("EnterInSyncFish ==>> " + syncInfo.ToString());
             if (code == 1)//上传
             {
-                int uid = Utilss.GetInt((JsonObject)temp, "uid", -1);
-                JsonObject js = new JsonObject();
+                int uid = Utilss.GetInt((JsonObject)syncInfo, "uid", -1);
+                JsonObject reply = new JsonObject();
                  
-                js.Add("uid", uid);
+                reply.Add("uid", uid);
 
-                JsonArray array = new JsonArray();
+                JsonArray infos = new JsonArray();
                 foreach (KeyValuePair<int, FishBehaviour> pair in fishMapWithId)
                 {
                     FishBehaviour fish = pair.Value;
@@ -139,12 +139,12 @@ namespace NorvaBex.GameClient.Fish
                     fishInfo.Add("path", pathId);
                     fishInfo.Add("distance", distance);
 
-                    array.Add(fishInfo);
+                    infos.Add(fishInfo);
                 }
-                js.Add("infos", array);
+                reply.Add("infos", infos);
 
                 var json = new JsonMessage();
-                json.Value = js.ToString();
+                json.Value = reply.ToString();
                 var strm = new System.IO.MemoryStream();
                 var output = new Google.Protobuf.CodedOutputStream(strm);
                 json.WriteTo(output);
@@ -154,8 +154,8 @@ namespace NorvaBex.GameClient.Fish
             }
             else if(code == 2)//下发
             {
-                var fishInfos = Utilss.GetArray((JsonObject)temp, "fishs");
-                bool isFroze = Utilss.GetBool((JsonObject)temp, "froze", false);
+                var fishInfos = Utilss.GetArray((JsonObject)syncInfo, "fishs");
+                bool isFroze = Utilss.GetBool((JsonObject)syncInfo, "froze", false);
                 for (int i = 0; i < fishInfos.Count; i++)
                 {
                     JsonObject jobj = (JsonObject)fishInfos[i];
@@ -184,27 +184,27 @@ namespace NorvaBex.GameClient.Fish
         {
             if (instance == null)
                 return;
-            var bytes = JsonMessage.Parser.ParseFrom(data);
-            Debug.Log("CreateFarmFishs!!!!!!!!! ==>> " + bytes.Value);
-            var temp = SimpleJson.SimpleJson.DeserializeObject(bytes.Value);
-            for (int i = 0; i < ((JsonArray)temp).Count; i++)
+            var msg = JsonMessage.Parser.ParseFrom(data);
+            Debug.Log("CreateFarmFishs!!!!!!!!! ==>> " + msg.Value);
+            var fishes = SimpleJson.SimpleJson.DeserializeObject(msg.Value);
+            for (int i = 0; i < ((JsonArray)fishes).Count; i++)
             {
-                var pat = (JsonObject)((JsonArray)temp)[i];
-                FarmFishInfo pfI = new FarmFishInfo();
-                pfI.fishId = Utilss.GetInt(pat, "id", -1);
-                pfI.fishType = Utilss.GetInt(pat, "fishId", -1);
-                pfI.fishValue = Utilss.GetInt(pat, "curValue", -1);
-                pfI.fishName = Utilss.GetString(pat, "fishName", "");
-                pfI.Cost = Utilss.GetInt(pat, "catchCost", -1);
-                pfI.costType = Utilss.GetInt(pat, "costType", -1);
-                pfI.masterId = Utilss.GetString(pat, "pusherUid", "");
-                pfI.masterName = Utilss.GetString(pat, "pusherName", "");
-                pfI.fishAllTimes = Utilss.GetInt(pat, "maxCatchTimes", -1);
-                pfI.fishCatchTimes = Utilss.GetInt(pat, "catchFailTimes", -1);
-                pfI.fishSize = Utilss.GetInt(pat, "size", -1);
-                pfI.canGetReward = (Utilss.GetInt(pat, "canGetReward", -1) == 1 ? true : false);
-                int pathId = Utilss.GetInt(pat, "path", -1);
-                FishBehaviour fishBh = CreateSingleFarmFish(pfI, pathId);
+                var fishJson = (JsonObject)((JsonArray)fishes)[i];
+                FarmFishInfo farmInfo = new FarmFishInfo();
+                farmInfo.fishId = Utilss.GetInt(fishJson, "id", -1);
+                farmInfo.fishType = Utilss.GetInt(fishJson, "fishId", -1);
+                farmInfo.fishValue = Utilss.GetInt(fishJson, "curValue", -1);
+                farmInfo.fishName = Utilss.GetString(fishJson, "fishName", "");
+                farmInfo.Cost = Utilss.GetInt(fishJson, "catchCost", -1);
+                farmInfo.costType = Utilss.GetInt(fishJson, "costType", -1);
+                farmInfo.masterId = Utilss.GetString(fishJson, "pusherUid", "");
+                farmInfo.masterName = Utilss.GetString(fishJson, "pusherName", "");
+                farmInfo.fishAllTimes = Utilss.GetInt(fishJson, "maxCatchTimes", -1);
+                farmInfo.fishCatchTimes = Utilss.GetInt(fishJson, "catchFailTimes", -1);
+                farmInfo.fishSize = Utilss.GetInt(fishJson, "size", -1);
+                farmInfo.canGetReward = (Utilss.GetInt(fishJson, "canGetReward", -1) == 1 ? true : false);
+                int pathId = Utilss.GetInt(fishJson, "path", -1);
+                CreateSingleFarmFish(farmInfo, pathId);
             }
         }
 
@@ -287,13 +287,13 @@ namespace NorvaBex.GameClient.Fish
         {
             if (instance == null)
                 return;
-            var bytes = JsonMessage.Parser.ParseFrom(data);
-            Debug.Log("FarmFishDie!!!!!!!!! ==>> " + bytes.Value);
-            var temp = SimpleJson.SimpleJson.DeserializeObject(bytes.Value);
-            for (int i = 0; i < ((JsonArray)temp).Count; i++)
+            var msg = JsonMessage.Parser.ParseFrom(data);
+            Debug.Log("FarmFishDie!!!!!!!!! ==>> " + msg.Value);
+            var caughtFishes = SimpleJson.SimpleJson.DeserializeObject(msg.Value);
+            for (int i = 0; i < ((JsonArray)caughtFishes).Count; i++)
             {
-                var _farmCatch = (JsonObject)((JsonArray)temp)[i];
-                int fishId = Utilss.GetInt(_farmCatch, "id", -1);
+                var caught = (JsonObject)((JsonArray)caughtFishes)[i];
+                int fishId = Utilss.GetInt(caught, "id", -1);
                 FishBehaviour fish = GetFishById(fishId);
                 if (fish == null)
                 {
