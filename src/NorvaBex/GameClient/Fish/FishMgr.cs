@@ -332,11 +332,11 @@ namespace NorvaBex.GameClient.Fish
         public void RestCirculatePath(FishBehaviour fishCS)
         {
             int pathId = fishCS.PathId;
-            FishMovement movement1 = fishCS.fishMovement;
-            FishMovement movement2 = FishPathMgr.Get().SetFishMovement(fishCS, pathId);
-            fishCS.SetFishMovement(movement2);
-            movement2.StartMove(fishCS.fishInfo.speed);
-            FishPathMgr.Get().DespawnSingleMovement(movement1);
+            FishMovement oldMovement = fishCS.fishMovement;
+            FishMovement newMovement = FishPathMgr.Get().SetFishMovement(fishCS, pathId);
+            fishCS.SetFishMovement(newMovement);
+            newMovement.StartMove(fishCS.fishInfo.speed);
+            FishPathMgr.Get().DespawnSingleMovement(oldMovement);
         }
 
 
@@ -365,14 +365,14 @@ namespace NorvaBex.GameClient.Fish
 					if (flag == 6)
                     {
                         Debug.Log("summon fish type:" + msg.Fishtype[i] + " ,path id:" + msg.Pathid[i]);
-                        Transform transform = fishCS.transform;
+                        Transform fishTf = fishCS.transform;
                         fishCS.OnSummon();
 						string resPath = "Assets/DevHere/ZZPrefabs/Skills/SummonBuff.prefab";
 
 						GameObject summonBuff = Context.Game.Loader.LoadAsset<GameObject>(resPath, false);
-						Vector3 firePos = Camera.main.WorldToScreenPoint(transform.position);
+						Vector3 screenPos = Camera.main.WorldToScreenPoint(fishTf.position);
 						GameObject skillEffect = GameObject.Instantiate(summonBuff, effectRoot);
-						skillEffect.GetComponent<SkillEffect>().SetUIPos(firePos);
+						skillEffect.GetComponent<SkillEffect>().SetUIPos(screenPos);
                     }
 
 					if (fishCS != null) {
@@ -398,9 +398,9 @@ namespace NorvaBex.GameClient.Fish
 			if (msg.Flag != 6)
 			{
 				isYuChaoCome = false;
-				var m_gunMgr = GunMgr.Get();
-				if (m_gunMgr != null && m_gunMgr.myGun != 0)
-					m_gunMgr.panelGunList[m_gunMgr.myGun - 1].HuoZHongMask(isYuChaoCome);
+				var gunMgr = GunMgr.Get();
+				if (gunMgr != null && gunMgr.myGun != 0)
+					gunMgr.panelGunList[gunMgr.myGun - 1].HuoZHongMask(isYuChaoCome);
 			}
 
         }
@@ -816,11 +816,11 @@ namespace NorvaBex.GameClient.Fish
                 return;
 
             int pathId = NetObjMgr.Instance.GetDesk().GetInt("BossPath");
-			FishMovement movement1 = boss.fishMovement;
-			FishMovement movement2 = FishPathMgr.Get().SetFishMovement(boss, pathId);
-			boss.SetFishMovement(movement2);
-			movement2.StartMove(boss.fishInfo.speed);
-			FishPathMgr.Get().DespawnSingleMovement(movement1);	
+			FishMovement oldMovement = boss.fishMovement;
+			FishMovement newMovement = FishPathMgr.Get().SetFishMovement(boss, pathId);
+			boss.SetFishMovement(newMovement);
+			newMovement.StartMove(boss.fishInfo.speed);
+			FishPathMgr.Get().DespawnSingleMovement(oldMovement);	
 		}
 		
 		public FishBehaviour CreateBossFish(float route)
@@ -863,7 +863,7 @@ namespace NorvaBex.GameClient.Fish
 			fish.gameObject.SetActive(true);
 		}
 		
-		public FishBehaviour CreateSingleFish(int fishType, int fishIndex, int pathId, float distance, bool flag = true) {
+		public FishBehaviour CreateSingleFish(int fishType, int fishIndex, int pathId, float distance, bool showArrival = true) {
 			// A duplicate id returns null, and callers skip it.
 			if (fishMapWithId.ContainsKey(fishIndex)) {
 				return null;
@@ -895,7 +895,7 @@ namespace NorvaBex.GameClient.Fish
 			fishMapWithObj.Add(tran.gameObject, fishCS);
 
 			// Sync spawns pass false, so they skip the boss intro and transporter setup.
-			if(flag)
+			if(showArrival)
             {
 				// These fish types trigger the boss arrival sequence.
 				if((fishType >= 21 && fishType <= 25) || fishType == 131 || (fishType >= 102 && fishType <= 109) || (fishType >= 135 && fishType <= 138) || fishType >= 148 && fishType <= 160 || fishType == 240)
@@ -916,12 +916,12 @@ namespace NorvaBex.GameClient.Fish
             {
                 return;
             }
-			PathFormationData fd = FishPathMgr.GetGroupData(info.groupIndex-1);
-            if (fd == null)
+			PathFormationData groupData = FishPathMgr.GetGroupData(info.groupIndex-1);
+            if (groupData == null)
             {
                 return;
             }
-			PathFormationSub[] subs = fd.subs;
+			PathFormationSub[] subs = groupData.subs;
 			// Group members take ids right after the group's own index, fishCount consecutive ids
 			// per sub. Example: index 100 with subs of 5 and 3 gives ids 101-105 and 106-108.
 			int startIndex = fishIndex + 1;
