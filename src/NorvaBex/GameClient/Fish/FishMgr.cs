@@ -985,66 +985,66 @@ namespace NorvaBex.GameClient.Fish
 
         #region 搜鱼函数
 		public List<String> temp = new List<String>();
-		public void CircleCollider(String data, float distan)
+		public void CircleCollider(String data, float radius)
 		{
-			JsonObject Vector = SimpleJson.SimpleJson.DeserializeObject(data) as JsonObject;
+			JsonObject posJson = SimpleJson.SimpleJson.DeserializeObject(data) as JsonObject;
 			// The x and y in the JSON are offsets from the screen centre and are converted to
 			// world space.
-			Vector3 temp = Camera.main.ScreenToWorldPoint(new Vector3(Utilss.GetFloat(Vector, "x", 0) + Screen.width * 0.5f, Utilss.GetFloat(Vector, "y", 0) + Screen.height * 0.5f));
+			Vector3 center = Camera.main.ScreenToWorldPoint(new Vector3(Utilss.GetFloat(posJson, "x", 0) + Screen.width * 0.5f, Utilss.GetFloat(posJson, "y", 0) + Screen.height * 0.5f));
 		
 			List<FishBehaviour> list = new List<FishBehaviour>();
-			List<int> list2 = new List<int>();
+			List<int> fishIds = new List<int>();
 
 			foreach (KeyValuePair<int, FishBehaviour> pair in fishMapWithId)
             {
 				Vector3 pos = pair.Value.gameObject.transform.position;
 				pos.z = 0;
 				// Only the 2D distance counts, since both z values are zeroed.
-				temp.z = 0;
-				if (Vector3.Distance(temp, pos) < distan)
+				center.z = 0;
+				if (Vector3.Distance(center, pos) < radius)
 				{
 					list.Add(pair.Value);
-					list2.Add(pair.Value.fishIndex);
+					fishIds.Add(pair.Value.fishIndex);
 					// Each fish in range shows hit feedback locally before the ids are sent.
 					pair.Value.TakeDamage(false);
 				}
             }
 
-			NorvaBex.GameClient.Network.NetManager.Get().FishSkillCommitToS(3, list2);
+			NorvaBex.GameClient.Network.NetManager.Get().FishSkillCommitToS(3, fishIds);
 		}
 
 
 		public void ShanXingCoiilder(int seatid, Vector3 gunPos, Vector3 firePos, long owner = -1)
 		{
 			List<FishBehaviour> fishList = new List<FishBehaviour>();
-			List<int> list2 = new List<int>();
+			List<int> fishIds = new List<int>();
 
 			foreach (KeyValuePair<int, FishBehaviour> pair in fishMapWithId)
 			{
 				Vector3 pos = pair.Value.gameObject.transform.position;
 				pos.z = 0;
-				float a = Vector3.Distance(gunPos, pos);
+				float distance = Vector3.Distance(gunPos, pos);
 
-				var x = firePos - gunPos;
-				var e = pos - gunPos;
+				var fireDir = firePos - gunPos;
+				var fishDir = pos - gunPos;
 				// The angle is measured from the fire direction, so the cone's full width is twice
 				// gunMall.angle.
-				float angle = Mathf.Acos(Vector3.Dot(x.normalized, e.normalized)) * Mathf.Rad2Deg;
+				float angle = Mathf.Acos(Vector3.Dot(fireDir.normalized, fishDir.normalized)) * Mathf.Rad2Deg;
 
 				// gunMall is indexed with seatid - 1, so seatid here is 1-based.
-				if (a < SkinIndexMgr.Get().gunMall[seatid - 1].distance && angle < SkinIndexMgr.Get().gunMall[seatid - 1].angle)
+				if (distance < SkinIndexMgr.Get().gunMall[seatid - 1].distance && angle < SkinIndexMgr.Get().gunMall[seatid - 1].angle)
 				{
 					fishList.Add(pair.Value);
-					list2.Add(pair.Value.fishIndex);
+					fishIds.Add(pair.Value.fishIndex);
 				}
 			}
 			//碰撞发送的ID与seatID无关，为传入技能释放fishId
-			GunMgr.Get().HitFishToService(-1, fishList.Count, list2, owner);
+			GunMgr.Get().HitFishToService(-1, fishList.Count, fishIds, owner);
 		}
 
 		public FishBehaviour SelectRateMaxFish()
         {
-			FishBehaviour temp= null;
+			FishBehaviour maxFish= null;
 
 			List<FishBehaviour> fishList = new List<FishBehaviour>();
 
@@ -1058,46 +1058,46 @@ namespace NorvaBex.GameClient.Fish
 
 			if (fishList.Count > 0)
             {
-				temp = fishList[0];
+				maxFish = fishList[0];
 				for (int i = 0; i < fishList.Count; i++)
 				{
 					// Ties keep the earliest fish in enumeration order.
-					if (temp.rate < fishList[i].rate)
-						temp = fishList[i];
+					if (maxFish.rate < fishList[i].rate)
+						maxFish = fishList[i];
 				}
             }
-			return temp;
+			return maxFish;
 
 		}
 
 		public List<int> RectangleCollider(int seatid, Vector3 gunPos, Vector3 firePos, float xDistance)
 		{
 			List<FishBehaviour> fishList = new List<FishBehaviour>();
-			List<int> list2 = new List<int>();
+			List<int> fishIds = new List<int>();
 			foreach (KeyValuePair<int, FishBehaviour> pair in fishMapWithId)
 			{
 				Vector3 pos = pair.Value.gameObject.transform.position;
 				pos.z = 0;
-				float c = Vector3.Distance(gunPos, pos);
-				var x = firePos - gunPos;
-				var z = pos - gunPos;
-				float angle = Mathf.Acos(Vector3.Dot(x.normalized, z.normalized)) * Mathf.Rad2Deg;
+				float distance = Vector3.Distance(gunPos, pos);
+				var fireDir = firePos - gunPos;
+				var fishDir = pos - gunPos;
+				float angle = Mathf.Acos(Vector3.Dot(fireDir.normalized, fishDir.normalized)) * Mathf.Rad2Deg;
 
 				// This is the perpendicular distance from the fish to the fire line. Acos gives 0
 				// to 180 degrees and the sine stays positive past 90, so the strip runs both ways
 				// along the line.
-				float xBianDistance = (Mathf.Sin(Mathf.Deg2Rad * angle) * c);
+				float xBianDistance = (Mathf.Sin(Mathf.Deg2Rad * angle) * distance);
 				// The along-line distance is computed but not used in the test.
-				float yBianDistance = Mathf.Cos(Mathf.Deg2Rad * angle) * c;
+				float yBianDistance = Mathf.Cos(Mathf.Deg2Rad * angle) * distance;
 
 				if (xBianDistance < xDistance)
 				{
 					fishList.Add(pair.Value);
-					list2.Add(pair.Value.fishIndex);
+					fishIds.Add(pair.Value.fishIndex);
 				}
 			}
 
-			return list2;
+			return fishIds;
 		}
 		#endregion
 
@@ -1138,11 +1138,11 @@ namespace NorvaBex.GameClient.Fish
 			if (GunMgr.Get().serverTime <= 0)
 				return;
 
-			FishBehaviour temp = SelectRateMaxFish();
-			if (temp != null)
+			FishBehaviour maxFish = SelectRateMaxFish();
+			if (maxFish != null)
 			{
-				GunMgr.Get().SelfOnLockFish(temp);
-				GunMgr.Get().LockFishToService(temp.fishIndex);
+				GunMgr.Get().SelfOnLockFish(maxFish);
+				GunMgr.Get().LockFishToService(maxFish.fishIndex);
 			}
 			SetSuoDing(false);
 		}
