@@ -1521,25 +1521,25 @@ namespace NorvaBex.GameClient.Fish
 				// 带有幸运转盘的鱼，死亡显示幸运转盘
 				if (fish.belongType == 4 || fish.belongType == 6 || fish.belongType == 7 || fish.belongType == 8 || fish.belongType == 9)
 				{
-					int m_Rate = 1;
+					int diskStyle = 1;
 
 					// belongType is mapped to a disk style: 4→0, 6→1, 7→2, 8→3, 9→4.
 					switch (fish.belongType)
 					{
 						case 4:
-							m_Rate = 0;
+							diskStyle = 0;
 							break;
 						case 6:
-							m_Rate = 1;
+							diskStyle = 1;
 							break;
 						case 7:
-							m_Rate = 2;
+							diskStyle = 2;
 							break;
 						case 8:
-							m_Rate = 3;
+							diskStyle = 3;
 							break;
 						case 9:
-							m_Rate = 4;
+							diskStyle = 4;
 							break;
 						default:
 							break;
@@ -1552,7 +1552,7 @@ namespace NorvaBex.GameClient.Fish
                         {
 							long scorePlus = dieFishInfo.Score;
 							if (scorePlus > 0)
-								GunMgr.Get().panelGunList[fishDead.Seatid].AddLuckyDisk(new LuckyDiskInfo(scorePlus, m_Rate, hasHuoZHong));
+								GunMgr.Get().panelGunList[fishDead.Seatid].AddLuckyDisk(new LuckyDiskInfo(scorePlus, diskStyle, hasHuoZHong));
 						}
 
 						if (GunMgr.Get().panelGunList[fishDead.Seatid].isShowingLuckyDisk == false)
@@ -1591,8 +1591,7 @@ namespace NorvaBex.GameClient.Fish
 						if (fishType == 139) {
 							// 深海鱼雷 效果特殊
 							EffectMgr.Get().CreateEffect(fish.gameObject.transform.localPosition, EffectType.EFFECT_YULEI_BOOM);
-							var temp = 16;
-							ShowLuckyDisk(fishDead.Seatid, fishDead.Score, temp, hasHuoZHong);
+							ShowLuckyDisk(fishDead.Seatid, fishDead.Score, 16, hasHuoZHong);
 						}
 					} else {
 						if (fish.belongType == 4) {
@@ -1638,14 +1637,13 @@ namespace NorvaBex.GameClient.Fish
 						}
 					};
 						
-					int a = NetObjMgr.Instance.GetDesk().GetInt("Type");
+					int deskType = NetObjMgr.Instance.GetDesk().GetInt("Type");
 					// These desk types count as championship or cross rooms, where boss death
 					// animations play before drops.
-					bool isChampionshipCrossReal = (a >= 0 && a <= 3) || 
-											       (a >= 9 && a <= 11) || 
-				                                   (a >= 12 && a <= 15) ||
-					                               a == 17 || a == 19 || a == 18;
-					bool isChampionshipCross = isChampionshipCrossReal;
+					bool isChampionshipCross = (deskType >= 0 && deskType <= 3) || 
+											       (deskType >= 9 && deskType <= 11) || 
+				                                   (deskType >= 12 && deskType <= 15) ||
+					                               deskType == 17 || deskType == 19 || deskType == 18;
 					int fishDieAnimType = GetBossFishDieAnimType(fish);
 
 					// Only anim type 240 plays its animation with no drop and no floating score.
