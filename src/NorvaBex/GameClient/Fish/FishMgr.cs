@@ -797,13 +797,13 @@ namespace NorvaBex.GameClient.Fish
 			fishInfoMap[FishType.至尊牛魔王] = new FishInfo("牛魔王", FishType.Unknown, 0, 4, 37, 800, new Vector2(9.4f, 7.81f), 0.2f, "voice_15", "voice_16", "niumowangSkelet", 2.4f);
 
 			//奖券鱼
-			string[] Asayilist = new string[]{
+			string[] lotterySpeak = new string[]{
 			"溜了溜了，回去进货，等我哟","啊~我还会回来的！！！","不要打我了，感觉身体被掏空~"};
 
 			fishInfoMap[FishType.养鱼池金币鱼] = new FishInfo("养鱼池金币鱼", FishType.Unknown, 0, 15, 2, 120, new Vector2(7.24f, 4.8f), 0.5f, "", "", "");
 			fishInfoMap[FishType.养鱼池魔晶鱼1] = new FishInfo("养鱼池魔晶鱼1", FishType.Unknown, 0, 15, 6, 120, new Vector2(7.24f, 4.8f), 0.5f, "", "", "");
 			fishInfoMap[FishType.养鱼池魔晶鱼2] = new FishInfo("养鱼池魔晶鱼2", FishType.Unknown, 0, 15, 10, 120, new Vector2(7.24f, 4.8f), 0.5f, "", "", "");
-			fishInfoMap[FishType.奖券鱼] = new FishInfo("奖券鱼", FishType.Unknown, 0, 15, 10, 120, new Vector2(7.24f, 4.8f), 0.5f, "", "", "", 0f, Asayilist);
+			fishInfoMap[FishType.奖券鱼] = new FishInfo("奖券鱼", FishType.Unknown, 0, 15, 10, 120, new Vector2(7.24f, 4.8f), 0.5f, "", "", "", 0f, lotterySpeak);
         }
 
 
