@@ -220,11 +220,11 @@ namespace NorvaBex.GameClient.Fish
 			{
 				// A near-zero duration makes the colour reset effectively immediate while still
 				// going through the tween.
-				ShortcutExtensions.DOColor(this.meshRenders[i].material, Color.white, 0.001f);
+				this.meshRenders[i].material.DOColor(Color.white, 0.001f);
 			}
 			if (this.skinnedMesh != null)
 			{
-				ShortcutExtensions.DOColor(this.skinnedMesh.material, Color.white, 0.001f);
+				this.skinnedMesh.material.DOColor(Color.white, 0.001f);
 			}
 			this.damageStart = false;
 		}
