@@ -170,7 +170,7 @@ namespace NorvaBex.GameClient.Fish
                     FishBehaviour fish = CreateSingleFish(fishType, id, pathId, distance, false);
                     if(fish != null && isFroze)
                     {
-                        // A frozen sync slows each fish and turns on the frozen effect.
+                        // A frozen sync stops each fish and turns on the frozen effect.
                         fish.fishMovement.SetSpeed(isFroze);
                         GlobalCSharpCallLua.Get().SetFrozenEffect(1);
                     }

@@ -84,9 +84,9 @@ namespace NorvaBex.GameClient.Fish
         /// true stops the fish where it is (frozen, or growing in after a summon); false gives back
         /// the speed it started with.
         /// </summary>
-        public void SetSpeed(bool slowed)
+        public void SetSpeed(bool stop)
         {
-            curSpeed = slowed ? 0 : moveSpeed;
+            curSpeed = stop ? 0 : moveSpeed;
         }
 
         /// <summary>
