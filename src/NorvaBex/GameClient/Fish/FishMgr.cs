@@ -55,9 +55,9 @@ namespace NorvaBex.GameClient.Fish
 		// 网络推送
 		private void RegisterNetMsg() {
 			// Each server message id is bound to its handler here and released in OnDestroy.
-			NetManager.Get().RegMsg(0, CreateFish);
-			NetManager.Get().RegMsg(4, CreateFormation);
-			NetManager.Get().RegMsg(1, FishDie);
+			NetManager.Get().RegMsg((int)NetManager.S2CMsgDef.S2C_OUT_FISH, CreateFish);
+			NetManager.Get().RegMsg((int)NetManager.S2CMsgDef.S2C_FORMATION, CreateFormation);
+			NetManager.Get().RegMsg((int)NetManager.S2CMsgDef.S2C_FISH_DEAD, FishDie);
 			NetManager.Get().RegMsg(29, FishDieBySkill);
 			NetManager.Get().RegMsg(62, EnterInSyncFish);
             NetManager.Get().RegMsg(63, FroenOver);
@@ -69,9 +69,9 @@ namespace NorvaBex.GameClient.Fish
 
         void OnDestroy()
         {
-			NetManager.Get().UnRegMsg(0);
-            NetManager.Get().UnRegMsg(4);
-            NetManager.Get().UnRegMsg(1);
+			NetManager.Get().UnRegMsg((int)NetManager.S2CMsgDef.S2C_OUT_FISH);
+            NetManager.Get().UnRegMsg((int)NetManager.S2CMsgDef.S2C_FORMATION);
+            NetManager.Get().UnRegMsg((int)NetManager.S2CMsgDef.S2C_FISH_DEAD);
             NetManager.Get().UnRegMsg(29);
             NetManager.Get().UnRegMsg(62);
             NetManager.Get().UnRegMsg(63);
@@ -113,17 +113,17 @@ namespace NorvaBex.GameClient.Fish
         private void EnterInSyncFish(byte[] data)
         {
             // Type 1 asks this client to upload its fish, and type 2 carries fish to recreate.
-            var temp = SimpleJson.SimpleJson.DeserializeObject(JsonMessage.Parser.ParseFrom(data).Value);
-            int code = Utilss.GetInt((JsonObject)temp, "type", -1);
-            Debug.Log("EnterInSyncFish ==>> " + temp.ToString());
+            var syncInfo = SimpleJson.SimpleJson.DeserializeObject(JsonMessage.Parser.ParseFrom(data).Value);
+            int code = Utilss.GetInt((JsonObject)syncInfo, "type", -1);
+            Debug.Log("EnterInSyncFish ==>> " + syncInfo.ToString());
             if (code == 1)//上传
             {
-                int uid = Utilss.GetInt((JsonObject)temp, "uid", -1);
-                JsonObject js = new JsonObject();
+                int uid = Utilss.GetInt((JsonObject)syncInfo, "uid", -1);
+                JsonObject reply = new JsonObject();
                  
-                js.Add("uid", uid);
+                reply.Add("uid", uid);
 
-                JsonArray array = new JsonArray();
+                JsonArray infos = new JsonArray();
                 foreach (KeyValuePair<int, FishBehaviour> pair in fishMapWithId)
                 {
                     FishBehaviour fish = pair.Value;
@@ -139,12 +139,12 @@ namespace NorvaBex.GameClient.Fish
                     fishInfo.Add("path", pathId);
                     fishInfo.Add("distance", distance);
 
-                    array.Add(fishInfo);
+                    infos.Add(fishInfo);
                 }
-                js.Add("infos", array);
+                reply.Add("infos", infos);
 
                 var json = new JsonMessage();
-                json.Value = js.ToString();
+                json.Value = reply.ToString();
                 var strm = new System.IO.MemoryStream();
                 var output = new Google.Protobuf.CodedOutputStream(strm);
                 json.WriteTo(output);
@@ -154,8 +154,8 @@ namespace NorvaBex.GameClient.Fish
             }
             else if(code == 2)//下发
             {
-                var fishInfos = Utilss.GetArray((JsonObject)temp, "fishs");
-                bool isFroze = Utilss.GetBool((JsonObject)temp, "froze", false);
+                var fishInfos = Utilss.GetArray((JsonObject)syncInfo, "fishs");
+                bool isFroze = Utilss.GetBool((JsonObject)syncInfo, "froze", false);
                 for (int i = 0; i < fishInfos.Count; i++)
                 {
                     JsonObject jobj = (JsonObject)fishInfos[i];
@@ -170,7 +170,7 @@ namespace NorvaBex.GameClient.Fish
                     FishBehaviour fish = CreateSingleFish(fishType, id, pathId, distance, false);
                     if(fish != null && isFroze)
                     {
-                        // A frozen sync slows each fish and turns on the frozen effect.
+                        // A frozen sync stops each fish and turns on the frozen effect.
                         fish.fishMovement.SetSpeed(isFroze);
                         GlobalCSharpCallLua.Get().SetFrozenEffect(1);
                     }
@@ -184,27 +184,27 @@ namespace NorvaBex.GameClient.Fish
         {
             if (instance == null)
                 return;
-            var bytes = JsonMessage.Parser.ParseFrom(data);
-            Debug.Log("CreateFarmFishs!!!!!!!!! ==>> " + bytes.Value);
-            var temp = SimpleJson.SimpleJson.DeserializeObject(bytes.Value);
-            for (int i = 0; i < ((JsonArray)temp).Count; i++)
+            var msg = JsonMessage.Parser.ParseFrom(data);
+            Debug.Log("CreateFarmFishs!!!!!!!!! ==>> " + msg.Value);
+            var fishes = SimpleJson.SimpleJson.DeserializeObject(msg.Value);
+            for (int i = 0; i < ((JsonArray)fishes).Count; i++)
             {
-                var pat = (JsonObject)((JsonArray)temp)[i];
-                FarmFishInfo pfI = new FarmFishInfo();
-                pfI.fishId = Utilss.GetInt(pat, "id", -1);
-                pfI.fishType = Utilss.GetInt(pat, "fishId", -1);
-                pfI.fishValue = Utilss.GetInt(pat, "curValue", -1);
-                pfI.fishName = Utilss.GetString(pat, "fishName", "");
-                pfI.Cost = Utilss.GetInt(pat, "catchCost", -1);
-                pfI.costType = Utilss.GetInt(pat, "costType", -1);
-                pfI.masterId = Utilss.GetString(pat, "pusherUid", "");
-                pfI.masterName = Utilss.GetString(pat, "pusherName", "");
-                pfI.fishAllTimes = Utilss.GetInt(pat, "maxCatchTimes", -1);
-                pfI.fishCatchTimes = Utilss.GetInt(pat, "catchFailTimes", -1);
-                pfI.fishSize = Utilss.GetInt(pat, "size", -1);
-                pfI.canGetReward = (Utilss.GetInt(pat, "canGetReward", -1) == 1 ? true : false);
-                int pathId = Utilss.GetInt(pat, "path", -1);
-                FishBehaviour fishBh = CreateSingleFarmFish(pfI, pathId);
+                var fishJson = (JsonObject)((JsonArray)fishes)[i];
+                FarmFishInfo farmInfo = new FarmFishInfo();
+                farmInfo.fishId = Utilss.GetInt(fishJson, "id", -1);
+                farmInfo.fishType = Utilss.GetInt(fishJson, "fishId", -1);
+                farmInfo.fishValue = Utilss.GetInt(fishJson, "curValue", -1);
+                farmInfo.fishName = Utilss.GetString(fishJson, "fishName", "");
+                farmInfo.Cost = Utilss.GetInt(fishJson, "catchCost", -1);
+                farmInfo.costType = Utilss.GetInt(fishJson, "costType", -1);
+                farmInfo.masterId = Utilss.GetString(fishJson, "pusherUid", "");
+                farmInfo.masterName = Utilss.GetString(fishJson, "pusherName", "");
+                farmInfo.fishAllTimes = Utilss.GetInt(fishJson, "maxCatchTimes", -1);
+                farmInfo.fishCatchTimes = Utilss.GetInt(fishJson, "catchFailTimes", -1);
+                farmInfo.fishSize = Utilss.GetInt(fishJson, "size", -1);
+                farmInfo.canGetReward = (Utilss.GetInt(fishJson, "canGetReward", -1) == 1 ? true : false);
+                int pathId = Utilss.GetInt(fishJson, "path", -1);
+                CreateSingleFarmFish(farmInfo, pathId);
             }
         }
 
@@ -287,13 +287,13 @@ namespace NorvaBex.GameClient.Fish
         {
             if (instance == null)
                 return;
-            var bytes = JsonMessage.Parser.ParseFrom(data);
-            Debug.Log("FarmFishDie!!!!!!!!! ==>> " + bytes.Value);
-            var temp = SimpleJson.SimpleJson.DeserializeObject(bytes.Value);
-            for (int i = 0; i < ((JsonArray)temp).Count; i++)
+            var msg = JsonMessage.Parser.ParseFrom(data);
+            Debug.Log("FarmFishDie!!!!!!!!! ==>> " + msg.Value);
+            var caughtFishes = SimpleJson.SimpleJson.DeserializeObject(msg.Value);
+            for (int i = 0; i < ((JsonArray)caughtFishes).Count; i++)
             {
-                var _farmCatch = (JsonObject)((JsonArray)temp)[i];
-                int fishId = Utilss.GetInt(_farmCatch, "id", -1);
+                var caught = (JsonObject)((JsonArray)caughtFishes)[i];
+                int fishId = Utilss.GetInt(caught, "id", -1);
                 FishBehaviour fish = GetFishById(fishId);
                 if (fish == null)
                 {
@@ -332,11 +332,11 @@ namespace NorvaBex.GameClient.Fish
         public void RestCirculatePath(FishBehaviour fishCS)
         {
             int pathId = fishCS.PathId;
-            FishMovement movement1 = fishCS.fishMovement;
-            FishMovement movement2 = FishPathMgr.Get().SetFishMovement(fishCS, pathId);
-            fishCS.SetFishMovement(movement2);
-            movement2.StartMove(fishCS.fishInfo.speed);
-            FishPathMgr.Get().DespawnSingleMovement(movement1);
+            FishMovement oldMovement = fishCS.fishMovement;
+            FishMovement newMovement = FishPathMgr.Get().SetFishMovement(fishCS, pathId);
+            fishCS.SetFishMovement(newMovement);
+            newMovement.StartMove(fishCS.fishInfo.speed);
+            FishPathMgr.Get().DespawnSingleMovement(oldMovement);
         }
 
 
@@ -365,14 +365,14 @@ namespace NorvaBex.GameClient.Fish
 					if (flag == 6)
                     {
                         Debug.Log("summon fish type:" + msg.Fishtype[i] + " ,path id:" + msg.Pathid[i]);
-                        Transform transform = fishCS.transform;
+                        Transform fishTf = fishCS.transform;
                         fishCS.OnSummon();
 						string resPath = "Assets/DevHere/ZZPrefabs/Skills/SummonBuff.prefab";
 
 						GameObject summonBuff = Context.Game.Loader.LoadAsset<GameObject>(resPath, false);
-						Vector3 firePos = Camera.main.WorldToScreenPoint(transform.position);
+						Vector3 screenPos = Camera.main.WorldToScreenPoint(fishTf.position);
 						GameObject skillEffect = GameObject.Instantiate(summonBuff, effectRoot);
-						skillEffect.GetComponent<SkillEffect>().SetUIPos(firePos);
+						skillEffect.GetComponent<SkillEffect>().SetUIPos(screenPos);
                     }
 
 					if (fishCS != null) {
@@ -398,9 +398,9 @@ namespace NorvaBex.GameClient.Fish
 			if (msg.Flag != 6)
 			{
 				isYuChaoCome = false;
-				var m_gunMgr = GunMgr.Get();
-				if (m_gunMgr != null && m_gunMgr.myGun != 0)
-					m_gunMgr.panelGunList[m_gunMgr.myGun - 1].HuoZHongMask(isYuChaoCome);
+				var gunMgr = GunMgr.Get();
+				if (gunMgr != null && gunMgr.myGun != 0)
+					gunMgr.panelGunList[gunMgr.myGun - 1].HuoZHongMask(isYuChaoCome);
 			}
 
         }
@@ -797,13 +797,13 @@ namespace NorvaBex.GameClient.Fish
 			fishInfoMap[FishType.至尊牛魔王] = new FishInfo("牛魔王", FishType.Unknown, 0, 4, 37, 800, new Vector2(9.4f, 7.81f), 0.2f, "voice_15", "voice_16", "niumowangSkelet", 2.4f);
 
 			//奖券鱼
-			string[] Asayilist = new string[]{
+			string[] lotterySpeak = new string[]{
 			"溜了溜了，回去进货，等我哟","啊~我还会回来的！！！","不要打我了，感觉身体被掏空~"};
 
 			fishInfoMap[FishType.养鱼池金币鱼] = new FishInfo("养鱼池金币鱼", FishType.Unknown, 0, 15, 2, 120, new Vector2(7.24f, 4.8f), 0.5f, "", "", "");
 			fishInfoMap[FishType.养鱼池魔晶鱼1] = new FishInfo("养鱼池魔晶鱼1", FishType.Unknown, 0, 15, 6, 120, new Vector2(7.24f, 4.8f), 0.5f, "", "", "");
 			fishInfoMap[FishType.养鱼池魔晶鱼2] = new FishInfo("养鱼池魔晶鱼2", FishType.Unknown, 0, 15, 10, 120, new Vector2(7.24f, 4.8f), 0.5f, "", "", "");
-			fishInfoMap[FishType.奖券鱼] = new FishInfo("奖券鱼", FishType.Unknown, 0, 15, 10, 120, new Vector2(7.24f, 4.8f), 0.5f, "", "", "", 0f, Asayilist);
+			fishInfoMap[FishType.奖券鱼] = new FishInfo("奖券鱼", FishType.Unknown, 0, 15, 10, 120, new Vector2(7.24f, 4.8f), 0.5f, "", "", "", 0f, lotterySpeak);
         }
 
 
@@ -816,11 +816,11 @@ namespace NorvaBex.GameClient.Fish
                 return;
 
             int pathId = NetObjMgr.Instance.GetDesk().GetInt("BossPath");
-			FishMovement movement1 = boss.fishMovement;
-			FishMovement movement2 = FishPathMgr.Get().SetFishMovement(boss, pathId);
-			boss.SetFishMovement(movement2);
-			movement2.StartMove(boss.fishInfo.speed);
-			FishPathMgr.Get().DespawnSingleMovement(movement1);	
+			FishMovement oldMovement = boss.fishMovement;
+			FishMovement newMovement = FishPathMgr.Get().SetFishMovement(boss, pathId);
+			boss.SetFishMovement(newMovement);
+			newMovement.StartMove(boss.fishInfo.speed);
+			FishPathMgr.Get().DespawnSingleMovement(oldMovement);	
 		}
 		
 		public FishBehaviour CreateBossFish(float route)
@@ -863,7 +863,7 @@ namespace NorvaBex.GameClient.Fish
 			fish.gameObject.SetActive(true);
 		}
 		
-		public FishBehaviour CreateSingleFish(int fishType, int fishIndex, int pathId, float distance, bool flag = true) {
+		public FishBehaviour CreateSingleFish(int fishType, int fishIndex, int pathId, float distance, bool showArrival = true) {
 			// A duplicate id returns null, and callers skip it.
 			if (fishMapWithId.ContainsKey(fishIndex)) {
 				return null;
@@ -895,7 +895,7 @@ namespace NorvaBex.GameClient.Fish
 			fishMapWithObj.Add(tran.gameObject, fishCS);
 
 			// Sync spawns pass false, so they skip the boss intro and transporter setup.
-			if(flag)
+			if(showArrival)
             {
 				// These fish types trigger the boss arrival sequence.
 				if((fishType >= 21 && fishType <= 25) || fishType == 131 || (fishType >= 102 && fishType <= 109) || (fishType >= 135 && fishType <= 138) || fishType >= 148 && fishType <= 160 || fishType == 240)
@@ -916,12 +916,12 @@ namespace NorvaBex.GameClient.Fish
             {
                 return;
             }
-			PathFormationData fd = FishPathMgr.GetGroupData(info.groupIndex-1);
-            if (fd == null)
+			PathFormationData groupData = FishPathMgr.GetGroupData(info.groupIndex-1);
+            if (groupData == null)
             {
                 return;
             }
-			PathFormationSub[] subs = fd.subs;
+			PathFormationSub[] subs = groupData.subs;
 			// Group members take ids right after the group's own index, fishCount consecutive ids
 			// per sub. Example: index 100 with subs of 5 and 3 gives ids 101-105 and 106-108.
 			int startIndex = fishIndex + 1;
@@ -985,66 +985,66 @@ namespace NorvaBex.GameClient.Fish
 
         #region 搜鱼函数
 		public List<String> temp = new List<String>();
-		public void CircleCollider(String data, float distan)
+		public void CircleCollider(String data, float radius)
 		{
-			JsonObject Vector = SimpleJson.SimpleJson.DeserializeObject(data) as JsonObject;
+			JsonObject posJson = SimpleJson.SimpleJson.DeserializeObject(data) as JsonObject;
 			// The x and y in the JSON are offsets from the screen centre and are converted to
 			// world space.
-			Vector3 temp = Camera.main.ScreenToWorldPoint(new Vector3(Utilss.GetFloat(Vector, "x", 0) + Screen.width * 0.5f, Utilss.GetFloat(Vector, "y", 0) + Screen.height * 0.5f));
+			Vector3 center = Camera.main.ScreenToWorldPoint(new Vector3(Utilss.GetFloat(posJson, "x", 0) + Screen.width * 0.5f, Utilss.GetFloat(posJson, "y", 0) + Screen.height * 0.5f));
 		
 			List<FishBehaviour> list = new List<FishBehaviour>();
-			List<int> list2 = new List<int>();
+			List<int> fishIds = new List<int>();
 
 			foreach (KeyValuePair<int, FishBehaviour> pair in fishMapWithId)
             {
 				Vector3 pos = pair.Value.gameObject.transform.position;
 				pos.z = 0;
 				// Only the 2D distance counts, since both z values are zeroed.
-				temp.z = 0;
-				if (Vector3.Distance(temp, pos) < distan)
+				center.z = 0;
+				if (Vector3.Distance(center, pos) < radius)
 				{
 					list.Add(pair.Value);
-					list2.Add(pair.Value.fishIndex);
+					fishIds.Add(pair.Value.fishIndex);
 					// Each fish in range shows hit feedback locally before the ids are sent.
 					pair.Value.TakeDamage(false);
 				}
             }
 
-			NorvaBex.GameClient.Network.NetManager.Get().FishSkillCommitToS(3, list2);
+			NorvaBex.GameClient.Network.NetManager.Get().FishSkillCommitToS(3, fishIds);
 		}
 
 
 		public void ShanXingCoiilder(int seatid, Vector3 gunPos, Vector3 firePos, long owner = -1)
 		{
 			List<FishBehaviour> fishList = new List<FishBehaviour>();
-			List<int> list2 = new List<int>();
+			List<int> fishIds = new List<int>();
 
 			foreach (KeyValuePair<int, FishBehaviour> pair in fishMapWithId)
 			{
 				Vector3 pos = pair.Value.gameObject.transform.position;
 				pos.z = 0;
-				float a = Vector3.Distance(gunPos, pos);
+				float distance = Vector3.Distance(gunPos, pos);
 
-				var x = firePos - gunPos;
-				var e = pos - gunPos;
+				var fireDir = firePos - gunPos;
+				var fishDir = pos - gunPos;
 				// The angle is measured from the fire direction, so the cone's full width is twice
 				// gunMall.angle.
-				float angle = Mathf.Acos(Vector3.Dot(x.normalized, e.normalized)) * Mathf.Rad2Deg;
+				float angle = Mathf.Acos(Vector3.Dot(fireDir.normalized, fishDir.normalized)) * Mathf.Rad2Deg;
 
 				// gunMall is indexed with seatid - 1, so seatid here is 1-based.
-				if (a < SkinIndexMgr.Get().gunMall[seatid - 1].distance && angle < SkinIndexMgr.Get().gunMall[seatid - 1].angle)
+				if (distance < SkinIndexMgr.Get().gunMall[seatid - 1].distance && angle < SkinIndexMgr.Get().gunMall[seatid - 1].angle)
 				{
 					fishList.Add(pair.Value);
-					list2.Add(pair.Value.fishIndex);
+					fishIds.Add(pair.Value.fishIndex);
 				}
 			}
 			//碰撞发送的ID与seatID无关，为传入技能释放fishId
-			GunMgr.Get().HitFishToService(-1, fishList.Count, list2, owner);
+			GunMgr.Get().HitFishToService(-1, fishList.Count, fishIds, owner);
 		}
 
 		public FishBehaviour SelectRateMaxFish()
         {
-			FishBehaviour temp= null;
+			FishBehaviour maxFish= null;
 
 			List<FishBehaviour> fishList = new List<FishBehaviour>();
 
@@ -1058,46 +1058,46 @@ namespace NorvaBex.GameClient.Fish
 
 			if (fishList.Count > 0)
             {
-				temp = fishList[0];
+				maxFish = fishList[0];
 				for (int i = 0; i < fishList.Count; i++)
 				{
 					// Ties keep the earliest fish in enumeration order.
-					if (temp.rate < fishList[i].rate)
-						temp = fishList[i];
+					if (maxFish.rate < fishList[i].rate)
+						maxFish = fishList[i];
 				}
             }
-			return temp;
+			return maxFish;
 
 		}
 
 		public List<int> RectangleCollider(int seatid, Vector3 gunPos, Vector3 firePos, float xDistance)
 		{
 			List<FishBehaviour> fishList = new List<FishBehaviour>();
-			List<int> list2 = new List<int>();
+			List<int> fishIds = new List<int>();
 			foreach (KeyValuePair<int, FishBehaviour> pair in fishMapWithId)
 			{
 				Vector3 pos = pair.Value.gameObject.transform.position;
 				pos.z = 0;
-				float c = Vector3.Distance(gunPos, pos);
-				var x = firePos - gunPos;
-				var z = pos - gunPos;
-				float angle = Mathf.Acos(Vector3.Dot(x.normalized, z.normalized)) * Mathf.Rad2Deg;
+				float distance = Vector3.Distance(gunPos, pos);
+				var fireDir = firePos - gunPos;
+				var fishDir = pos - gunPos;
+				float angle = Mathf.Acos(Vector3.Dot(fireDir.normalized, fishDir.normalized)) * Mathf.Rad2Deg;
 
 				// This is the perpendicular distance from the fish to the fire line. Acos gives 0
 				// to 180 degrees and the sine stays positive past 90, so the strip runs both ways
 				// along the line.
-				float xBianDistance = (Mathf.Sin(Mathf.Deg2Rad * angle) * c);
+				float xBianDistance = (Mathf.Sin(Mathf.Deg2Rad * angle) * distance);
 				// The along-line distance is computed but not used in the test.
-				float yBianDistance = Mathf.Cos(Mathf.Deg2Rad * angle) * c;
+				float yBianDistance = Mathf.Cos(Mathf.Deg2Rad * angle) * distance;
 
 				if (xBianDistance < xDistance)
 				{
 					fishList.Add(pair.Value);
-					list2.Add(pair.Value.fishIndex);
+					fishIds.Add(pair.Value.fishIndex);
 				}
 			}
 
-			return list2;
+			return fishIds;
 		}
 		#endregion
 
@@ -1138,11 +1138,11 @@ namespace NorvaBex.GameClient.Fish
 			if (GunMgr.Get().serverTime <= 0)
 				return;
 
-			FishBehaviour temp = SelectRateMaxFish();
-			if (temp != null)
+			FishBehaviour maxFish = SelectRateMaxFish();
+			if (maxFish != null)
 			{
-				GunMgr.Get().SelfOnLockFish(temp);
-				GunMgr.Get().LockFishToService(temp.fishIndex);
+				GunMgr.Get().SelfOnLockFish(maxFish);
+				GunMgr.Get().LockFishToService(maxFish.fishIndex);
 			}
 			SetSuoDing(false);
 		}
@@ -1521,25 +1521,25 @@ namespace NorvaBex.GameClient.Fish
 				// 带有幸运转盘的鱼，死亡显示幸运转盘
 				if (fish.belongType == 4 || fish.belongType == 6 || fish.belongType == 7 || fish.belongType == 8 || fish.belongType == 9)
 				{
-					int m_Rate = 1;
+					int diskStyle = 1;
 
 					// belongType is mapped to a disk style: 4→0, 6→1, 7→2, 8→3, 9→4.
 					switch (fish.belongType)
 					{
 						case 4:
-							m_Rate = 0;
+							diskStyle = 0;
 							break;
 						case 6:
-							m_Rate = 1;
+							diskStyle = 1;
 							break;
 						case 7:
-							m_Rate = 2;
+							diskStyle = 2;
 							break;
 						case 8:
-							m_Rate = 3;
+							diskStyle = 3;
 							break;
 						case 9:
-							m_Rate = 4;
+							diskStyle = 4;
 							break;
 						default:
 							break;
@@ -1552,7 +1552,7 @@ namespace NorvaBex.GameClient.Fish
                         {
 							long scorePlus = dieFishInfo.Score;
 							if (scorePlus > 0)
-								GunMgr.Get().panelGunList[fishDead.Seatid].AddLuckyDisk(new LuckyDiskInfo(scorePlus, m_Rate, hasHuoZHong));
+								GunMgr.Get().panelGunList[fishDead.Seatid].AddLuckyDisk(new LuckyDiskInfo(scorePlus, diskStyle, hasHuoZHong));
 						}
 
 						if (GunMgr.Get().panelGunList[fishDead.Seatid].isShowingLuckyDisk == false)
@@ -1591,8 +1591,7 @@ namespace NorvaBex.GameClient.Fish
 						if (fishType == 139) {
 							// 深海鱼雷 效果特殊
 							EffectMgr.Get().CreateEffect(fish.gameObject.transform.localPosition, EffectType.EFFECT_YULEI_BOOM);
-							var temp = 16;
-							ShowLuckyDisk(fishDead.Seatid, fishDead.Score, temp, hasHuoZHong);
+							ShowLuckyDisk(fishDead.Seatid, fishDead.Score, 16, hasHuoZHong);
 						}
 					} else {
 						if (fish.belongType == 4) {
@@ -1638,14 +1637,13 @@ namespace NorvaBex.GameClient.Fish
 						}
 					};
 						
-					int a = NetObjMgr.Instance.GetDesk().GetInt("Type");
+					int deskType = NetObjMgr.Instance.GetDesk().GetInt("Type");
 					// These desk types count as championship or cross rooms, where boss death
 					// animations play before drops.
-					bool isChampionshipCrossReal = (a >= 0 && a <= 3) || 
-											       (a >= 9 && a <= 11) || 
-				                                   (a >= 12 && a <= 15) ||
-					                               a == 17 || a == 19 || a == 18;
-					bool isChampionshipCross = isChampionshipCrossReal;
+					bool isChampionshipCross = (deskType >= 0 && deskType <= 3) || 
+											       (deskType >= 9 && deskType <= 11) || 
+				                                   (deskType >= 12 && deskType <= 15) ||
+					                               deskType == 17 || deskType == 19 || deskType == 18;
 					int fishDieAnimType = GetBossFishDieAnimType(fish);
 
 					// Only anim type 240 plays its animation with no drop and no floating score.
