@@ -30,9 +30,9 @@ public class FarmFishGameMgr : MonoBehaviour
     void Start()
     {
         backGround = transform.Find("BG").gameObject;
-        // The click handler drops the event data it is given, and OnBackGroundClick reads the
-        // mouse position itself.
-        UGUIClickListener.Get(backGround).onClick = (go) => { OnBackGroundClick(go); };
+        // OnBackGroundClick does not use the event data it is given; it reads the mouse position
+        // itself.
+        UGUIClickListener.Get(backGround).onClick = (eventData) => { OnBackGroundClick(eventData); };
     }
 
     public void OnBackGroundClick(UnityEngine.EventSystems.PointerEventData eventData)
