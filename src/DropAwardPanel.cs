@@ -48,8 +48,8 @@ public class DropAwardPanel : MonoBehaviour
     public void InitView(int count, string typeName, int seatId)
     {
         int showNum = Mathf.Min(maxNum, count);
-        // More than 16 icons use 4 per row, for example 30 gives 8 constraint columns of ceil(30 /
-        // 4); up to 16 it tries a square, for example 10 gives 4.
+        // More than 16 icons are laid out in 4 lines, for example 30 gives a constraint count of
+        // ceil(30 / 4) = 8; up to 16 it tries a square, for example 10 gives 4.
         if (showNum > height * height)
         {
             m_grid.constraintCount = (int)Mathf.Ceil(showNum / (float)height);
@@ -93,15 +93,15 @@ public class DropAwardPanel : MonoBehaviour
             Transform instUIFrame = inst.Find("UIFrame");
             Utilss.SetActive(instUIFrame, false);
 
-            Image g = inst.Find("UIFrame/icon").GetComponent<Image>();
+            Image icon = inst.Find("UIFrame/icon").GetComponent<Image>();
             if (i == 0)
             {
                 GlobalCSharpCallLua.Get().PlayAudio("propdisplay");
             }
-            SetBg(typeName, g);
+            SetBg(typeName, icon);
 
             // Staggers the icons: icon i shows after i * 0.1 seconds.
-            g.DOFade(1, i * 0.1f).onComplete = () => {
+            icon.DOFade(1, i * 0.1f).onComplete = () => {
                 Utilss.SetActive(instUIFrame, true);
             };
 
@@ -113,14 +113,14 @@ public class DropAwardPanel : MonoBehaviour
             // 飞向目标点
             inst.DOMove(endPos, 0.8f).SetEase(Ease.Linear).SetDelay((((showNum * 0.1f) + 0.4f) + 2f)).onComplete = () => {
                 Utilss.SetActive(instUIFrame, false);
-                var wallItem = inst.GetComponent<DropAwardItem>();
+                var awardItem = inst.GetComponent<DropAwardItem>();
                 // 已被删除，没必要移除子节点了
-                if (!wallItem.hasBeenDespawned)
+                if (!awardItem.hasBeenDespawned)
                 {
                     // 先从父节点中移除啊
                     inst.SetParent(otherTf);
                     RedPagePool.Despawn(inst);
-                    wallItem.hasBeenDespawned = true;
+                    awardItem.hasBeenDespawned = true;
                 }
 
                 // The end effect is triggered by the last icon's tween only.
