@@ -388,11 +388,11 @@ namespace NorvaBex.GameClient.Fish
                 //生成物品
                 Transform t = this.dropItemPool.transform;
 
-                var item = dropItemPool.Spawn(dropItemPrefab, t);
+                var drop = dropItemPool.Spawn(dropItemPrefab, t);
 
-                DropItem drop = item.GetComponent<DropItem>();
+                DropItem item = drop.GetComponent<DropItem>();
 
-                drop.SetInfo(seatId, pos + new Vector3(Random.Range(0.0f, 1.0f), Random.Range(0.0f, 1.0f), 0), dropItemInfo.type, dieFishInfo.Drop[i].Count, 0f);
+                item.SetInfo(seatId, pos + new Vector3(Random.Range(0.0f, 1.0f), Random.Range(0.0f, 1.0f), 0), dropItemInfo.type, dieFishInfo.Drop[i].Count, 0f);
 
             }
 
