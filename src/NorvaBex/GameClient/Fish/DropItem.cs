@@ -297,9 +297,9 @@ public class DropItem : MonoBehaviour {
 		transform.position = begin;
 		Vector3 dir = begin - over;
 		int upDown = 0;
-		// The conditional binds before the addition, so this yields -1 when the start is above the
-		// target and 1 otherwise. It is never 0, so the coin's bounce always goes away from its
-		// target.
+		// The addition belongs to the else branch only, so this yields -1 when the start is above
+		// the target and 1 otherwise. It is never 0, so the coin's bounce always goes towards the
+		// target's side.
 		upDown = (dir.y>0)?-1:0 + 1;
 		
 		moveDistance = Vector3.Distance(begin, over);
