@@ -199,14 +199,14 @@ namespace NorvaBex.GameClient.Fish
         /// Waits 3 s, then spawns one rabbit bomb every 0.5 s. For example, 4 positions take 3 +
         /// 4*0.5 = 5 s in all.
         /// </summary>
-        public IEnumerator RobbitEffect(JsonArray ja, bool Mine)
+        public IEnumerator RobbitEffect(JsonArray ja, bool mine)
         {
             yield return new WaitForSeconds(3);
 
-            int _index = 0;
-            while (_index < ja.Count)
+            int index = 0;
+            while (index < ja.Count)
             {
-                JsonObject jo = SimpleJson.SimpleJson.DeserializeObject(ja[_index].ToString()) as JsonObject;
+                JsonObject jo = SimpleJson.SimpleJson.DeserializeObject(ja[index].ToString()) as JsonObject;
                 Transform robbitBomb = this.effectPool.prefabs["RobbitBomb"];
                 Transform t = this.effectPool.transform;
                 Component robbit = this.effectPool.Spawn(robbitBomb, t);
@@ -216,10 +216,10 @@ namespace NorvaBex.GameClient.Fish
                 robbit.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Utilss.GetFloat(jo, "x", 0f) + Screen.width * 0.5f,
                     Utilss.GetFloat(jo, "y", 0f) + Screen.height * 0.5f,
                     Utilss.GetFloat(jo, "z", 0f)));
-                robbit.GetComponent<RobbitBomb>().StartAni(Mine, jo.ToString());
+                robbit.GetComponent<RobbitBomb>().StartAni(mine, jo.ToString());
                 yield return new WaitForSeconds(0.5f);
                 MB_Singleton<GlobalCSharpCallLua>.Get().PlayAudio("tuzi02");
-                _index++;
+                index++;
             }
   
         }
