@@ -139,12 +139,12 @@ public class BaseFunctionCannon : MonoBehaviour
             ["isGunLive"] = isGunLive
         };
         data.JsonData = skillData.ToString();
-        MemoryStream MS = new MemoryStream();
-        CodedOutputStream _s = new CodedOutputStream(MS);
-        data.WriteTo(_s);
-        _s.Flush();
-        byte[] _b = MS.ToArray();
-        NetManager.Get().SendMsg(95, _b);
+        MemoryStream stream = new MemoryStream();
+        CodedOutputStream output = new CodedOutputStream(stream);
+        data.WriteTo(output);
+        output.Flush();
+        byte[] bytes = stream.ToArray();
+        NetManager.Get().SendMsg((int)MSGhead.SkillInit, bytes);
     }
     
     /// <summary>
@@ -160,12 +160,12 @@ public class BaseFunctionCannon : MonoBehaviour
             ["end"] = true
         };
         data.JsonData = skillData.ToString();
-        MemoryStream MS = new MemoryStream();
-        CodedOutputStream _s = new CodedOutputStream(MS);
-        data.WriteTo(_s);
-        _s.Flush();
-        byte[] _b = MS.ToArray();
-        NetManager.Get().SendMsg(95, _b);
+        MemoryStream stream = new MemoryStream();
+        CodedOutputStream output = new CodedOutputStream(stream);
+        data.WriteTo(output);
+        output.Flush();
+        byte[] bytes = stream.ToArray();
+        NetManager.Get().SendMsg((int)MSGhead.SkillInit, bytes);
     }
 
     /// <summary>
@@ -182,12 +182,12 @@ public class BaseFunctionCannon : MonoBehaviour
             fishSkillCommitData.FishIndex.Add(index);
         }
 
-        MemoryStream MS = new MemoryStream();
-        CodedOutputStream _s = new CodedOutputStream(MS);
-        fishSkillCommitData.WriteTo(_s);
-        _s.Flush();
-        byte[] _b = MS.ToArray();
-        NetManager.Get().SendMsg(96, _b);
+        MemoryStream stream = new MemoryStream();
+        CodedOutputStream output = new CodedOutputStream(stream);
+        fishSkillCommitData.WriteTo(output);
+        output.Flush();
+        byte[] bytes = stream.ToArray();
+        NetManager.Get().SendMsg((int)MSGhead.SkillCommit, bytes);
     }
 
     public void BulletHitFish(Vector3 pos, GameObject objFish)
