@@ -58,11 +58,11 @@ public class BulletMgr : MonoBehaviour {
         Vector3 firePos = GunMgr.Get().panelGunList[playerIndex - 1].firePosition.transform.position;
         firePos = new Vector3(firePos.x, firePos.y, 0);
 
-        //拿到当前子弹类型
-        int type = (isConstantShot) ? 7 : 6;
-        int stageType = uidObj.GetInt("BulletValue");
-        Vector3 dir = GetSpeedVec(type, angle, isBackRow);
-        BulletBehaviour bullet = SpawnBullet(playerIndex, bulletid, isConstantShot, stageType, angle, firePos, dir, lockFish, gunPiFuIndex, m_rageState);
+        // Bullet speed: faster while the seat's energy is on.
+        int speed = (isConstantShot) ? 7 : 6;
+        int gunValue = uidObj.GetInt("BulletValue");
+        Vector3 dir = GetSpeedVec(speed, angle, isBackRow);
+        BulletBehaviour bullet = SpawnBullet(playerIndex, bulletid, isConstantShot, gunValue, angle, firePos, dir, lockFish, gunPiFuIndex, m_rageState);
         bullet.Overtaker = uidObj.GetLong("Overtaker");
         bullet.Owner = uidObj.m_objid;
         bulletMapByPlayer[playerIndex - 1].Add(bullet);
@@ -89,21 +89,21 @@ public class BulletMgr : MonoBehaviour {
     public BulletBehaviour SpawnBullet(int playerIndex, int bulletIndex, bool bIsEnergy, int gunValue, float angle, Vector3 pos, Vector3 speed, FishBehaviour lockFish
         , int gunPiFuIndex, int m_rageState)
     {
-        Transform tras = null;
+        Transform prefab = null;
 
          if (gunPiFuIndex == 16)
         {
-            tras = bulletPool.prefabs["GaoDa_Bullet"];
+            prefab = bulletPool.prefabs["GaoDa_Bullet"];
         }
         else
         {
-            tras = bulletPool.prefabs["Normal_Bullet"];
+            prefab = bulletPool.prefabs["Normal_Bullet"];
         }
 
         Transform parent = bulletPool.transform;
-        BulletBehaviour bull = (bulletPool.Spawn(tras, parent)).GetComponent<BulletBehaviour>();
-        bull.OnSpawn(playerIndex, bulletIndex, bIsEnergy, gunValue, angle, pos, speed, lockFish, gunPiFuIndex, m_rageState);
-        return bull;
+        BulletBehaviour bullet = (bulletPool.Spawn(prefab, parent)).GetComponent<BulletBehaviour>();
+        bullet.OnSpawn(playerIndex, bulletIndex, bIsEnergy, gunValue, angle, pos, speed, lockFish, gunPiFuIndex, m_rageState);
+        return bullet;
     }
 
     public void Despawn(BulletBehaviour bulletBehaviour)
@@ -154,11 +154,11 @@ public class BulletMgr : MonoBehaviour {
         fire.Bulletid = bulletid;
         fire.Angle = angle;
 
-        MemoryStream memorys = new MemoryStream();
-        CodedOutputStream cos = new CodedOutputStream(memorys);
-        fire.WriteTo(cos);
-        cos.Flush();
-        byte[] bytes = memorys.ToArray();
+        MemoryStream stream = new MemoryStream();
+        CodedOutputStream output = new CodedOutputStream(stream);
+        fire.WriteTo(output);
+        output.Flush();
+        byte[] bytes = stream.ToArray();
         MB_Singleton<NetManager>.Get().SendMsg(3, bytes);
     
     }

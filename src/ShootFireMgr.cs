@@ -32,10 +32,10 @@ public class ShootFireMgr : MonoBehaviour {
 
     public void SpawnShootFire(Vector3 pos, float angle)
     {
-        Transform tras = shootFirePool.prefabs["VFX_paoKouParent"];
+        Transform prefab = shootFirePool.prefabs["VFX_paoKouParent"];
         Transform parent = shootFirePool.transform;
-        Transform t = shootFirePool.Spawn(tras, parent);
-        OnSpawn(t, pos, angle);
+        Transform shootFire = shootFirePool.Spawn(prefab, parent);
+        OnSpawn(shootFire, pos, angle);
     }
 
     public void OnSpawn(Transform tras, Vector3 pos, float angle)
