@@ -15,7 +15,7 @@ public class BulletBehaviour : MonoBehaviour {
     private Vector3 speed = Vector3.zero;
     private int bulletType;
     private bool bIsEnergy;
-    private bool block;
+    private bool isLocked;
     private FishBehaviour lockFish;
     private float LimitX;
     private float LimitY;
@@ -77,13 +77,13 @@ public class BulletBehaviour : MonoBehaviour {
 
         if (lockFish1 != null)
         {
-            block = true;
+            isLocked = true;
             lockFish = lockFish1;
         }
 
         else
         {
-            block = false;
+            isLocked = false;
             lockFish = null;
         }
 
@@ -124,16 +124,16 @@ public class BulletBehaviour : MonoBehaviour {
     /// </summary>
     public void MoveLogic()
     {
-        Vector3 fishPos = block ? lockFish.transform.position : Vector3.zero;
+        Vector3 fishPos = isLocked ? lockFish.transform.position : Vector3.zero;
         // This fish type is aimed at the parent of its suodingObj rather than at its own root.
         if (lockFish && lockFish.fishName == "雷龙")
         {
-            fishPos = block? lockFish.suodingObj.transform.parent.transform.position: Vector3.zero;
+            fishPos = isLocked? lockFish.suodingObj.transform.parent.transform.position: Vector3.zero;
         }
 
         float outX = speed.x;
         float outY = speed.y;
-        Move(speed.x, speed.y, block, fishPos, out outX, out outY);
+        Move(speed.x, speed.y, isLocked, fishPos, out outX, out outY);
         speed.x = outX;
         speed.y = outY;
 
@@ -159,14 +159,14 @@ public class BulletBehaviour : MonoBehaviour {
             SetRotation(speed);
         }
 
-        if (block)
+        if (isLocked)
         {
             Vector3 fPos = lockFish.transform.position;
             if (lockFish)
             {
                 if (!lockFish.gameObject.activeSelf || lockFish.isDead)
                 {
-                    block = false;
+                    isLocked = false;
                     lockFish = null;
                 }
             }
@@ -192,11 +192,11 @@ public class BulletBehaviour : MonoBehaviour {
                 angle = fPos.x < base.transform.position.x ? angle - 180f : angle + 180f;
             }
 
-            Vector3 force = Vector3.zero;
-            force.x = base.transform.position.x + Mathf.Sqrt(bSpeedX * bSpeedX + bSpeedY * bSpeedY) * Time.deltaTime * cos;
-            force.y = base.transform.position.y + Mathf.Sqrt(bSpeedX * bSpeedX + bSpeedY * bSpeedY) * Time.deltaTime * sin;
+            Vector3 nextPos = Vector3.zero;
+            nextPos.x = base.transform.position.x + Mathf.Sqrt(bSpeedX * bSpeedX + bSpeedY * bSpeedY) * Time.deltaTime * cos;
+            nextPos.y = base.transform.position.y + Mathf.Sqrt(bSpeedX * bSpeedX + bSpeedY * bSpeedY) * Time.deltaTime * sin;
 
-            base.transform.position = force;
+            base.transform.position = nextPos;
         }
         else
         {
@@ -210,7 +210,7 @@ public class BulletBehaviour : MonoBehaviour {
     /// Mirrors the bounce rules of MoveLogic and returns the possibly reflected speed through outX
     /// and outY. A locked bullet keeps its speed magnitude and is turned toward fishPos.
     /// </summary>
-    public void Move(float speedX, float speedY, bool block, Vector3 fishPos, out float outX, out float outY)
+    public void Move(float speedX, float speedY, bool isLocked, Vector3 fishPos, out float outX, out float outY)
     {
         outX = speedX;
         outY = speedY;
@@ -227,7 +227,7 @@ public class BulletBehaviour : MonoBehaviour {
             SetRotation(new Vector3(outX, outY, 0)); 
         }
 
-        if (block)
+        if (isLocked)
         {
             // This is the length of the speed, for example (3, 4) gives 5, so homing keeps the
             // firing speed.
@@ -256,19 +256,19 @@ public class BulletBehaviour : MonoBehaviour {
     {
         // The lock is dropped once the target is dead, dying or off screen, so the bullet then
         // flies straight and hits whatever it touches.
-        if (block)
+        if (isLocked)
         {
             if(lockFish != null)
             {
                 if (lockFish.isDead || lockFish.isDying || lockFish.isOutScreen)
                 {
-                    block = false;
+                    isLocked = false;
                     lockFish = null;
                 }
             } 
         }
 
-        if (block)
+        if (isLocked)
         {
             // A locked bullet hits only its target fish, and only once it is within a squared
             // distance of 0.3 of the fish's position, about 0.55 units.
@@ -323,10 +323,10 @@ public class BulletBehaviour : MonoBehaviour {
                     collisionFish = collisionFish.transform.parent.transform.gameObject;
                 }
 
-                FishBehaviour tempFish1 = FishMgr.Get().GetFishByObj(collisionFish);
-                if (tempFish1 != null && tempFish1.fishIndex == lockFish.fishIndex)
+                FishBehaviour tempFish = FishMgr.Get().GetFishByObj(collisionFish);
+                if (tempFish != null && tempFish.fishIndex == lockFish.fishIndex)
                 {
-                    fish = tempFish1;
+                    fish = tempFish;
                 }
 
                 if (fish != null)
@@ -422,13 +422,13 @@ public class BulletBehaviour : MonoBehaviour {
                 gameObj = gameObj.transform.parent.transform.gameObject;
             }
 
-            FishBehaviour st = FishMgr.Get().GetFishByObj(gameObj);
-            if (st != null && !st.isDead && !st.isDying)
+            FishBehaviour fish = FishMgr.Get().GetFishByObj(gameObj);
+            if (fish != null && !fish.isDead && !fish.isDying)
             {
-                if (!fishCollList.Contains(st))
+                if (!fishCollList.Contains(fish))
                 {
-                    fishCollList.Add(st);
-                    hitIdList.Add(st.fishIndex);
+                    fishCollList.Add(fish);
+                    hitIdList.Add(fish.fishIndex);
                 }
             }
         }
