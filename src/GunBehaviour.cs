@@ -144,7 +144,7 @@ public class GunBehaviour : MonoBehaviour
 
     private GameObject curCannonObj;
 
-    private int[] intTable = new int[4] { 0, 0, 0, 0 };
+    private int[] lineSlotBySeat = new int[4] { 0, 0, 0, 0 };
     private Coroutine waitSkillIE;
     public BaseFunctionCannon skillCannon;
     private int _currentSkillCannonType;
@@ -387,13 +387,13 @@ public class GunBehaviour : MonoBehaviour
                 }
                 else
                 {
-                    GameObject instantiateObj2 = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/SkillCannon1Bg.prefab", false);
-                    instantiateObj2 = GameObject.Instantiate(instantiateObj2, transform);
-                    instantiateObj2.SetActive(true);
+                    GameObject cannonBg = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/SkillCannon1Bg.prefab", false);
+                    cannonBg = GameObject.Instantiate(cannonBg, transform);
+                    cannonBg.SetActive(true);
 
-                    instantiateObj2.transform.position = gunObj.transform.position;
-                    instantiateObj2.transform.name = "SkillCannon1Bg";
-                    MoveUpDownNormalCannon(false, null, instantiateObj2.transform);
+                    cannonBg.transform.position = gunObj.transform.position;
+                    cannonBg.transform.name = "SkillCannon1Bg";
+                    MoveUpDownNormalCannon(false, null, cannonBg.transform);
                 }
             }
         }
@@ -411,13 +411,13 @@ public class GunBehaviour : MonoBehaviour
 
             if (type == 1)
             {
-                GameObject instantiateObj2 = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/SkillCannon1Bg.prefab", false);
-                instantiateObj2 = GameObject.Instantiate(instantiateObj2, transform);
-                instantiateObj2.SetActive(true);
+                GameObject cannonBg = Context.Game.Loader.LoadAsset<GameObject>("Assets/DevHere/Prefabs/UI/Cannon/SkillCannon1Bg.prefab", false);
+                cannonBg = GameObject.Instantiate(cannonBg, transform);
+                cannonBg.SetActive(true);
 
-                instantiateObj2.transform.position = gunObj.transform.position;
-                instantiateObj2.transform.name = "SkillCannon1Bg";
-                MoveUpDownNormalCannon(false, null, instantiateObj2.transform);
+                cannonBg.transform.position = gunObj.transform.position;
+                cannonBg.transform.name = "SkillCannon1Bg";
+                MoveUpDownNormalCannon(false, null, cannonBg.transform);
             }
         }
 
@@ -565,7 +565,7 @@ public class GunBehaviour : MonoBehaviour
         bool isreverse = PanDuanStatus();
         // Gives the sign of the home x: -1 for odd seats and +1 for even seats. It mirrors the
         // move targets horizontally.
-        float id = _normalCannonGunOriginPos.x / Math.Abs(_normalCannonGunOriginPos.x);
+        float side = _normalCannonGunOriginPos.x / Math.Abs(_normalCannonGunOriginPos.x);
 
 
         Vector3 tarpos;
@@ -574,7 +574,7 @@ public class GunBehaviour : MonoBehaviour
         // 3-4 use the mirrored y on the upper edge.
         if (posIndex == 1 || posIndex == 2)
         {
-            tarpos = new Vector3(id * 2.7f, goOut ? -6.2f : -3.4f);
+            tarpos = new Vector3(side * 2.7f, goOut ? -6.2f : -3.4f);
         }
         else if (posIndex == 3)
         {
@@ -601,13 +601,13 @@ public class GunBehaviour : MonoBehaviour
             obj = gunObj.transform.parent;
 
             // Chooses the increase/decrease button targets to match the side the seat is on.
-            Vector3 tarpos2 = new Vector3(id > 0 ? id * 3.8f : id * 1.63f, goOut ? -5.4f : -3.4f);
-            Vector3 tarpos3 = new Vector3(id > 0 ? id * 1.55f : id * 3.64f, goOut ? -5.4f : -3.4f);
+            Vector3 increaseTarget = new Vector3(side > 0 ? side * 3.8f : side * 1.63f, goOut ? -5.4f : -3.4f);
+            Vector3 decreaseTarget = new Vector3(side > 0 ? side * 1.55f : side * 3.64f, goOut ? -5.4f : -3.4f);
 
             if (gameObject.name.Equals("Gun1") || gameObject.name.Equals("Gun2"))
             {
-                objIncrease.transform.DOMove(tarpos2, 2f);
-                objDecrease.transform.DOMove(tarpos3, 2f);
+                objIncrease.transform.DOMove(increaseTarget, 2f);
+                objDecrease.transform.DOMove(decreaseTarget, 2f);
             }
         }
 
@@ -1032,21 +1032,21 @@ public class GunBehaviour : MonoBehaviour
 
     public void PlaySkillVFX()//合击特效
     {
-        // rage > 2 marks a seat on the other row from the local player (PanDuanStatus), which is
+        // row > 2 marks a seat on the other row from the local player (PanDuanStatus), which is
         // the upper row on screen wherever the local player sits. For the upper row, the skin-2
         // and skin-6 effects use the mirrored path.
-        int rage = PanDuanStatus() ? 3 : 1;
+        int row = PanDuanStatus() ? 3 : 1;
 
         if (index == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0) + 1)
         {
             MB_Singleton<GlobalCSharpCallLua>.Get().ShakeScene("big");
             if (index == 3)
             {
-                rage = 1;
+                row = 1;
             }
             if (index == 4)
             {
-                rage = 2;
+                row = 2;
             }
         }
 
@@ -1096,7 +1096,7 @@ public class GunBehaviour : MonoBehaviour
 
             if (gunPiFuIndex == 2)
             {
-                if (rage > 2)
+                if (row > 2)
                 {
                     effectVFX.transform.localPosition = new Vector3(effectVFX.transform.localPosition.x, 332, effectVFX.transform.localPosition.z);
                     effectVFX.transform.DOLocalMoveY(4200, 2f);
@@ -1118,7 +1118,7 @@ public class GunBehaviour : MonoBehaviour
             }
             if (gunPiFuIndex == 6)
             {
-                if (rage > 2)
+                if (row > 2)
                 {
                     effectVFX.transform.localPosition = new Vector3(effectVFX.transform.localPosition.x, -300, effectVFX.transform.localPosition.z);
                     effectVFX.transform.DOLocalMoveY(3700, 3f);
@@ -1234,8 +1234,8 @@ public class GunBehaviour : MonoBehaviour
             mouseScreenPos = uiCamera.WorldToScreenPoint(firePosition.transform.position);
         }
 
-        Vector3 fuckPoint = uiCamera.WorldToScreenPoint(curCannonObj.transform.position);
-        Vector3 direction = new Vector3(mouseScreenPos.x - fuckPoint.x, mouseScreenPos.y - fuckPoint.y, 0);
+        Vector3 cannonScreenPos = uiCamera.WorldToScreenPoint(curCannonObj.transform.position);
+        Vector3 direction = new Vector3(mouseScreenPos.x - cannonScreenPos.x, mouseScreenPos.y - cannonScreenPos.y, 0);
 
 
         // Vector3.Angle returns 0..180 measured from screen-left, with no sign. The branches below
@@ -1252,7 +1252,7 @@ public class GunBehaviour : MonoBehaviour
         }
         else
         {
-            if (mouseScreenPos.y > fuckPoint.y)
+            if (mouseScreenPos.y > cannonScreenPos.y)
             {
                 angle = -(angle - 90);
             }
@@ -1278,7 +1278,7 @@ public class GunBehaviour : MonoBehaviour
     /// </summary>
     public bool PanDuanStatus()
     {
-        bool a = false;
+        bool isMirrored = false;
         int me = GetMainRole().GetShort("SeatID", 0) + 1;
         if (index != me)
         {
@@ -1286,19 +1286,19 @@ public class GunBehaviour : MonoBehaviour
             {
                 if (index >= 3)
                 {
-                    a = true;
+                    isMirrored = true;
                 }
             }
             else
             {
                 if (index <= 2)
                 {
-                    a = true;
+                    isMirrored = true;
                 }
             }
         }
 
-        return a;
+        return isMirrored;
     }
 
     /// <summary>
@@ -1310,14 +1310,14 @@ public class GunBehaviour : MonoBehaviour
     /// <param name="isMySelf"></param>
     public void DoFire(int seatId, float angle, bool backRow, bool isMySelf, int bulletid = -1)
     {
-        float a = angle;
+        float fireAngle = angle;
         // A mirrored seat's muzzle flash points the other way, so 180 is added for the effect
         // only. The bullets still use the raw angle.
         if (PanDuanStatus())
         {
-            a += 180;
+            fireAngle += 180;
         }
-        ShootFireMgr.Get().SpawnShootFire(firePosition.transform.position, a);
+        ShootFireMgr.Get().SpawnShootFire(firePosition.transform.position, fireAngle);
         //火药持续
         SetFireState();
         string fire = string.Format("fapao");
@@ -1548,24 +1548,24 @@ public class GunBehaviour : MonoBehaviour
         int cannonindex = GetMainRole().GetShort("SeatID", 0) + 1;
         if (cannonindex > 2)
         {
-            intTable[0] = 3;
-            intTable[1] = 4;
-            intTable[2] = 1;
-            intTable[3] = 2;
+            lineSlotBySeat[0] = 3;
+            lineSlotBySeat[1] = 4;
+            lineSlotBySeat[2] = 1;
+            lineSlotBySeat[3] = 2;
         }
         else
         {
-            intTable[0] = 1;
-            intTable[1] = 2;
-            intTable[2] = 3;
-            intTable[3] = 4;
+            lineSlotBySeat[0] = 1;
+            lineSlotBySeat[1] = 2;
+            lineSlotBySeat[2] = 3;
+            lineSlotBySeat[3] = 4;
         }
         //自己锁
         if (index == cannonindex)
         {
             // Only the local player's own seat draws a lock line. Other seats just rotate toward
             // their target.
-            LineMgr.Get().SetLine(intTable[index - 1], pos, rotateAngel, true, lockFish.fishOrder);
+            LineMgr.Get().SetLine(lineSlotBySeat[index - 1], pos, rotateAngel, true, lockFish.fishOrder);
             return;
         }
     }
@@ -1580,21 +1580,21 @@ public class GunBehaviour : MonoBehaviour
         int me = GetMainRole().GetShort("SeatID", 0) + 1;
         if (me > 2)
         {
-            intTable[0] = 3;
-            intTable[1] = 4;
-            intTable[2] = 1;
-            intTable[3] = 2;
+            lineSlotBySeat[0] = 3;
+            lineSlotBySeat[1] = 4;
+            lineSlotBySeat[2] = 1;
+            lineSlotBySeat[3] = 2;
         }
         else
         {
-            intTable[0] = 1;
-            intTable[1] = 2;
-            intTable[2] = 3;
-            intTable[3] = 4;
+            lineSlotBySeat[0] = 1;
+            lineSlotBySeat[1] = 2;
+            lineSlotBySeat[2] = 3;
+            lineSlotBySeat[3] = 4;
         }
         if (index == me)
         {
-            LineMgr.Get().SetLine(intTable[index - 1], Vector3.zero, rotateAngel, false, 0);
+            LineMgr.Get().SetLine(lineSlotBySeat[index - 1], Vector3.zero, rotateAngel, false, 0);
         }
     }
 
