@@ -646,7 +646,7 @@ public class GunBehaviour : MonoBehaviour
                     // Hard-coded local slots for the +/- buttons, one layout per side. They undo
                     // the moves made by MoveUpDownNormalCannon.
                     objIncrease.transform.localPosition = new Vector2(-162.2f, -333);
-                    objDecrease.transform.localPosition = new Vector2(-363.2f, -333); ;
+                    objDecrease.transform.localPosition = new Vector2(-363.2f, -333);
                 }
             }
             else
@@ -747,7 +747,7 @@ public class GunBehaviour : MonoBehaviour
 
         FreshGunValue(null, null);
         gunObj.transform.localEulerAngles = new Vector3(0, 0, 0);
-        kuangbaoVFX.GetComponent<ParticleSystem>().Stop();
+        kuangbaoVFX.Stop();
         kuangbaoVFX.gameObject.SetActive(false);
 
         if (index == NetObjMgr.Instance.GetMainRole().GetShort("SeatID", 0) + 1)
@@ -1320,7 +1320,7 @@ public class GunBehaviour : MonoBehaviour
         ShootFireMgr.Get().SpawnShootFire(firePosition.transform.position, fireAngle);
         //火药持续
         SetFireState();
-        string fire = string.Format("fapao");
+        string fire = "fapao";
 
         if (gunPiFuIndex == 4 || gunPiFuIndex == 5 || gunPiFuIndex == 7 || gunPiFuIndex == 16)
         {
