@@ -33,18 +33,17 @@ public class TBSkillCannon : BaseFunctionCannon
         _cannonBehaviour.ShowRotateEffect();
     }
 
-    public override void Fire(float angle, bool isBackRow, bool isEnd,bool isGunLive)
+    public override void Fire(float angle, bool isBackRow, bool isOpenOrRefresh,bool isGunLive)
     {
-        base.Fire(angle, isBackRow, isEnd, isGunLive);
+        base.Fire(angle, isBackRow, isOpenOrRefresh, isGunLive);
         // Stops all coroutines on this object, the auto-fire countdown included, before starting
         // the delayed shot.
         StopAllCoroutines();
         StartCoroutine(DelayFire(angle, isBackRow));
         if (isPlayer)
         {
-            // The isEnd argument is passed where the base expects isOpenOrRefresh, and isGunLive
-            // is not forwarded, so it is sent as true.
-            SendToServeinit(angle, isBackRow, isEnd);
+            // isGunLive is not forwarded, so it is sent as true.
+            SendToServeinit(angle, isBackRow, isOpenOrRefresh);
         }
     }
 
