@@ -216,8 +216,8 @@ public class PropMgr : MonoBehaviour
             InvokeRepeating("SetBombCooldowns", 0, 0.05f);
         }
 
-        var anta = Seatid == NetObjMgr.Instance.GetMainRole().GetShort(PropertyNames.SeatID) + 1;
-        GlobalCSharpCallLua.Get().ShowWarAttackPanel(Seatid, anta);
+        var isMine = Seatid == NetObjMgr.Instance.GetMainRole().GetShort(PropertyNames.SeatID) + 1;
+        GlobalCSharpCallLua.Get().ShowWarAttackPanel(Seatid, isMine);
 
         // After use, the explosion comes at 2 s and the lucky disk at 3 s. Prize text comes at 4 s
         // and only for the local player.

@@ -50,9 +50,9 @@ public class SkinIndexMgr
 
     public void InitGunMallConfig()
     {
-        var assRoot = Context.Game.Loader.LoadAsset("Assets/VelroLor/Datas/GunMallConfig.json", typeof(TextAsset), false) as TextAsset;
+        var configAsset = Context.Game.Loader.LoadAsset("Assets/VelroLor/Datas/GunMallConfig.json", typeof(TextAsset), false) as TextAsset;
 
-        var gunInfo = JsonReader.Deserialize<GunInfo>(assRoot.text);
+        var gunInfo = JsonReader.Deserialize<GunInfo>(configAsset.text);
 
         gunMall = gunInfo.gunMall;
     }
