@@ -128,7 +128,7 @@ public class TBBullentBehaviour : MonoBehaviour
         pos = new Vector3(pos.x, pos.y, 0);
         _speedValue = _startSpeed;
         _speed = GetSpeedVec(_speedValue, angle, backRow);
-        transform.position = (pos);
+        transform.position = pos;
         transform.localEulerAngles = new Vector3(0, 0, angle);
         gameObject.SetActive(true);
 

@@ -56,7 +56,7 @@ public class XKBullentBehaviour : MonoBehaviour
 
     public void NormalSpineCom(Spine.TrackEntry trackEntry)
     {
-        if ((trackEntry).ToString() == "fapao")
+        if (trackEntry.ToString() == "fapao")
         {
             m_spineAni.AnimationState.SetAnimation(0, "fapaozhong", true);
         }
