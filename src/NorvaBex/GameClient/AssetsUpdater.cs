@@ -554,8 +554,8 @@ namespace NorvaBex.GameClient
                 }
                 else
                 {
-                    string msg2 = string.Format("分包资源下载中    {0:f2}MB/{1:f2}MB", sumLoadedBytes * 1f / (1024 * 1024), sumUpdateBytes * 1f / (1024 * 1024));
-                    CommonLoadingPanel.Get().ShowMsg(msg2);
+                    string msg = string.Format("分包资源下载中    {0:f2}MB/{1:f2}MB", sumLoadedBytes * 1f / (1024 * 1024), sumUpdateBytes * 1f / (1024 * 1024));
+                    CommonLoadingPanel.Get().ShowMsg(msg);
                     CommonLoadingPanel.Get().SetProgress(percent);
                 }
             }
