@@ -67,9 +67,9 @@ namespace NorvaBex.GameClient
         /// <returns></returns>
         public static long DateDiff(DateTime dateBegin, DateTime dateEnd)
         {
-            TimeSpan dateDiff = new TimeSpan(dateBegin.Ticks);
-            TimeSpan diff = new TimeSpan(dateEnd.Ticks);
-            return (long)dateDiff.Subtract(diff).TotalSeconds;
+            TimeSpan begin = new TimeSpan(dateBegin.Ticks);
+            TimeSpan end = new TimeSpan(dateEnd.Ticks);
+            return (long)begin.Subtract(end).TotalSeconds;
         }
 
         public static void ShowReconnectPanel(bool isShow, string content, float time = 2.0f, bool isSelfHide = true)
