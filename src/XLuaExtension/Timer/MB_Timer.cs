@@ -16,7 +16,7 @@ namespace XLuaExtension.Timer
         public Action updateFunc;
 
         private float mUpdateTime;
-        private float mCurTime;
+        private float mInterval;
         private int mCurRepeated;
         private int mRepeat;
         
@@ -38,9 +38,9 @@ namespace XLuaExtension.Timer
 
             mCurRepeated = 0;
             this.updateFunc = callObj;
-            // Update compares against mCurTime, which is copied only here, so changing duration
+            // Update compares against mInterval, which is copied only here, so changing duration
             // later leaves the interval as it is.
-            this.mCurTime = this.duration = duration;
+            this.mInterval = this.duration = duration;
             this.scale = scale;
             this.mRepeat = repeat;
             this.mUpdateTime = 0;
@@ -72,7 +72,7 @@ namespace XLuaExtension.Timer
             // at 0.6s.
             mUpdateTime += deltaTime;
 
-            if (mUpdateTime >= mCurTime)
+            if (mUpdateTime >= mInterval)
             {
                 updateFunc?.Invoke();
                 mCurRepeated++;
