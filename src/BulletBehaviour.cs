@@ -178,8 +178,8 @@ public class BulletBehaviour : MonoBehaviour {
 
             // These lines turn the vector to the target into a unit direction, cos and sin, and
             // step the bullet along it at its current speed. A zero distance divides by zero.
-            float x = fPos.x - base.transform.position.x;
-            float y = fPos.y - base.transform.position.y;
+            float x = fPos.x - transform.position.x;
+            float y = fPos.y - transform.position.y;
 
             float cos = x / Mathf.Sqrt(x * x + y * y);
             float sin = y / Mathf.Sqrt(x * x + y * y);
@@ -187,22 +187,22 @@ public class BulletBehaviour : MonoBehaviour {
             float radians = Mathf.Acos(cos);
             float angle = radians * 180 / 3.14159f;
 
-            if (fPos.y < base.transform.position.y)
+            if (fPos.y < transform.position.y)
             {
-                angle = fPos.x < base.transform.position.x ? angle - 180f : angle + 180f;
+                angle = fPos.x < transform.position.x ? angle - 180f : angle + 180f;
             }
 
             Vector3 nextPos = Vector3.zero;
-            nextPos.x = base.transform.position.x + Mathf.Sqrt(bSpeedX * bSpeedX + bSpeedY * bSpeedY) * Time.deltaTime * cos;
-            nextPos.y = base.transform.position.y + Mathf.Sqrt(bSpeedX * bSpeedX + bSpeedY * bSpeedY) * Time.deltaTime * sin;
+            nextPos.x = transform.position.x + Mathf.Sqrt(bSpeedX * bSpeedX + bSpeedY * bSpeedY) * Time.deltaTime * cos;
+            nextPos.y = transform.position.y + Mathf.Sqrt(bSpeedX * bSpeedX + bSpeedY * bSpeedY) * Time.deltaTime * sin;
 
-            base.transform.position = nextPos;
+            transform.position = nextPos;
         }
         else
         {
             // A Lerp with t = 1 returns its second argument, so this just adds speed times the
             // smoothed frame time.
-            base.transform.position = Vector3.Lerp(transform.position, transform.position + speed * Time.smoothDeltaTime, 1);
+            transform.position = Vector3.Lerp(transform.position, transform.position + speed * Time.smoothDeltaTime, 1);
         }
     }
 
