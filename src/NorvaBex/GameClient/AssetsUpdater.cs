@@ -194,7 +194,7 @@ namespace NorvaBex.GameClient
         private bool checkSecondPackage(string name)
         {
             if (name.StartsWith("first-") || name.StartsWith("luacode") ||
-                name.StartsWith("assetbundle_manifest") || name.StartsWith("bundle_to_assets_map"))
+                name.StartsWith(BundleManager.ManifestBundle) || name.StartsWith(BundleManager.AssetsMapBundle))
             {
                 return false;
             }

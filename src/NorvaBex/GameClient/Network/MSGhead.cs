@@ -1,8 +1,7 @@
 namespace NorvaBex.GameClient.Network
 {
     /// <summary>
-    /// Custom message ids (CustomMsg.Msgid) of the fish skill cannon; BaseFunctionCannon sends the
-    /// same messages with the literals 95 and 96.
+    /// Custom message ids (CustomMsg.Msgid) of the fish skill cannon.
     /// </summary>
     public enum MSGhead
     {
